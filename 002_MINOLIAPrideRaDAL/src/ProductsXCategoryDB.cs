@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using MINOLIA.PrideRa.Entities;
+using MINOLIA.PrideRa.Utilities;
+
+namespace MINOLIA.PrideRa.DAL
+{
+    /// <summary>
+    /// Data access for links between products and categories, through spGetProductsXCategory and
+    /// spAddOrUpdateProductsXCategory.
+    /// </summary>
+    public class ProductsXCategoryDB
+    {
+        //Gets single item
+        public static ProductsXCategory GetItem(Guid productsXCategoryID, Guid productsID, Guid productCategoryID)
+        {
+            var param = new List<SqlParameter>();
+            // Each id equal to Guid.Empty is sent as DBNull; with all three empty the procedure
+            // gets no id filter at all.
+            param.Add(new SqlParameter("@ProductsXCategoryID", productsXCategoryID == Guid.Empty ? (object) DBNull.Value : productsXCategoryID));
+            param.Add(new SqlParameter("@ProductsID", productsID == Guid.Empty ? (object) DBNull.Value : productsID));
+            param.Add(new SqlParameter("@ProductCategoryID", productCategoryID == Guid.Empty ? (object) DBNull.Value : productCategoryID));
+            // The four getters differ only in the SQLHelper call, so a change to the parameters
+            // must be made in all four.
+            return SQLHelper.RetrieveObject<ProductsXCategory>("spGetProductsXCategory", param);
+        }
+
+        //Gets List
+        public static List<ProductsXCategory> GetList(Guid productsXCategoryID, Guid productsID, Guid productCategoryID)
+        {
+            var param = new List<SqlParameter>();
+            param.Add(new SqlParameter("@ProductsXCategoryID", productsXCategoryID == Guid.Empty ? (object) DBNull.Value : productsXCategoryID));
+            param.Add(new SqlParameter("@ProductsID", productsID == Guid.Empty ? (object) DBNull.Value : productsID));
+            param.Add(new SqlParameter("@ProductCategoryID", productCategoryID == Guid.Empty ? (object) DBNull.Value : productCategoryID));
+            return SQLHelper.RetrieveList<ProductsXCategory>("spGetProductsXCategory", param);
+        }
+
+        //Gets Data Table
+        public static DataTable GetDataTable(Guid productsXCategoryID, Guid productsID, Guid productCategoryID)
+        {
+            var param = new List<SqlParameter>();
+            param.Add(new SqlParameter("@ProductsXCategoryID", productsXCategoryID == Guid.Empty ? (object) DBNull.Value : productsXCategoryID));
+            param.Add(new SqlParameter("@ProductsID", productsID == Guid.Empty ? (object) DBNull.Value : productsID));
+            param.Add(new SqlParameter("@ProductCategoryID", productCategoryID == Guid.Empty ? (object) DBNull.Value : productCategoryID));
+            return SQLHelper.ExecuteDataTable("spGetProductsXCategory", param);
+        }
+
+        //Gets Dataset
+        public static DataSet GetDataSet(Guid productsXCategoryID, Guid productsID, Guid productCategoryID)
+        {
+            var param = new List<SqlParameter>();
+            param.Add(new SqlParameter("@ProductsXCategoryID", productsXCategoryID == Guid.Empty ? (object) DBNull.Value : productsXCategoryID));
+            param.Add(new SqlParameter("@ProductsID", productsID == Guid.Empty ? (object) DBNull.Value : productsID));
+            param.Add(new SqlParameter("@ProductCategoryID", productCategoryID == Guid.Empty ? (object) DBNull.Value : productCategoryID));
+            return SQLHelper.ExecuteDataSet("spGetProductsXCategory", param);
+        }
+
+        //Save Single Record
+        public static void Save(ProductsXCategory myProductCategory)
+        {
+            // This check has to run before the next line, which replaces an empty UniqueID and
+            // would leave Mode always EDIT.
+            myProductCategory.Mode = myProductCategory.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.ADD : GlobalConfigurations.Mode.EDIT;
+            // New links get a fresh Guid written back onto the object, so the caller can read the
+            // id after the save.
+            myProductCategory.UniqueID = myProductCategory.UniqueID == Guid.Empty ? Guid.NewGuid() : myProductCategory.UniqueID;
+
+            if (myProductCategory.Mode == GlobalConfigurations.Mode.ADD)
+            {
+                // Inserts always start active; an update keeps the caller's IsActive and can
+                // switch the link off.
+                myProductCategory.IsActive = true;
+            }
+
+            var param = new List<SqlParameter>();
+            param.Add(new SqlParameter("@ProductsXCategoryID", myProductCategory.UniqueID));
+            // Empty product or category ids are sent as NULL; this method does not require either
+            // one to be set.
+            param.Add(new SqlParameter("@ProductsID", myProductCategory.ProductsID == Guid.Empty ? (object) DBNull.Value : myProductCategory.ProductsID));
+            param.Add(new SqlParameter("@ProductCategoryID", myProductCategory.ProductCategoryID == Guid.Empty ? (object) DBNull.Value : myProductCategory.ProductCategoryID));
+            param.Add(new SqlParameter("@CreatedBy", myProductCategory.UserAccountID == Guid.Empty ? (object) DBNull.Value : myProductCategory.UserAccountID));
+            param.Add(new SqlParameter("@IsActive", myProductCategory.IsActive));
+            // Mode tells the procedure whether to insert or update the row with this id.
+            param.Add(new SqlParameter("@Mode", myProductCategory.Mode));
+            SQLHelper.ExecuteQuery("spAddOrUpdateProductsXCategory", param);
+        }
+    }
+}

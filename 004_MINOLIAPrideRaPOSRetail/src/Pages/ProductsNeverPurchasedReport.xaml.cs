@@ -1,0 +1,55 @@
+using MINOLIA.PrideRa.BAL;
+using MINOLIA.PrideRa.POSRetail.Controls.Loading;
+using MINOLIA.PrideRa.POSRetail.Helpers;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace MINOLIA.PrideRa.POSRetail.Pages
+{
+    public partial class ProductsNeverPurchasedReport : Page
+    {
+        public ProductsNeverPurchasedReport()
+        {
+            InitializeComponent();
+            txtStartDate.SelectedDate = txtEndDate.SelectedDate = DateTime.Now;
+            LoadReport(DateTime.Now, DateTime.Now);
+        }
+
+        private void LoadReport(DateTime startDate, DateTime endDate)
+        {
+            var result = ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
+            {
+                var dt = ReportsBL.GetProductsNeverPurchased(startDate, endDate);
+                gvProducts.Dispatcher.BeginInvoke(
+                    new Action(
+                        delegate
+                        {
+                            gvProducts.ItemsSource = dt.DefaultView;
+                        }
+                    )
+                );
+            }
+            );
+        }
+
+        private void btnExport_Click(object sender, RoutedEventArgs e)
+        {
+            ExcelExportHelper.Export(gvProducts, "ProductsNeverPurchasedReport");
+        }
+
+        private void btnSearch_Click(object sender, RoutedEventArgs e)
+        {
+            //Validation
+            if (txtStartDate.SelectedDate.HasValue && txtEndDate.SelectedDate.HasValue)
+            {
+                LoadReport(txtStartDate.SelectedDate.Value, txtEndDate.SelectedDate.Value);
+            }
+            else
+            {
+                MessageBox.Show("Please select both the start date and end date", "Error!",
+                                MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
+        }
+    }
+}
