@@ -8,7 +8,7 @@ namespace MINOLIA.PrideRa.DAL
     /// Payment rows for orders, each read together with its card-gateway response. Guid.Empty and
     /// empty strings mean "no filter" or "no value" and go to the procedures as NULL.
     /// </summary>
-    public class OrdersPaymentDB
+    public partial class OrdersPaymentDB
     {
         #region Public Methods
         /// <summary>

@@ -12,7 +12,7 @@ namespace MINOLIA.PrideRa.DAL
     /// stored procedures. Every filter treats Guid.Empty and DateTime.MinValue as "not given" and
     /// passes DBNull so the procedure can ignore that filter.
     /// </summary>
-    public class OrdersPaymentDB
+    public partial class OrdersPaymentDB
     {
         /// <summary>
         /// Returns a single payment together with its OCBC and NETS gateway responses. The four
@@ -76,37 +76,6 @@ namespace MINOLIA.PrideRa.DAL
             myParams.Add(new SqlParameter("@FromDate", fromDate != DateTime.MinValue ? fromDate : (object)DBNull.Value));
             myParams.Add(new SqlParameter("@ToDate", endDate != DateTime.MinValue ? endDate : (object)DBNull.Value));
             return SQLHelper.ExecuteDataSet("spGetOrdersPayment", myParams);
-        }
-        /// <summary>
-        /// Inserts when UniqueID is Guid.Empty and updates otherwise. The same procedure handles
-        /// both cases.
-        /// </summary>
-        public static void Save(OrdersPayment myOrdersPayment)
-        {
-            // Mode has to be decided before UniqueID is filled in below. Once a new Guid is
-            // assigned, the record could no longer be told apart from an existing one.
-            myOrdersPayment.Mode = myOrdersPayment.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Update : GlobalConfigurations.Mode.Insert;
-            myOrdersPayment.UniqueID = myOrdersPayment.UniqueID != Guid.Empty ? myOrdersPayment.UniqueID : Guid.NewGuid();
-            if (myOrdersPayment.Mode == GlobalConfigurations.Mode.Insert)
-            {
-                // New records always start active. On update, IsActive is sent exactly as the
-                // caller set it, which is how a payment gets deactivated.
-                myOrdersPayment.IsActive = true;
-            }
-            List<SqlParameter> myParams = new List<SqlParameter>();
-            myParams.Add(new SqlParameter("@OrdersPaymentID", myOrdersPayment.UniqueID));
-            myParams.Add(new SqlParameter("@OrdersID", myOrdersPayment.OrdersID != Guid.Empty ? myOrdersPayment.OrdersID : (object)DBNull.Value));
-            // A PaidAmount of zero is stored as NULL, not 0. A zero-value payment therefore reads
-            // back as whatever the database gives for NULL.
-            myParams.Add(new SqlParameter("@PaidAmount", myOrdersPayment.PaidAmount == 0 ? (object)DBNull.Value : myOrdersPayment.PaidAmount));
-            myParams.Add(new SqlParameter("@PaymentMethod", !string.IsNullOrEmpty(myOrdersPayment.PaymentMethod) ? myOrdersPayment.PaymentMethod : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@PaymentType", !string.IsNullOrEmpty(myOrdersPayment.PaymentType) ? myOrdersPayment.PaymentType : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@PaymentStatus", !string.IsNullOrEmpty(myOrdersPayment.PaymentStatus) ? myOrdersPayment.PaymentStatus : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@TransactionReference", !string.IsNullOrEmpty(myOrdersPayment.TransactionReference) ? myOrdersPayment.TransactionReference : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@Comments", !string.IsNullOrEmpty(myOrdersPayment.Comments) ? myOrdersPayment.Comments : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@CreatedBy", myOrdersPayment.AdminUserAccountID != Guid.Empty ? myOrdersPayment.AdminUserAccountID : (object)DBNull.Value));
-            myParams.Add(new SqlParameter("@IsActive", myOrdersPayment.IsActive));
-            SQLHelper.ExecuteQuery("spAddOrUpdateOrdersPayment", myParams);
         }
     }
 }

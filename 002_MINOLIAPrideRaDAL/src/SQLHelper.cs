@@ -1,4 +1,4 @@
-using MINOLIA.PrideRa.Utilities.GlobalConfigurations;
+using static MINOLIA.PrideRa.Utilities.GlobalConfigurations;
 #region AOS
 
 using System;

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using MINOLIA.PrideRa.Utilities;
+
+namespace MINOLIA.PrideRa.Entities
+{
+    /// <summary>
+    /// An order with its lines and payments.
+    /// </summary>
+    public class Orders
+    {
+        public Orders()
+        {
+        }
+
+        /// <summary>
+        /// Reads the current row; a NULL column leaves the default.
+        /// </summary>
+        public Orders(IDataReader reader)
+        {
+            EntityReader.Fill(this, reader);
+        }
+
+        public Guid UniqueID { get; set; }
+        public GlobalConfigurations.Mode Mode { get; set; }
+        public bool IsActive { get; set; }
+        public DateTime CreatedDate { get; set; }
+        public string OrderFrom { get; set; } = "";
+        public Guid UsersAccountID { get; set; }
+        public string FirstName { get; set; } = "";
+        public string LastName { get; set; } = "";
+        public string Email { get; set; } = "";
+        public string Company { get; set; } = "";
+        public string BillingAddress1 { get; set; } = "";
+        public string BillingAddress2 { get; set; } = "";
+        public string BillingCity { get; set; } = "";
+        public string BillingState { get; set; } = "";
+        public string BillingCountry { get; set; } = "";
+        public string BillingPostalCode { get; set; } = "";
+        public string BillingMobile { get; set; } = "";
+        public string BillingPhone { get; set; } = "";
+        public string ShippingAddress1 { get; set; } = "";
+        public string ShippingAddress2 { get; set; } = "";
+        public string ShippingCity { get; set; } = "";
+        public string ShippingState { get; set; } = "";
+        public string ShippingCountry { get; set; } = "";
+        public string ShippingPostalCode { get; set; } = "";
+        public string ShippingMobile { get; set; } = "";
+        public string ShippingPhone { get; set; } = "";
+        public bool IsShipToBillingAddress { get; set; }
+        public decimal SubTotal { get; set; }
+        public decimal Discount { get; set; }
+        public decimal Shipping { get; set; }
+        public decimal TotalBeforeGST { get; set; }
+        public decimal GST { get; set; }
+        public decimal Total { get; set; }
+        public decimal PaidAmount { get; set; }
+        public string PromoCode { get; set; } = "";
+        public decimal PromoDiscountAmount { get; set; }
+        public string PaymentMethod { get; set; } = "";
+        public string PaymentType { get; set; } = "";
+        public string PaymentStatus { get; set; } = "";
+        public string TransactionReference { get; set; } = "";
+        public string Comments { get; set; } = "";
+        public bool IsUrgentDelivery { get; set; }
+        public string OrderNumber { get; set; } = "";
+        public string InvoiceNo { get; set; } = "";
+        public Guid QuotationReferenceID { get; set; }
+        public string OrderStatus { get; set; } = "";
+        public DateTime EarliestAvailableDate { get; set; }
+        public string DeliveryTime { get; set; } = "";
+        public string ShippingOption { get; set; } = "";
+        public string DesignerName { get; set; } = "";
+        public string DesignerRemarks { get; set; } = "";
+        public Guid AdminUserAccountID { get; set; }
+        public decimal ServiceTax { get; set; }
+        public decimal TotalDiscount { get; set; }
+        public decimal HappyHoursDiscount { get; set; }
+        public string TableNumber { get; set; } = "";
+        public string DiscountType { get; set; } = "";
+        public decimal DiscountValue { get; set; }
+        public string ServiceTaxType { get; set; } = "";
+        public decimal ServiceTaxValue { get; set; }
+        public decimal RoundedAmount { get; set; }
+        public List<OrdersDetails> OrdersDetailsList { get; set; } = new List<OrdersDetails>();
+        public List<OrdersPayment> OrdersPaymentList { get; set; } = new List<OrdersPayment>();
+    }
+}
