@@ -2,7 +2,7 @@
 # Starts MariaDB if it is down and (re)creates the main and the local database from Database/.
 set -e
 cd "$(dirname "$0")/.."
-if ! mysqladmin ping --silent 2>/dev/null; then
+if ! mysqladmin ping --silent > /dev/null 2>&1; then
     mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
     (mysqld_safe > /dev/null 2>&1 &)
     for i in $(seq 60); do mysqladmin ping --silent > /dev/null 2>&1 && break; sleep 1; done

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+using Xunit;
+using NETS = MINOLIA.PrideRa.Entities.NETSHelper;
+using OCBC = MINOLIA.PrideRa.Entities.OCBCHelper;
+
+namespace MINOLIA.PrideRa.Tests
+{
+    /// <summary>
+    /// The data layer against the procedures in Database/, called as the program calls them.
+    /// </summary>
+    public class DataLayerTests
+    {
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 12);
+        }
+
+        private static Orders NewOrder(Products product, int quantity)
+        {
+            Orders order = new Orders { OrderNumber = Unique(), OrderStatus = "Delivered", Total = 10m };
+            OrdersDB.Save(order);
+            OrdersDetailsDB.Save(new OrdersDetails { OrdersID = order.UniqueID, ProductID = product.UniqueID, ProductName = product.ProductName, Quantity = quantity, OrderPrice = 5m, Amount = 5m * quantity });
+            return order;
+        }
+
+        private static Products NewProduct()
+        {
+            Products product = new Products { ProductName = "Product " + Unique(), ProductCode = Unique(), UnitPrice = 5m };
+            ProductsDB.Save(product);
+            return product;
+        }
+
+        [Fact]
+        public void SaveInsertsANewRecordAndUpdatesAnExistingOne()
+        {
+            Quotations quotation = new Quotations { FirstName = "Ann", Total = 100m };
+            QuotationsDB.Save(quotation);
+            QuotationsDetailsDB.Save(new QuotationsDetails { QuotationsID = quotation.UniqueID, ProductName = "Chair", Quantity = 2, OrderPrice = 50m, Amount = 100m });
+            Quotations stored = QuotationsDB.GetItem(quotation.UniqueID, "", DateTime.MinValue, DateTime.MinValue);
+            Assert.True(stored.IsActive);
+            Assert.Equal("Chair", stored.QuotationsDetailsList.Single().ProductName);
+
+            stored.FirstName = "Bea";
+            stored.IsActive = false;
+            QuotationsDB.Save(stored);
+            Quotations updated = QuotationsDB.GetItem(quotation.UniqueID, "", DateTime.MinValue, DateTime.MinValue);
+            Assert.Equal("Bea", updated.FirstName);
+            Assert.False(updated.IsActive);
+            Assert.Equal(stored.CreatedDate, updated.CreatedDate);
+            Assert.Single(updated.QuotationsDetailsList);
+
+            Layouts table = new Layouts { TableName = "T" + Unique(), TableCapacity = 4 };
+            LayoutsDB.Save(table);
+            table.TableCapacity = 6;
+            LayoutsDB.Save(table);
+            Assert.Equal(6, LayoutsDB.GetList(Guid.Empty).Single(t => t.TableID == table.TableID).TableCapacity);
+        }
+
+        [Fact]
+        public void NullFiltersReturnEverythingAndASetFilterNarrows()
+        {
+            string name = Unique();
+            UserAccount first = new UserAccount { UserName = name + "a", UPassword = "secret", FirstName = name, UserRoleType = "User" };
+            UserAccount second = new UserAccount { UserName = name + "b", UPassword = "secret", FirstName = name, UserRoleType = "User" };
+            UserAccountDB.Save(first);
+            UserAccountDB.Save(second);
+
+            List<UserAccount> all = UserAccountDB.GetList(Guid.Empty, "", "", "", DateTime.MinValue, DateTime.MinValue);
+            Assert.Contains(all, u => u.UniqueID == first.UniqueID);
+            Assert.Contains(all, u => u.UniqueID == second.UniqueID);
+            Assert.Equal(2, UserAccountDB.GetList(Guid.Empty, "", "", name, DateTime.Today, DateTime.Today).Count);
+            Assert.Empty(UserAccountDB.GetList(Guid.Empty, "", "", name, DateTime.Today.AddDays(1), DateTime.MinValue));
+            Assert.Equal(second.UniqueID, UserAccountDB.GetItem(Guid.Empty, name + "b", "secret", "", DateTime.MinValue, DateTime.MinValue).UniqueID);
+            Assert.Null(UserAccountDB.GetItem(Guid.Empty, name + "b", "wrong", "", DateTime.MinValue, DateTime.MinValue));
+        }
+
+        [Fact]
+        public void GetItemBringsTheOrdersLinesPaymentsAndTerminalResponses()
+        {
+            Orders order = NewOrder(NewProduct(), 2);
+            OrdersPayment card = new OrdersPayment { OrdersID = order.UniqueID, PaidAmount = 4m, PaymentMethod = "card" };
+            OrdersPayment nets = new OrdersPayment { OrdersID = order.UniqueID, PaidAmount = 6m, PaymentMethod = "nets" };
+            OrdersPaymentDB.Save(card);
+            OrdersPaymentDB.Save(nets);
+            OCBCHelperDB.Save(new OCBC.OCBCTransactionResponse { OrdersPaymentID = card.UniqueID, ResponseCode = "00", ResponseType = OCBC.TransactionType.SaleResponse, NetAmount = 4m });
+            NETSHelperDB.Save(new NETS.TransactionResponse { OrdersPaymentID = nets.UniqueID, IsApproved = true, ResponseType = NETS.TransactionType.TDResponse, TDTransactionAmount = 6m });
+
+            Orders stored = OrdersDB.GetItem(order.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue);
+            Assert.Equal(2, stored.OrdersDetailsList.Single().Quantity);
+            OrdersPayment storedCard = stored.OrdersPaymentList.Single(p => p.UniqueID == card.UniqueID);
+            OrdersPayment storedNets = stored.OrdersPaymentList.Single(p => p.UniqueID == nets.UniqueID);
+            Assert.Equal(OCBC.TransactionType.SaleResponse, storedCard.OCBCResponse.ResponseType);
+            Assert.Equal(4m, storedCard.OCBCResponse.NetAmount);
+            Assert.Equal(NETS.TransactionType.TDResponse, storedNets.NETSResponse.ResponseType);
+            Assert.Equal(6m, storedNets.NETSResponse.TDTransactionAmount);
+            Assert.Equal(2, OrdersPaymentDB.GetList(Guid.Empty, order.UniqueID).Count);
+        }
+
+        [Fact]
+        public void InvoiceAndDeliveryOrderNumbersAreIssuedInSequenceAndNotReissued()
+        {
+            Products product = NewProduct();
+            Orders first = NewOrder(product, 1), second = NewOrder(product, 1);
+            OrdersDB.GenerateInvoice(first.UniqueID);
+            OrdersDB.GenerateInvoice(second.UniqueID);
+            OrdersDB.GenerateInvoice(first.UniqueID);
+            string firstInvoice = OrdersDB.GetItem(first.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).InvoiceNo;
+            string secondInvoice = OrdersDB.GetItem(second.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).InvoiceNo;
+            Assert.Equal(int.Parse(firstInvoice.Substring(3)) + 1, int.Parse(secondInvoice.Substring(3)));
+
+            OrdersDetailsDB.Save(new OrdersDetails { OrdersID = first.UniqueID, ProductID = product.UniqueID, Quantity = 1 });
+            Guid line = OrdersDB.GetItem(first.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).OrdersDetailsList.First().UniqueID;
+            string lineDO = OrdersDetailsDB.GetNewDONumber(first.UniqueID, line, "");
+            string orderDO = OrdersDetailsDB.GetNewDONumber(first.UniqueID, Guid.Empty, "");
+            Assert.Equal(int.Parse(lineDO.Substring(2)) + 1, int.Parse(orderDO.Substring(2)));
+            Assert.Equal(lineDO, OrdersDetailsDB.GetNewDONumber(first.UniqueID, line, ""));
+            Assert.All(OrdersDB.GetItem(first.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).OrdersDetailsList,
+                d => Assert.Equal(d.UniqueID == line ? lineDO : orderDO, d.DONumber));
+        }
+
+        [Fact]
+        public void TopProductsReportCountsTheQuantitySold()
+        {
+            Products product = NewProduct();
+            NewOrder(product, 4000);
+            NewOrder(product, 1000);
+            DataRow row = ReportsDB.GetTop20Products(DateTime.Today, DateTime.Today).Rows[0];
+            Assert.Equal(product.ProductName, row["ProductName"]);
+            Assert.Equal(5000m, Convert.ToDecimal(row["QuantitySold"]));
+        }
+
+        [Fact]
+        public void LocalCallsActOnTheLocalDatabaseOnly()
+        {
+            Products shared = NewProduct();
+            Products local = new Products { ProductName = "Local " + Unique(), UniqueID = Guid.NewGuid() };
+            ProductsDB.SaveLocal(local);
+            Assert.Empty(ProductsDB.GetList(Guid.Empty, local.ProductName));
+
+            Orders order = NewOrder(shared, 1);
+            Guid localOrder = Guid.NewGuid();
+            SQLHelper.ExecuteOfflineQuery("spAddOrUpdateOrders", new List<SqlParameter> { new SqlParameter("@OrdersID", localOrder), new SqlParameter("@IsActive", true) });
+            List<Orders> offline = OrdersDB.GetOfflineList(Guid.Empty, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue);
+            Assert.Contains(offline, o => o.UniqueID == localOrder);
+            Assert.DoesNotContain(offline, o => o.UniqueID == order.UniqueID);
+
+            UserAccount customer = new UserAccount { UserName = Unique(), UPassword = "x", UserRoleType = "User" };
+            UserAccountDB.Save(customer);
+            UserAccountDB.DeleteLocal();
+            Assert.True(ProductsDB.Delete());
+            Assert.Empty(UserAccountDB.GetOfflineList(Guid.Empty, "", "", "", DateTime.MinValue, DateTime.MinValue));
+            Assert.NotNull(UserAccountDB.GetItem(customer.UniqueID, "", "", "", DateTime.MinValue, DateTime.MinValue));
+            Assert.NotNull(ProductsDB.GetItem(shared.UniqueID, ""));
+        }
+    }
+}
