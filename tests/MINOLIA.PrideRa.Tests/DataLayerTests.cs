@@ -6,8 +6,6 @@ using System.Linq;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 using Xunit;
-using NETS = MINOLIA.PrideRa.Entities.NETSHelper;
-using OCBC = MINOLIA.PrideRa.Entities.OCBCHelper;
 
 namespace MINOLIA.PrideRa.Tests
 {
@@ -16,12 +14,12 @@ namespace MINOLIA.PrideRa.Tests
     /// </summary>
     public class DataLayerTests
     {
-        private static string Unique()
+        internal static string Unique()
         {
             return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
-        private static Orders NewOrder(Products product, int quantity)
+        internal static Orders NewOrder(Products product, int quantity)
         {
             Orders order = new Orders { OrderNumber = Unique(), OrderStatus = "Delivered", Total = 10m };
             OrdersDB.Save(order);
@@ -29,7 +27,7 @@ namespace MINOLIA.PrideRa.Tests
             return order;
         }
 
-        private static Products NewProduct()
+        internal static Products NewProduct()
         {
             Products product = new Products { ProductName = "Product " + Unique(), ProductCode = Unique(), UnitPrice = 5m };
             ProductsDB.Save(product);
@@ -78,28 +76,6 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Empty(UserAccountDB.GetList(Guid.Empty, "", "", name, DateTime.Today.AddDays(1), DateTime.MinValue));
             Assert.Equal(second.UniqueID, UserAccountDB.GetItem(Guid.Empty, name + "b", "secret", "", DateTime.MinValue, DateTime.MinValue).UniqueID);
             Assert.Null(UserAccountDB.GetItem(Guid.Empty, name + "b", "wrong", "", DateTime.MinValue, DateTime.MinValue));
-        }
-
-        [Fact]
-        public void GetItemBringsTheOrdersLinesPaymentsAndTerminalResponses()
-        {
-            Orders order = NewOrder(NewProduct(), 2);
-            OrdersPayment card = new OrdersPayment { OrdersID = order.UniqueID, PaidAmount = 4m, PaymentMethod = "card" };
-            OrdersPayment nets = new OrdersPayment { OrdersID = order.UniqueID, PaidAmount = 6m, PaymentMethod = "nets" };
-            OrdersPaymentDB.Save(card);
-            OrdersPaymentDB.Save(nets);
-            OCBCHelperDB.Save(new OCBC.OCBCTransactionResponse { OrdersPaymentID = card.UniqueID, ResponseCode = "00", ResponseType = OCBC.TransactionType.SaleResponse, NetAmount = 4m });
-            NETSHelperDB.Save(new NETS.TransactionResponse { OrdersPaymentID = nets.UniqueID, IsApproved = true, ResponseType = NETS.TransactionType.TDResponse, TDTransactionAmount = 6m });
-
-            Orders stored = OrdersDB.GetItem(order.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue);
-            Assert.Equal(2, stored.OrdersDetailsList.Single().Quantity);
-            OrdersPayment storedCard = stored.OrdersPaymentList.Single(p => p.UniqueID == card.UniqueID);
-            OrdersPayment storedNets = stored.OrdersPaymentList.Single(p => p.UniqueID == nets.UniqueID);
-            Assert.Equal(OCBC.TransactionType.SaleResponse, storedCard.OCBCResponse.ResponseType);
-            Assert.Equal(4m, storedCard.OCBCResponse.NetAmount);
-            Assert.Equal(NETS.TransactionType.TDResponse, storedNets.NETSResponse.ResponseType);
-            Assert.Equal(6m, storedNets.NETSResponse.TDTransactionAmount);
-            Assert.Equal(2, OrdersPaymentDB.GetList(Guid.Empty, order.UniqueID).Count);
         }
 
         [Fact]

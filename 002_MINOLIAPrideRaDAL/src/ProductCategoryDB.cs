@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using MINOLIA.PrideRa.Entities;
+
+namespace MINOLIA.PrideRa.DAL
+{
+    /// <summary>
+    /// Reads product categories. An empty ID or keyword is sent as NULL, which removes that filter.
+    /// </summary>
+    public class ProductCategoryDB
+    {
+        public static ProductCategory GetItem(Guid productCategoryID, string keyword)
+        {
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            parameters.Add(new SqlParameter("@ProductCategoryID", productCategoryID != Guid.Empty ? productCategoryID : (object)DBNull.Value));
+            parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? keyword : (object)DBNull.Value));
+
+            return SQLHelper.RetrieveObject<ProductCategory>("spGetProductCategory", parameters);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+
+namespace MINOLIA.PrideRa.BAL
+{
+    public static class HappyHourPromoBL
+    {
+        public static List<HappyHours> GetList(Guid promoID)
+        {
+            return HappyHourPromoDB.GetList(promoID);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+
+namespace MINOLIA.PrideRa.BAL
+{
+    public static class OrdersBL
+    {
+        public static Orders GetItem(Guid ordersID, Guid userAccountID, string keyword, DateTime fromDate, DateTime toDate)
+        {
+            return OrdersDB.GetItem(ordersID, userAccountID, keyword, fromDate, toDate);
+        }
+
+        public static List<Orders> GetList(Guid ordersID, Guid userAccountID, string keyword, DateTime fromDate, DateTime toDate)
+        {
+            return OrdersDB.GetList(ordersID, userAccountID, keyword, fromDate, toDate);
+        }
+
+        /// <summary>
+        /// Saves the order with its lines, its payments and each payment's terminal response, which
+        /// the tills hand over with the order. False when any of them could not be saved.
+        /// </summary>
+        public static bool Save(Orders order)
+        {
+            try
+            {
+                OrdersDB.Save(order);
+                foreach (OrdersDetails detail in order.OrdersDetailsList)
+                {
+                    detail.OrdersID = order.UniqueID;
+                    OrdersDetailsDB.Save(detail);
+                }
+                foreach (OrdersPayment payment in order.OrdersPaymentList)
+                {
+                    payment.OrdersID = order.UniqueID;
+                    OrdersPaymentDB.Save(payment);
+                    if (payment.OCBCResponse != null)
+                    {
+                        payment.OCBCResponse.OrdersPaymentID = payment.UniqueID;
+                        OCBCHelperDB.Save(payment.OCBCResponse);
+                    }
+                    if (payment.NETSResponse != null)
+                    {
+                        payment.NETSResponse.OrdersPaymentID = payment.UniqueID;
+                        NETSHelperDB.Save(payment.NETSResponse);
+                    }
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+    }
+}

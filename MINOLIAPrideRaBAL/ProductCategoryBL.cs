@@ -1,0 +1,14 @@
+using System;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+
+namespace MINOLIA.PrideRa.BAL
+{
+    public static class ProductCategoryBL
+    {
+        public static ProductCategory GetItem(Guid productCategoryID, string keyword)
+        {
+            return ProductCategoryDB.GetItem(productCategoryID, keyword);
+        }
+    }
+}

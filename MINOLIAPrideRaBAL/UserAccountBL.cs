@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+
+namespace MINOLIA.PrideRa.BAL
+{
+    public static class UserAccountBL
+    {
+        public static UserAccount GetItem(Guid userAccountID)
+        {
+            return GetItem(userAccountID, string.Empty, string.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);
+        }
+
+        public static UserAccount GetItem(Guid userAccountID, string userName, string password, string keyword, DateTime fromDate, DateTime toDate)
+        {
+            return UserAccountDB.GetItem(userAccountID, userName, password, keyword, fromDate, toDate);
+        }
+
+        public static List<UserAccount> GetList()
+        {
+            return GetList(Guid.Empty, string.Empty, string.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);
+        }
+
+        public static List<UserAccount> GetList(Guid userAccountID, string userName, string password, string keyword, DateTime fromDate, DateTime toDate)
+        {
+            return UserAccountDB.GetList(userAccountID, userName, password, keyword, fromDate, toDate);
+        }
+    }
+}

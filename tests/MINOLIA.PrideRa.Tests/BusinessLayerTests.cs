@@ -1,0 +1,91 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Linq;
+using MINOLIA.PrideRa.BAL;
+using MINOLIA.PrideRa.DAL;
+using MINOLIA.PrideRa.Entities;
+using Xunit;
+using NETS = MINOLIA.PrideRa.Entities.NETSHelper;
+using OCBC = MINOLIA.PrideRa.Entities.OCBCHelper;
+
+namespace MINOLIA.PrideRa.Tests
+{
+    /// <summary>
+    /// The business layer as the tills and the web site call it.
+    /// </summary>
+    public class BusinessLayerTests
+    {
+        [Fact]
+        public void SavingAnOrderSavesItsLinesPaymentsAndTerminalResponses()
+        {
+            Products product = DataLayerTests.NewProduct();
+            Orders order = new Orders { OrderNumber = DataLayerTests.Unique(), Total = 10m };
+            order.OrdersDetailsList.Add(new OrdersDetails { ProductID = product.UniqueID, ProductName = product.ProductName, Quantity = 2, OrderPrice = 5m, Amount = 10m });
+            order.OrdersPaymentList.Add(new OrdersPayment { UniqueID = Guid.NewGuid(), PaidAmount = 4m, PaymentMethod = "card",
+                OCBCResponse = new OCBC.OCBCTransactionResponse { UniqueID = Guid.NewGuid(), ResponseCode = "00", ResponseType = OCBC.TransactionType.SaleResponse, NetAmount = 4m } });
+            order.OrdersPaymentList.Add(new OrdersPayment { UniqueID = Guid.NewGuid(), PaidAmount = 6m, PaymentMethod = "nets",
+                NETSResponse = new NETS.TransactionResponse { UniqueID = Guid.NewGuid(), IsApproved = true, ResponseType = NETS.TransactionType.TDResponse, TDTransactionAmount = 6m, BatchNumber = "B1" } });
+            Assert.True(OrdersBL.Save(order));
+
+            Orders stored = OrdersBL.GetItem(order.UniqueID, Guid.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);
+            Assert.Equal(2, stored.OrdersDetailsList.Single().Quantity);
+            OrdersPayment card = stored.OrdersPaymentList.Single(p => p.PaymentMethod == "card");
+            OrdersPayment nets = stored.OrdersPaymentList.Single(p => p.PaymentMethod == "nets");
+            Assert.Equal(OCBC.TransactionType.SaleResponse, card.OCBCResponse.ResponseType);
+            Assert.Equal(4m, card.OCBCResponse.NetAmount);
+            Assert.Equal(NETS.TransactionType.TDResponse, nets.NETSResponse.ResponseType);
+            Assert.Equal(6m, nets.NETSResponse.TDTransactionAmount);
+            Assert.Null(nets.OCBCResponse);
+            Assert.Equal(2, OrdersPaymentBL.GetList(Guid.Empty, Guid.Empty).Count(p => p.OrdersID == order.UniqueID));
+        }
+
+        [Fact]
+        public void ASaveThatFailsReturnsFalse()
+        {
+            Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };
+            order.OrdersDetailsList.Add(new OrdersDetails { ProductName = new string('x', 300), Quantity = 1 });
+            Assert.False(OrdersBL.Save(order));
+        }
+
+        [Fact]
+        public void AuditTrailStoresWhatItWasGiven()
+        {
+            Guid quotation = Guid.NewGuid(), admin = Guid.NewGuid();
+            AuditTrailBL.Save(quotation, "127.0.0.1", "Price changed from 5 to 4", Guid.Empty, admin);
+            AuditTrail stored = AuditTrailDB.GetList(Guid.Empty, quotation).Single();
+            Assert.Equal("127.0.0.1", stored.IPAddress);
+            Assert.Equal("Price changed from 5 to 4", stored.Remarks);
+            Assert.Equal(Guid.Empty, stored.UserAccountID);
+            Assert.Equal(admin, stored.AdminUserAccountID);
+            Assert.True(stored.IsActive);
+        }
+
+        [Fact]
+        public void AProductsBrandAndCategoryResolve()
+        {
+            Guid brand = Guid.NewGuid(), category = Guid.NewGuid();
+            Insert("INSERT INTO ProductBrand (UniqueID, BrandName, IsActive, CreatedDate) VALUES (@ID, @Name, 1, NOW())", brand, "Brand " + brand);
+            Insert("INSERT INTO ProductCategory (UniqueID, CategoryName, CreatedDate) VALUES (@ID, @Name, NOW())", category, "Category " + category);
+            Products product = new Products { ProductName = DataLayerTests.Unique(), ProductBrandID = brand, ProductCategoryID = category };
+            ProductsBL.Save(product);
+
+            Products stored = ProductsBL.GetItem(product.UniqueID, string.Empty);
+            Assert.Equal("Brand " + brand, ProductBrandBL.GetItem(stored.ProductBrandID, string.Empty).BrandName);
+            Assert.Equal("Category " + category, ProductCategoryBL.GetItem(stored.ProductCategoryID, string.Empty).CategoryName);
+            Assert.Single(ProductBrandBL.GetList(Guid.Empty, string.Empty), b => b.UniqueID == brand && b.IsActive);
+        }
+
+        private static void Insert(string sql, Guid id, string name)
+        {
+            using (SqlConnection connection = new SqlConnection(ConfigurationManager.AppSettings["ConnectionString"]))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.Parameters.Add(new SqlParameter("@ID", id));
+                command.Parameters.Add(new SqlParameter("@Name", name));
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}
