@@ -62,7 +62,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                Paragraph title = new Paragraph("\n\nTAX INVOICE\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                Paragraph title = new Paragraph("\n\nTAX INVOICE\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_CENTER;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -70,7 +70,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("GST No. 12345678X\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("GST No. 12345678X\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_JUSTIFIED;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -88,8 +88,8 @@ namespace MINOLIA.PrideRa.WebUI
                 // for example "Singapore - 123456".
                 string data = string.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\n{8}", orders.FirstName, orders.LastName, orders.BillingAddress1, (string.IsNullOrEmpty(orders.BillingAddress2) ? string.Empty : "\n" + orders.BillingAddress2), orders.BillingCity, orders.BillingState, orders.BillingCountry, orders.BillingPostalCode, "Mobile: " + orders.BillingMobile);
                 Phrase phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk("BILL TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK)));
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk("BILL TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 // The leading is a fixed 1 point plus 1.5 times the font size, so 10 pt text gets
                 // 16 pt line spacing.
@@ -100,8 +100,8 @@ namespace MINOLIA.PrideRa.WebUI
 
                 data = string.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\n{8}", orders.FirstName, orders.LastName, orders.ShippingAddress1, (string.IsNullOrEmpty(orders.ShippingAddress2) ? string.Empty : "\n" + orders.ShippingAddress2), orders.ShippingCity, orders.ShippingState, orders.ShippingCountry, orders.ShippingPostalCode, "Mobile: " + orders.ShippingMobile);
                 phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk("DELIVER TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK)));
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk("DELIVER TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.HorizontalAlignment = 0;
@@ -111,7 +111,7 @@ namespace MINOLIA.PrideRa.WebUI
                 // The order date and the sales order date both come from CreatedDate.
                 data = string.Format("INVOICE NO: {0}\n{1}\n{2}\n{3}\n{4}\n", orders.InvoiceNo, "Order Date: " + orders.CreatedDate.ToString("dd/MM/yyyy"), "Payment Method: " + orders.PaymentMethod, "Sales Order No: " + orders.OrderNumber, "Sales Order Date: " + orders.CreatedDate.ToString("dd/MM/yyyy"));
                 phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.HorizontalAlignment = 0;
@@ -174,7 +174,7 @@ namespace MINOLIA.PrideRa.WebUI
                         tblRecDtl = new PdfPTable(1);
                         tblRecDtl.TotalWidth = 500;
 
-                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
@@ -206,35 +206,35 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 250, 50, 75, 75 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 0;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_RIGHT;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 2;
@@ -252,7 +252,7 @@ namespace MINOLIA.PrideRa.WebUI
 
                 // The eight labels, the eight "SGD" lines and the eight values must stay in the
                 // same order and count, because the three cells line up only line by line.
-                title = new Paragraph("Sub Total:\nDiscount:\nShipping\nTotal Before GST:\nGST\nGrand Total:\nPayment:\nAmount Payable:\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("Sub Total:\nDiscount:\nShipping\nTotal Before GST:\nGST\nGrand Total:\nPayment:\nAmount Payable:\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -260,7 +260,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("SGD\nSGD\nSGD\nSGD\nSGD\nSGD\nSGD\nSGD\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("SGD\nSGD\nSGD\nSGD\nSGD\nSGD\nSGD\nSGD\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -271,7 +271,7 @@ namespace MINOLIA.PrideRa.WebUI
                 // Amount Payable is Total minus PaidAmount, floored at zero. For example, a Total
                 // of 100.00 with 120.00 paid prints 0.00 rather than a negative value.
                 string data1 = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n{6}\n{7}\n", orders.SubTotal.ToString("0.00"), orders.Discount.ToString("0.00"), orders.Shipping.ToString("0.00"), orders.TotalBeforeGST.ToString("0.00"), orders.GST.ToString("0.00"), orders.Total.ToString("0.00"), orders.PaidAmount.ToString("0.00"), ((orders.Total - orders.PaidAmount) >= 0 ? (orders.Total - orders.PaidAmount) : 0).ToString("0.00"));
-                title = new Paragraph(data1, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph(data1, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -290,7 +290,7 @@ namespace MINOLIA.PrideRa.WebUI
                     PdfPTable tblSpacer = new PdfPTable(1);
                     tblSpacer.TotalWidth = 500;
 
-                    title = new Paragraph("\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                    title = new Paragraph("\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                     title.Alignment = Element.ALIGN_CENTER;
                     objPdfPCell = new PdfPCell(title);
                     objPdfPCell.Border = 0;
@@ -306,7 +306,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                title = new Paragraph("\n\nAcknowledge By Customer:\n\n\n\n\n\n\n\n_______________________________\nSignature / Stamp\nDate:", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("\n\nAcknowledge By Customer:\n\n\n\n\n\n\n\n_______________________________\nSignature / Stamp\nDate:", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -315,7 +315,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("This is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("This is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -383,7 +383,7 @@ namespace MINOLIA.PrideRa.WebUI
             tblRecDtl.AddCell(objPdfPCell);
 
             string data = "1 Example Road\n#01-01 Example Building\nSingapore\nReg.No. 12345678X\nTel: (65)  6000 0000\nFax: (65) 6000 0001\nEmail: sales@company.example\nWebsite: www.company.example";
-            Paragraph p = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 7, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            Paragraph p = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 7, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             p.Alignment = Element.ALIGN_LEFT;
             objPdfPCell = new PdfPCell(p);
             objPdfPCell.SetLeading(1f, 1.5f);
@@ -395,7 +395,7 @@ namespace MINOLIA.PrideRa.WebUI
             // With two columns, this single cell leaves the row incomplete. iTextSharp does not
             // render incomplete rows by default, so the visible header is the logo and the contact
             // text.
-            p = new Paragraph("\n\n ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 7, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            p = new Paragraph("\n\n ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 7, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             p.Alignment = Element.ALIGN_LEFT;
             objPdfPCell = new PdfPCell(p);
             objPdfPCell.SetLeading(1f, 1.5f);
@@ -420,35 +420,35 @@ namespace MINOLIA.PrideRa.WebUI
             float[] widths = new float[] { 50, 250, 50, 75, 75 };
             tblRecDtl.SetWidths(widths);
 
-            Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Unit Price", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Unit Price", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Amount", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Amount", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
@@ -471,21 +471,21 @@ namespace MINOLIA.PrideRa.WebUI
             float[] widths = new float[] { 50, 400, 50 };
             tblRecDtl.SetWidths(widths);
 
-            Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
-            title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+            title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
             objPdfPCell.HorizontalAlignment = 1;
@@ -539,7 +539,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                Paragraph title = new Paragraph("\n\nDELIVERY ORDER\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                Paragraph title = new Paragraph("\n\nDELIVERY ORDER\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_CENTER;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -547,7 +547,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("GST No. 12345678X\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("GST No. 12345678X\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_JUSTIFIED;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -562,8 +562,8 @@ namespace MINOLIA.PrideRa.WebUI
 
                 string data = string.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\n{8}", orders.FirstName, orders.LastName, orders.BillingAddress1, (string.IsNullOrEmpty(orders.BillingAddress2) ? string.Empty : "\n" + orders.BillingAddress2), orders.BillingCity, orders.BillingState, orders.BillingCountry, orders.BillingPostalCode, "Mobile: " + orders.BillingMobile);
                 Phrase phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk("BILL TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK)));
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk("BILL TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.HorizontalAlignment = 0;
@@ -572,8 +572,8 @@ namespace MINOLIA.PrideRa.WebUI
 
                 data = string.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\n{8}", orders.FirstName, orders.LastName, orders.ShippingAddress1, (string.IsNullOrEmpty(orders.ShippingAddress2) ? string.Empty : "\n" + orders.ShippingAddress2), orders.ShippingCity, orders.ShippingState, orders.ShippingCountry, orders.ShippingPostalCode, "Mobile: " + orders.ShippingMobile);
                 phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk("DELIVER TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK)));
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk("DELIVER TO", iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.HorizontalAlignment = 0;
@@ -582,7 +582,7 @@ namespace MINOLIA.PrideRa.WebUI
 
                 data = string.Format("INVOICE NO: {0}\n{1}\n{2}\n{3}\n{4}\n", orders.InvoiceNo, "Order Date: " + orders.CreatedDate.ToString("dd/MM/yyyy"), "Payment Method: " + orders.PaymentMethod, "DO No: " + orderdetails.DONumber, "DO Date: " + orderdetails.DODate.ToString("dd/MM/yyyy"));
                 phrase = new Phrase();
-                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK)));
+                phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.HorizontalAlignment = 0;
@@ -631,7 +631,7 @@ namespace MINOLIA.PrideRa.WebUI
                         tblRecDtl = new PdfPTable(1);
                         tblRecDtl.TotalWidth = 500;
 
-                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
@@ -659,21 +659,21 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 400, 50 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 0;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
@@ -687,7 +687,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                title = new Paragraph("\n\nAcknowledge By Customer:\n\n\n\n\n\n\n\n_______________________________\nSignature / Stamp\nDate:", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("\n\nAcknowledge By Customer:\n\n\n\n\n\n\n\n_______________________________\nSignature / Stamp\nDate:", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -696,7 +696,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("This is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("This is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -712,7 +712,7 @@ namespace MINOLIA.PrideRa.WebUI
                     tblRecDtl = new PdfPTable(1);
                     tblRecDtl.TotalWidth = 500;
 
-                    title = new Paragraph("\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                    title = new Paragraph("\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                     title.Alignment = Element.ALIGN_CENTER;
                     objPdfPCell = new PdfPCell(title);
                     objPdfPCell.Border = 0;
@@ -792,7 +792,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                Paragraph title = new Paragraph("\n\n\nDate :" + quotation.CreatedDate.ToString("dd/MM/yyyy") + "\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 9, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                Paragraph title = new Paragraph("\n\n\nDate :" + quotation.CreatedDate.ToString("dd/MM/yyyy") + "\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 9, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -802,7 +802,7 @@ namespace MINOLIA.PrideRa.WebUI
 
                 string data = string.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\n{8}", quotation.FirstName, quotation.LastName, quotation.BillingAddress1, (string.IsNullOrEmpty(quotation.BillingAddress2) ? string.Empty : "\n" + quotation.BillingAddress2), quotation.BillingCity, quotation.BillingState, quotation.BillingCountry, quotation.BillingPostalCode, "Mobile: " + quotation.BillingMobile);
 
-                title = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -855,7 +855,7 @@ namespace MINOLIA.PrideRa.WebUI
                         tblRecDtl = new PdfPTable(1);
                         tblRecDtl.TotalWidth = 500;
 
-                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph("\n\n  ", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
@@ -885,7 +885,7 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 250, 50, 75, 75 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
@@ -903,7 +903,7 @@ namespace MINOLIA.PrideRa.WebUI
                         // with two decimals and "cm", for example "60.00 cm X 45.00 cm X 120.00
                         // cm".
                         data = string.Format("{0}\n{1}", quotation.QuotationsDetailsList[rowIndex].ProductName, product.ProductHeight.ToString("0.00 cm") + " X " + product.ProductDepth.ToString("0.00 cm") + " X " + product.ProductWidth.ToString("0.00 cm"));
-                        title = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(data, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfCell = new PdfPCell(title);
                         objPdfCell.Border = 0;
@@ -913,7 +913,7 @@ namespace MINOLIA.PrideRa.WebUI
 
 
                         string data2 = string.Format("{0}\n{1}", product.ProductDescriptionsForQuote, quotation.QuotationsDetailsList[rowIndex].Remarks);
-                        title = new Paragraph(data2, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(data2, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 8, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfCell = new PdfPCell(title);
                         objPdfCell.Border = 0;
@@ -938,21 +938,21 @@ namespace MINOLIA.PrideRa.WebUI
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
                        
-                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 1;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
-                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                        title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_RIGHT;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.HorizontalAlignment = 2;
@@ -970,7 +970,7 @@ namespace MINOLIA.PrideRa.WebUI
 
                 // The quotation shows only the six lines up to the Grand Total, with no payment
                 // lines. The labels, currency column and values must keep the same count.
-                title = new Paragraph("Sub Total:\nDiscount:\nShipping\nTotal Before GST:\nGST\nGrand Total:\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("Sub Total:\nDiscount:\nShipping\nTotal Before GST:\nGST\nGrand Total:\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -978,7 +978,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
-                title = new Paragraph("SGD\nSGD\nSGD\nSGD\nSGD\nSGD\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("SGD\nSGD\nSGD\nSGD\nSGD\nSGD\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -987,7 +987,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl.AddCell(objPdfPCell);
 
                 string data1 = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n", quotation.SubTotal.ToString("0.00"), quotation.Discount.ToString("0.00"), quotation.Shipping.ToString("0.00"), quotation.TotalBeforeGST.ToString("0.00"), quotation.GST.ToString("0.00"), quotation.Total.ToString("0.00"));
-                title = new Paragraph(data1, new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph(data1, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
@@ -1000,7 +1000,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                title = new Paragraph("\n\nQuotation Prepared By: " + (user != null ? user.FirstName + " " + user.LastName : string.Empty) + "\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("\n\nQuotation Prepared By: " + (user != null ? user.FirstName + " " + user.LastName : string.Empty) + "\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
@@ -1013,7 +1013,7 @@ namespace MINOLIA.PrideRa.WebUI
                 tblRecDtl = new PdfPTable(1);
                 tblRecDtl.TotalWidth = 500;
 
-                title = new Paragraph("\n\nThis is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK));
+                title = new Paragraph("\n\nThis is a computer generated document and requires no signature.\n\n", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;

@@ -76,7 +76,7 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Single(ProductBrandBL.GetList(Guid.Empty, string.Empty), b => b.UniqueID == brand && b.IsActive);
         }
 
-        private static void Insert(string sql, Guid id, string name)
+        internal static void Insert(string sql, Guid id, string name)
         {
             using (SqlConnection connection = new SqlConnection(ConfigurationManager.AppSettings["ConnectionString"]))
             using (SqlCommand command = new SqlCommand(sql, connection))
