@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 
@@ -9,6 +10,11 @@ namespace MINOLIA.PrideRa.BAL
         public static NewsLetters GetItem(Guid newsLettersID, string keyword)
         {
             return NewsLettersDB.GetItem(newsLettersID, keyword);
+        }
+
+        public static List<NewsLetters> GetList(Guid newsLettersID, string keyword)
+        {
+            return NewsLettersDB.GetList(newsLettersID, keyword);
         }
     }
 }

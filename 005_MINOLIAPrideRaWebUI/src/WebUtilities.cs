@@ -34,9 +34,12 @@ namespace MINOLIA.PrideRa.WebUI
             ScriptManager.RegisterStartupScript(page, page.GetType(), script, script, true);
         }
 
+        /// <summary>
+        /// The same for a page without a script manager.
+        /// </summary>
         public static void RegisterScript(Page page, string script)
         {
-            RegisterStartupScript(page, script);
+            page.ClientScript.RegisterStartupScript(page.GetType(), script, script, true);
         }
 
         /// <summary>

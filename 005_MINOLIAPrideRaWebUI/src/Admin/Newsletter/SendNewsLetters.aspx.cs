@@ -70,7 +70,8 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Newsletter
       if (radioAll.Checked)
       {
         userList = userList.Where(pb => pb.UserRoleType.Trim().ToLower() == "user" && pb.IsSubscribed).ToList();
-        WebSession.SendNewsLetterEmail(newsletter, userAccount);
+        foreach (UserAccount subscriber in userList)
+          WebSession.SendNewsLetterEmail(newsletter, subscriber);
       }
       else if (radioSelected.Checked)
       {
@@ -94,7 +95,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Newsletter
       }
 
       WebUtilities.OpenNewAddEditDialog(this, "Success", "News Letter has been sent successfully.",
-                     this.ResolveClientUrl("~/Admin/NewsLetter/Newsletters.aspx"));
+                     this.ResolveClientUrl("~/Admin/Newsletter/Newsletters.aspx"));
     }
 
     protected void btnCancel_Click(object sender, EventArgs e)

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MINOLIA.PrideRa.WebUI.Admin.Sales.ViewInvoice" %>
