@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 
@@ -9,6 +10,11 @@ namespace MINOLIA.PrideRa.BAL
         public static DailySalesReport GetItem(Guid reportID, DateTime reportDate)
         {
             return DailySalesReportDB.GetItem(reportID, reportDate);
+        }
+
+        public static List<DailySalesReport> GetList(Guid reportID, DateTime reportDate)
+        {
+            return DailySalesReportDB.GetList(reportID, reportDate);
         }
 
         /// <summary>

@@ -11,5 +11,15 @@ namespace MINOLIA.PrideRa.BAL
         {
             return HappyHourPromoDB.GetList(promoID);
         }
+
+        public static void Save(HappyHours promo)
+        {
+            HappyHourPromoDB.Save(promo);
+        }
+
+        public static void Delete(Guid promoID)
+        {
+            HappyHourPromoDB.Delete(promoID);
+        }
     }
 }

@@ -18,6 +18,23 @@ namespace MINOLIA.PrideRa.BAL
         }
 
         /// <summary>
+        /// The orders kept in the till's local database, with their lines.
+        /// </summary>
+        public static List<Orders> GetOfflineList(Guid ordersID, Guid userAccountID, string keyword, DateTime fromDate, DateTime toDate)
+        {
+            return OrdersDB.GetOfflineList(ordersID, userAccountID, keyword, fromDate, toDate);
+        }
+
+        /// <summary>
+        /// Empties the local database's orders and their lines.
+        /// </summary>
+        public static void DeleteLocal()
+        {
+            OrdersDB.Delete();
+            OrdersDetailsDB.Delete();
+        }
+
+        /// <summary>
         /// Saves the order with its lines, its payments and each payment's terminal response, which
         /// the tills hand over with the order. False when any of them could not be saved.
         /// </summary>

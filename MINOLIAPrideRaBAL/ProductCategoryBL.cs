@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 
@@ -9,6 +10,11 @@ namespace MINOLIA.PrideRa.BAL
         public static ProductCategory GetItem(Guid productCategoryID, string keyword)
         {
             return ProductCategoryDB.GetItem(productCategoryID, keyword);
+        }
+
+        public static List<ProductCategory> GetList(Guid productCategoryID, string keyword)
+        {
+            return ProductCategoryDB.GetList(productCategoryID, keyword);
         }
     }
 }

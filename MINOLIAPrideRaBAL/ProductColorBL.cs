@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 
@@ -9,6 +10,11 @@ namespace MINOLIA.PrideRa.BAL
         public static ProductColor GetItem(Guid productColorID, string keyword)
         {
             return ProductColorDB.GetItem(productColorID, keyword);
+        }
+
+        public static List<ProductColor> GetList(Guid productColorID, string keyword)
+        {
+            return ProductColorDB.GetList(productColorID, keyword);
         }
     }
 }

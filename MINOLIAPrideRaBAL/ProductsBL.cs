@@ -21,5 +21,18 @@ namespace MINOLIA.PrideRa.BAL
         {
             ProductsDB.Save(product);
         }
+
+        public static void SaveLocal(Products product)
+        {
+            ProductsDB.SaveLocal(product);
+        }
+
+        /// <summary>
+        /// Empties the local database's products; false when that failed.
+        /// </summary>
+        public static bool DeleteLocal()
+        {
+            return ProductsDB.Delete();
+        }
     }
 }

@@ -26,5 +26,23 @@ namespace MINOLIA.PrideRa.BAL
         {
             return UserAccountDB.GetList(userAccountID, userName, password, keyword, fromDate, toDate);
         }
+
+        public static void Save(UserAccount userAccount)
+        {
+            UserAccountDB.Save(userAccount);
+        }
+
+        public static void SaveLocal(UserAccount userAccount)
+        {
+            UserAccountDB.SaveLocal(userAccount);
+        }
+
+        /// <summary>
+        /// Removes the customer accounts from the local database.
+        /// </summary>
+        public static void DeleteLocal()
+        {
+            UserAccountDB.DeleteLocal();
+        }
     }
 }

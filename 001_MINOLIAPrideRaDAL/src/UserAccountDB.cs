@@ -137,6 +137,19 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static void Save(UserAccount myUser)
         {
+            SQLHelper.ExecuteQuery("spAddOrUpdateUserAccount", SetSqlParameterList(myUser));
+        }
+
+        /// <summary>
+        /// Saves the account to the till's local database instead.
+        /// </summary>
+        public static void SaveLocal(UserAccount myUser)
+        {
+            SQLHelper.ExecuteOfflineQuery("spAddOrUpdateUserAccount", SetSqlParameterList(myUser));
+        }
+
+        private static List<SqlParameter> SetSqlParameterList(UserAccount myUser)
+        {
             myUser.Mode = myUser.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.ADD : GlobalConfigurations.Mode._EDIT;
             myUser.UniqueID = myUser.UniqueID == Guid.Empty ? Guid.NewGuid() : myUser.UniqueID;
             if (myUser.Mode == GlobalConfigurations.Mode.ADD)
@@ -170,7 +183,7 @@ namespace MINOLIA.PrideRa.DAL
             parameterList.Add(new SqlParameter("@IsActive", myUser.IsActive));
             parameterList.Add(new SqlParameter("@AdminUserAccountID", myUser.AdminUserAccountID == Guid.Empty ? DBNull.Value : (object)myUser.AdminUserAccountID));
             parameterList.Add(new SqlParameter("@Mode", myUser.Mode));
-            SQLHelper.ExecuteQuery("spAddOrUpdateUserAccount", parameterList);
+            return parameterList;
         }
         #endregion
     }

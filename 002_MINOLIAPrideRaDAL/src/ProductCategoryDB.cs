@@ -12,11 +12,20 @@ namespace MINOLIA.PrideRa.DAL
     {
         public static ProductCategory GetItem(Guid productCategoryID, string keyword)
         {
+            return SQLHelper.RetrieveObject<ProductCategory>("spGetProductCategory", GetParameters(productCategoryID, keyword));
+        }
+
+        public static List<ProductCategory> GetList(Guid productCategoryID, string keyword)
+        {
+            return SQLHelper.RetrieveList<ProductCategory>("spGetProductCategory", GetParameters(productCategoryID, keyword));
+        }
+
+        private static List<SqlParameter> GetParameters(Guid productCategoryID, string keyword)
+        {
             List<SqlParameter> parameters = new List<SqlParameter>();
             parameters.Add(new SqlParameter("@ProductCategoryID", productCategoryID != Guid.Empty ? productCategoryID : (object)DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? keyword : (object)DBNull.Value));
-
-            return SQLHelper.RetrieveObject<ProductCategory>("spGetProductCategory", parameters);
+            return parameters;
         }
     }
 }

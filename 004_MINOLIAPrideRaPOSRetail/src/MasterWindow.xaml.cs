@@ -10,7 +10,6 @@ using MINOLIA.PrideRa.BAL;
 using MINOLIA.PrideRa.POSRetail.Constants;
 using MINOLIA.PrideRa.POSRetail.Helpers;
 using MINOLIA.PrideRa.POSRetail.Printer;
-using MINOLIA.PrideRa.POSRetail.Util;
 using MINOLIA.PrideRa.POSRetail.Pages;
 
 namespace MINOLIA.PrideRa.POSRetail

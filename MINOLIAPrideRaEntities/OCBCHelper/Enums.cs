@@ -11,10 +11,7 @@ namespace MINOLIA.PrideRa.Entities.OCBCHelper
         [StringValue("30")] Sale = 1,
         [StringValue("30")] Purchase = Sale,
         SaleResponse = 2,
-        [StringValue("00")] Approved = 3,
-        Void = 4,
-        Manual = 5,
-        Balance = 6
+        [StringValue("00")] Approved = 3
     }
 
     public enum MessageType

@@ -1,7 +1,6 @@
 using MINOLIA.PrideRa.BAL;
 using MINOLIA.PrideRa.Entities;
 using MINOLIA.PrideRa.POSFB.Constants;
-using MINOLIA.PrideRa.POSFB.Forms;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -48,6 +48,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
         public NETSTerminal(decimal Amount)
         {
             InitializeComponent();
+            Tag = false;
             ClosePort();
             _Amount = Amount;
 
@@ -550,7 +551,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                     DeviceResponse = string.Empty,
                     IsApproved = true,
                     TDTransactionAmount = _Amount,
-                    ResponseType = Entities.NETSHelper.TransactionType.Normal,
+                    ResponseType = Entities.NETSHelper.TransactionType.TDResponse,
                     BatchNumber = txtReferenceNumber.Text.Trim()
                 };
 

@@ -43,6 +43,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
         public OCBCTerminal(decimal amount)
         {
             InitializeComponent();
+            Tag = false;
             Amount = amount;
             SendData();
         }
@@ -386,7 +387,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
                         DeviceResponse = string.Empty,
                         NetAmount = Amount,
                         ECRReferenceNo = txtRefNumber.Text.Trim(),
-                        ResponseType = TransactionType.Manual,
+                        ResponseType = TransactionType.SaleResponse,
                         ResponseCode = "00"
                     };
 

@@ -1,8 +1,5 @@
 using MINOLIA.PrideRa.Entities;
 using MINOLIA.PrideRa.POSFB.Constants;
-using MINOLIA.PrideRa.POSFB.DataLayer;
-using MINOLIA.PrideRa.POSFB.DataLayer.AdminData;
-using MINOLIA.PrideRa.POSFB.DataLayer.DineIn;
 using MINOLIA.PrideRa.Utilities;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

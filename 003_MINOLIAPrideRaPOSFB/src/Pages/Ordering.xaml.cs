@@ -837,6 +837,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
 
         private void btnSelectTable_Click(object sender, RoutedEventArgs e)
         {
+            ShowTableSelection();
         }
         /// <summary>
         /// Shows the table selection.

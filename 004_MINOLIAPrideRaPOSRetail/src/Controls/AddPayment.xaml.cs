@@ -109,6 +109,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 return;
             }
 
+            bool saved = false;
             // Showing Progress Dialog
             Controls.Loading.ProgressDialogResult result = Controls.Loading.ProgressDialog.Execute(App.Current.MainWindow, string.Empty, (bw, we) =>
             {
@@ -147,6 +148,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
 
                     if (OrdersBL.Save(AppSession.CurrentOrders))
                     {
+                        saved = true;
                         // The customer display, the stock update and the cash drawer run only
                         // after a successful save. The change uses the current culture's currency
                         // format, for example 50.00 - 45.50 gives 4.50.
@@ -169,6 +171,10 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             if (result.OperationFailed)
             {
                 App.ShowMessageBox(result.Error.Message, "PrideRa");
+            }
+            else if (!saved)
+            {
+                App.ShowErrorMessageBox("The order could not be saved", "PrideRa");
             }
             else
             {

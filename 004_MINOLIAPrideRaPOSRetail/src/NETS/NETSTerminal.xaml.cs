@@ -11,6 +11,7 @@ using MINOLIA.PrideRa.BAL;
 using MINOLIA.PrideRa.Utilities;
 using System.Threading;
 using MINOLIA.PrideRa.Entities;
+using NETSHelper = MINOLIA.PrideRa.Entities.NETSHelper;
 using MINOLIA.PrideRa.POSRetail.Constants;
 using System.Windows.Forms;
 namespace MINOLIA.PrideRa.POSRetail.NETS
@@ -29,6 +30,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         public NETSTerminal(decimal Amount)
         {
             InitializeComponent();
+            Tag = false;
             ClosePort();
             _Amount = Amount;
             WindowTimer = new System.Windows.Forms.Timer();
@@ -118,7 +120,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 WindowTimer.Tick -= new EventHandler(timer1_Tick);
                 if (!ResponseReceived)
                 {
-                    App.ShowErrorMessageBox("Request Timed Out. Please try again");
+                    App.ShowErrorMessageBox("Request Timed Out. Please try again", "PrideRa");
 
                     ClosePort();
                     btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
@@ -152,7 +154,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
         }
@@ -181,7 +183,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             {
                 this.btnManual.IsEnabled = true;
                 SaveTerminalLogToFile<Exception>(ex);
-                App.ShowErrorMessageBox(ex.Message);
+                App.ShowErrorMessageBox(ex.Message, "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => comPort.Close()));
             }
             finally
@@ -263,7 +265,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             // The write does not wait for a reply. Replies arrive later through
@@ -373,7 +375,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                                 // This is an exact string match against two hex digits taken from
                                 // the frame, so the computed check value must come back as the
                                 // same two-character text, with the same case and a leading zero.
-                                string _LRC = NETSHelper.CalculateLongitudinalRedundancyCheck(_CalculateLRCHexString.Trim()).ToString().PadLeft(2, '0');
+                                string _LRC = NETSHelper.TransactionResponse.CalculateLongitudinalRedundancyCheck(_CalculateLRCHexString.Trim()).ToString().PadLeft(2, '0');
                                 if (_TerminalLRC.Equals(_LRC))
                                 {
                                     SendAcknowledgement();
@@ -397,7 +399,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 }
                 else
                 {
-                    App.ShowErrorMessageBox("Transaction Declined - Exceeded Max. Number of attempts.");
+                    App.ShowErrorMessageBox("Transaction Declined - Exceeded Max. Number of attempts.", "PrideRa");
                     ClosePort();
                     btnPay.Dispatcher.BeginInvoke(new Action(() => btnPay.IsEnabled = true));
                     btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
@@ -409,7 +411,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 SaveTerminalLogToFile<Exception>(ex);
                 btnManual.IsEnabled = true;
                 ClosePort();
-                App.ShowErrorMessageBox("Transaction Failed! Please try again");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             finally
@@ -437,7 +439,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             else
             {
-                App.ShowErrorMessageBox("Transaction Declined " + _txResponse.ResponseText);
+                App.ShowErrorMessageBox("Transaction Declined " + _txResponse.ResponseText, "PrideRa");
                 btnPay.Dispatcher.BeginInvoke(new Action(() => btnPay.IsEnabled = true));
                 btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
             }
@@ -511,7 +513,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             return comBuffer;
@@ -535,7 +537,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             return builder.ToString().ToUpper();
@@ -573,7 +575,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             catch (Exception ex)
             {
                 SaveTerminalLogToFile<Exception>(ex);
-                App.ShowErrorMessageBox("Error in communicating to terminal - " + ex.Message);
+                App.ShowErrorMessageBox("Error in communicating to terminal - " + ex.Message, "PrideRa");
                 btnManual.IsEnabled = true;
                 return false;
             }
@@ -647,12 +649,12 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             // Whitespace-only input passes this check, and the value is then stored trimmed.
             if (string.IsNullOrEmpty(txtReferenceNumber.Text))
             {
-                App.ShowMessageBox("Please enter Reference Number once the transaction is complete");
+                App.ShowMessageBox("Please enter Reference Number once the transaction is complete", "PrideRa");
             }
             else
             {
                 // A manual entry makes no exchange with the terminal. It is recorded as an
-                // approved Regular transaction with the typed reference in BatchNumber, so it
+                // approved TD response with the typed reference in BatchNumber, so it
                 // needs an admin user in AppSession.
                 var NETSResponse = new NETSHelper.TransactionResponse()
                 {
@@ -663,7 +665,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                     DeviceResponse = string.Empty,
                     IsApproved = true,
                     TDTransactionAmount = _Amount,
-                    ResponseType = NETSHelper.TransactionType.Regular,
+                    ResponseType = NETSHelper.TransactionType.TDResponse,
                     BatchNumber = txtReferenceNumber.Text.Trim()
                 };
                 AppSession.CurrentNETSTransaction = NETSResponse;

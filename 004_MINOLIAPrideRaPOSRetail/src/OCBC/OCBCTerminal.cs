@@ -38,6 +38,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
         public OCBCTerminal(Decimal amount)
         {
             InitializeComponent();
+            Tag = false;
             this.Amount = amount;
             SendData();
         } 
@@ -81,7 +82,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                     DeviceResponse = String.Empty,
                     NetAmount = Amount,
                     ECRReferenceNo = txtRefNumber.Text.Trim(),
-                    ResponseType = TransactionType.Balance,
+                    ResponseType = TransactionType.SaleResponse,
                     ResponseCode = "00"
                 };
                 AppSession.CurrentOCBCTransaaction = response;
@@ -288,7 +289,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                     DisplayData(MessageType.Response, "Sending NACK at " + DateTime.Now + Environment.NewLine);
                     SendNegativeAcknowledgement();
                 }
-                if (response.ResponseCode.Equals(StringValueAttribute.GetStringValue(TransactionType.Void)))
+                if (response.ResponseCode.Equals(StringValueAttribute.GetStringValue(TransactionType.Approved)))
                 {
                     action = () =>
                         {

@@ -5,7 +5,6 @@ using MINOLIA.PrideRa.Entities;
 
 using MINOLIA.PrideRa.POSRetail.Controls;
 using MINOLIA.PrideRa.POSRetail.Constants;
-using MINOLIA.PrideRa.POSRetail.Export;
 namespace MINOLIA.PrideRa.POSRetail.Pages
 {
     /// <summary>

@@ -712,6 +712,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
 
         private void btnSelectTable_Click(object sender, RoutedEventArgs e)
         {
+            ShowTableSelection();
         }
 
         private void ShowTableSelection()

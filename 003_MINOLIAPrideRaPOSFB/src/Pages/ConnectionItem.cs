@@ -1,0 +1,11 @@
+namespace MINOLIA.PrideRa.POSFB.Pages
+{
+    /// <summary>
+    /// One appSettings entry on the settings page.
+    /// </summary>
+    public class ConnectionItem
+    {
+        public string Key { get; set; }
+        public string Value { get; set; }
+    }
+}

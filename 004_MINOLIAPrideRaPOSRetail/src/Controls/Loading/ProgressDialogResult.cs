@@ -1,0 +1,14 @@
+using System;
+
+namespace MINOLIA.PrideRa.POSRetail.Controls.Loading
+{
+    /// <summary>
+    /// How an operation run by ProgressDialog ended.
+    /// </summary>
+    public class ProgressDialogResult
+    {
+        public bool OperationFailed { get; set; }
+        public Exception Error { get; set; }
+        public object Result { get; set; }
+    }
+}
