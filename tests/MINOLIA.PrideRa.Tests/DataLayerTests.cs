@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using MINOLIA.PrideRa.BAL;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 using Xunit;
@@ -128,9 +129,13 @@ namespace MINOLIA.PrideRa.Tests
 
             UserAccount customer = new UserAccount { UserName = Unique(), UPassword = "x", UserRoleType = "User" };
             UserAccountDB.Save(customer);
+            UserAccountDB.SaveLocal(customer);
+            Assert.Contains(UserAccountDB.GetOfflineList(Guid.Empty, "", "", "", DateTime.MinValue, DateTime.MinValue), u => u.UniqueID == customer.UniqueID);
             UserAccountDB.DeleteLocal();
+            OrdersBL.DeleteLocal();
             Assert.True(ProductsDB.Delete());
             Assert.Empty(UserAccountDB.GetOfflineList(Guid.Empty, "", "", "", DateTime.MinValue, DateTime.MinValue));
+            Assert.Empty(OrdersBL.GetOfflineList(Guid.Empty, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue));
             Assert.NotNull(UserAccountDB.GetItem(customer.UniqueID, "", "", "", DateTime.MinValue, DateTime.MinValue));
             Assert.NotNull(ProductsDB.GetItem(shared.UniqueID, ""));
         }
