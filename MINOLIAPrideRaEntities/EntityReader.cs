@@ -34,7 +34,7 @@ namespace MINOLIA.PrideRa.Entities
             if (target.IsEnum)
                 return value is string ? Enum.Parse(target, (string)value) : Enum.ToObject(target, value);
             if (target == typeof(Guid))
-                return value is byte[] ? new Guid((byte[])value) : Guid.Parse(value.ToString());
+                return Guid.Parse(value.ToString());
             return System.Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
         }
     }

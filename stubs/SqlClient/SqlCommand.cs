@@ -97,7 +97,7 @@ namespace System.Data.SqlClient
                 return Convert.ToInt32(value);
             if (value is Guid)
                 return value.ToString();
-            return value ?? DBNull.Value;
+            return value;
         }
     }
 }

@@ -52,8 +52,7 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                 Address1 = txtAddress.Text.Trim(),
                 PostalCode = txtPostalCode.Text.Trim(),
                 UserRoleType = "User",
-                AdminUserAccountID = AppSession.CurrentAdminUser.UniqueID,
-                Mode = GlobalConfigurations.Mode.Add
+                AdminUserAccountID = AppSession.CurrentAdminUser.UniqueID
             };
             UserAccountBL.Save(customer);
             SetCustomer(customer);

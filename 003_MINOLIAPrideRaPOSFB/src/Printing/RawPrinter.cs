@@ -39,7 +39,7 @@ namespace MINOLIA.PrideRa.POSFB.Printing
             Send(printerName, new byte[] { 0x1B, 0x70, 0x00, 0x19, 0xFA });
         }
 
-        public static void Send(string printerName, byte[] bytes)
+        private static void Send(string printerName, byte[] bytes)
         {
             IntPtr printer;
             if (!OpenPrinter(printerName, out printer, IntPtr.Zero))

@@ -69,7 +69,7 @@ namespace MINOLIA.PrideRa.POSRetail.Constants
         public static decimal GSTPercent { get { return decimal.Parse(Setting("GSTPercent")); } }
         public static decimal ServiceTaxPercent { get { return decimal.Parse(Setting("ServiceTaxPercent")); } }
         public static bool ApplyRoundTotal { get { return Setting("ApplyRoundTotal").ToLower() == "true"; } }
-        public static decimal RoundMarkup { get { return decimal.Parse(Setting("RoundMarkup")); } }
+        private static decimal RoundMarkup { get { return decimal.Parse(Setting("RoundMarkup")); } }
         public static string OrderFrom { get { return Setting("OrdersFrom"); } }
         public static string BusinessHourStart { get { return Setting("BusinessHourStart"); } }
         public static string BusinessHourEnd { get { return Setting("BusinessHourEnd"); } }

@@ -38,7 +38,6 @@ namespace MINOLIA.PrideRa.POSRetail.Controls.Loading
             {
                 result.Error = e.Error;
                 result.OperationFailed = e.Error != null;
-                result.Result = e.Error == null ? e.Result : null;
                 dialog.Close();
             };
             dialog.Loaded += (sender, e) => worker.RunWorkerAsync();

@@ -9,6 +9,5 @@ namespace MINOLIA.PrideRa.POSRetail.Controls.Loading
     {
         public bool OperationFailed { get; set; }
         public Exception Error { get; set; }
-        public object Result { get; set; }
     }
 }
