@@ -44,4 +44,9 @@ BEGIN
     ON DUPLICATE KEY UPDATE OrdersID = VALUES(OrdersID), ProductID = VALUES(ProductID), ProductName = VALUES(ProductName), UnitPrice = VALUES(UnitPrice), OrderPrice = VALUES(OrderPrice), DiscountType = VALUES(DiscountType), DiscountValue = VALUES(DiscountValue), Quantity = VALUES(Quantity), DiscountQuantity = VALUES(DiscountQuantity), Amount = VALUES(Amount), SpecialInstruction = VALUES(SpecialInstruction), CanApplyDiscount = VALUES(CanApplyDiscount), Remarks = VALUES(Remarks), DONumber = VALUES(DONumber), DODate = VALUES(DODate), OrderStatus = VALUES(OrderStatus), IsMiscellaneous = VALUES(IsMiscellaneous), SequenceNo = VALUES(SequenceNo), UserAccountID = VALUES(UserAccountID), IsActive = VALUES(IsActive);
 END //
 
+CREATE PROCEDURE spRemoveOrdersDetails(IN OrdersDetailsID CHAR(36))
+BEGIN
+    DELETE FROM OrdersDetails WHERE UniqueID = OrdersDetailsID;
+END //
+
 DELIMITER ;

@@ -35,6 +35,15 @@ namespace MINOLIA.PrideRa.BAL
         }
 
         /// <summary>
+        /// Gives a saved order its invoice number, unless it has one, and returns the order's number.
+        /// </summary>
+        public static string GenerateInvoice(Guid ordersID)
+        {
+            OrdersDB.GenerateInvoice(ordersID);
+            return OrdersDB.GetItem(ordersID, Guid.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue).InvoiceNo;
+        }
+
+        /// <summary>
         /// Saves the order with its lines, its payments and each payment's terminal response, which
         /// the tills hand over with the order. False when any of them could not be saved.
         /// </summary>
@@ -43,6 +52,12 @@ namespace MINOLIA.PrideRa.BAL
             try
             {
                 OrdersDB.Save(order);
+                // Lines taken off a stored order (a resumed pending one) are removed with it.
+                foreach (OrdersDetails stored in OrdersDetailsDB.GetList(Guid.Empty, order.UniqueID, string.Empty))
+                {
+                    if (!order.OrdersDetailsList.Exists(d => d.UniqueID == stored.UniqueID))
+                        OrdersDetailsDB.Delete(stored.UniqueID);
+                }
                 foreach (OrdersDetails detail in order.OrdersDetailsList)
                 {
                     detail.OrdersID = order.UniqueID;

@@ -146,6 +146,14 @@ namespace MINOLIA.PrideRa.DAL
         }
 
         /// <summary>
+        /// Removes one order line.
+        /// </summary>
+        public static void Delete(Guid ordersDetailsID)
+        {
+            SQLHelper.ExecuteQuery("spRemoveOrdersDetails", new List<SqlParameter>() { new SqlParameter("@OrdersDetailsID", ordersDetailsID) });
+        }
+
+        /// <summary>
         /// Passes the order, line and invoice number to spGenerateDOForOrders and returns the first
         /// column of the first row as text. Guid.Empty IDs and an empty invoiceNo are sent as NULL.
         /// </summary>

@@ -1,4 +1,8 @@
 using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
 using MINOLIA.PrideRa.POSFB.Constants;
@@ -12,6 +16,21 @@ namespace MINOLIA.PrideRa.POS.Tests
     /// </summary>
     public class TillRulesTests
     {
+        [Fact]
+        public void TheStartWindowAndImagesAreBuiltUnderTheNamesWpfLooksUp()
+        {
+            foreach (string till in new[] { "MINOLIA.PrideRa.POSFB", "MINOLIA.PrideRa.POSRetail" })
+            {
+                using (ResourceReader reader = new ResourceReader(Assembly.Load(till).GetManifestResourceStream(till + ".g.resources")))
+                {
+                    // WPF looks a URI's path up lowercased, from the application's root.
+                    string[] names = reader.Cast<DictionaryEntry>().Select(entry => (string)entry.Key).ToArray();
+                    foreach (string name in new[] { "masterwindow.baml", "resources/images/logo.jpg", "resources/images/sofa.png", "resources/images/stools.png", "resources/images/table.png", "resources/images/delete.png" })
+                        Assert.Contains(name, names);
+                }
+            }
+        }
+
         [Fact]
         public void TotalsRoundToTheNearestMarkupHalvesUp()
         {
@@ -41,6 +60,18 @@ namespace MINOLIA.PrideRa.POS.Tests
                 HappyHourPromoDB.Save(new HappyHours { PromoName = "Now", StartTime = hour, EndTime = hour.AddHours(1) });
                 Assert.True(AppSession.IsHappyHour);
             }
+        }
+
+        [Fact]
+        public void OpenItemsOfOneProductStayApartByName()
+        {
+            Orders order = new Orders();
+            Products open = new Products { UniqueID = Guid.NewGuid(), ProductName = "Cake", UnitPrice = 4m };
+            AppSession.AddProductToCart(order, open, 4m, "", 0, 1, 0, "", true, true);
+            open.ProductName = "Wine";
+            AppSession.AddProductToCart(order, open, 9m, "", 0, 1, 0, "", true, true);
+            AppSession.AddProductToCart(order, open, 9m, "", 0, 3, 0, "", false, true);
+            Assert.Equal(new[] { "Cake 1 4.00", "Wine 3 27.00" }, order.OrdersDetailsList.Select(d => d.ProductName + " " + d.Quantity + " " + d.Amount.ToString("0.00")));
         }
 
         [Fact]

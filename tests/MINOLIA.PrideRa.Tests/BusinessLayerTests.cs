@@ -41,6 +41,28 @@ namespace MINOLIA.PrideRa.Tests
         }
 
         [Fact]
+        public void ResavingAnOrderRemovesTheLinesTakenOffIt()
+        {
+            Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };
+            order.OrdersDetailsList.Add(new OrdersDetails { ProductName = "Kept", Quantity = 1 });
+            order.OrdersDetailsList.Add(new OrdersDetails { ProductName = "Removed", Quantity = 1 });
+            Assert.True(OrdersBL.Save(order));
+            order.OrdersDetailsList.RemoveAt(1);
+            Assert.True(OrdersBL.Save(order));
+            Assert.Equal("Kept", OrdersBL.GetItem(order.UniqueID, Guid.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue).OrdersDetailsList.Single().ProductName);
+        }
+
+        [Fact]
+        public void APaidOrderIsGivenItsInvoiceNumberOnce()
+        {
+            Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };
+            Assert.True(OrdersBL.Save(order));
+            string invoiceNo = OrdersBL.GenerateInvoice(order.UniqueID);
+            Assert.StartsWith("INV", invoiceNo);
+            Assert.Equal(invoiceNo, OrdersBL.GenerateInvoice(order.UniqueID));
+        }
+
+        [Fact]
         public void ASaveThatFailsReturnsFalse()
         {
             Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };

@@ -392,9 +392,8 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                 AddMiscellaneousItem();
             }
 
-            // SingleOrDefault gives null when no line has this ProductID and throws when more than
-            // one does.
-            var itemToDisplay = AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == productID).SingleOrDefault();
+            // The line just added is the last with this ProductID: open items share one product.
+            var itemToDisplay = AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == productID).LastOrDefault();
 
             PoleDisplayHelper.DisplayOrderDetails(itemToDisplay);
         }
@@ -541,8 +540,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                             objProducts.UnitPrice = selectedItem.OrderPrice;
                         }
 
-                        // Single requires exactly one cart line with this ProductID.
-                        OrdersDetails lineDetail = AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == selectedItem.ProductID).Single();
+                        OrdersDetails lineDetail = selectedItem;
 
                         if (lineDetail.DisplayQuantity == 0)
                         {

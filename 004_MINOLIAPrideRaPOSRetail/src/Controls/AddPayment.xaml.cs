@@ -149,6 +149,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                     if (OrdersBL.Save(AppSession.CurrentOrders))
                     {
                         saved = true;
+                        AppSession.CurrentOrders.InvoiceNo = OrdersBL.GenerateInvoice(AppSession.CurrentOrders.UniqueID);
                         // The customer display, the stock update and the cash drawer run only
                         // after a successful save. The change uses the current culture's currency
                         // format, for example 50.00 - 45.50 gives 4.50.

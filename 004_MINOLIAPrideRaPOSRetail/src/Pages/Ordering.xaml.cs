@@ -327,9 +327,8 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                 this.AddMiscellaneousItem();
             }
 
-            // This assumes at most one cart line per ProductID. SingleOrDefault throws if there
-            // are several, and it returns null when no line matched.
-            var order = Constants.AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == productID).SingleOrDefault();
+            // The line just added is the last with this ProductID: open items share one product.
+            var order = Constants.AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == productID).LastOrDefault();
             POSRetail.Helpers.PoleDisplayHelper.DisplayOrderDetails(order);
         }
 
@@ -429,9 +428,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                             product.UnitPrice = selectedItem.OrderPrice;
                         }
 
-                        // This assumes one cart line per ProductID; Single() throws if there are
-                        // none or several.
-                        var currOrder = Constants.AppSession.CurrentOrders.OrdersDetailsList.Where(a => a.ProductID == selectedItem.ProductID).Single();
+                        var currOrder = selectedItem;
                         
                         if (currOrder.DisplayQuantity == 0)
                             Constants.AppSession.AddProductToCart(Constants.AppSession.CurrentOrders, product, selectedItem.OrderPrice, selectedItem.DiscountType, selectedItem.DiscountValue, int.Parse(qty), 0, string.Empty, false, product.IsMiscellaneous);
