@@ -25,12 +25,12 @@ CREATE PROCEDURE spAddOrUpdateLayout(IN TableID CHAR(36), IN TableName VARCHAR(2
 BEGIN
     INSERT INTO Layouts (TableID, TableName, TableCapacity, CreatedBy, IsActive, TableType, TablePosition, CreatedDate)
     VALUES (TableID, TableName, TableCapacity, CreatedBy, IsActive, TableType, TablePosition, NOW(6))
-    ON DUPLICATE KEY UPDATE TableName = VALUES(TableName), TableCapacity = VALUES(TableCapacity), CreatedBy = VALUES(CreatedBy), IsActive = VALUES(IsActive), TableType = VALUES(TableType), TablePosition = VALUES(TablePosition);
+    ON DUPLICATE KEY UPDATE TableName = VALUES(TableName), TableCapacity = VALUES(TableCapacity), CreatedBy = VALUES(CreatedBy), TableType = VALUES(TableType), TablePosition = VALUES(TablePosition);
 END //
 
 CREATE PROCEDURE spRemoveLayout(IN TableID CHAR(36))
 BEGIN
-    DELETE FROM Layouts WHERE TableID = TableID;
+    DELETE FROM Layouts WHERE Layouts.TableID = TableID;
 END //
 
 DELIMITER ;

@@ -30,7 +30,7 @@ BEGIN
 END //
 
 -- Stamps the given line, or every undelivered line of the order (by ID or invoice number), and
--- returns the line's delivery-order number.
+-- returns the line's delivery-order number; NULL when there was nothing to stamp.
 CREATE PROCEDURE spGenerateDOForOrders(IN OrdersID CHAR(36), IN OrdersDetailsID CHAR(36), IN InvoiceNo VARCHAR(255))
 BEGIN
     DECLARE NewDO VARCHAR(255);
@@ -44,6 +44,9 @@ BEGIN
             AND (OrdersDetailsID IS NULL OR d.UniqueID = OrdersDetailsID)
             AND (OrdersID IS NULL OR d.OrdersID = OrdersID)
             AND (InvoiceNo IS NULL OR d.OrdersID IN (SELECT o.UniqueID FROM Orders o WHERE o.InvoiceNo = InvoiceNo));
+        IF ROW_COUNT() = 0 THEN
+            SET NewDO = NULL;
+        END IF;
     END IF;
     SELECT NewDO AS DONumber;
 END //

@@ -23,8 +23,8 @@ CREATE PROCEDURE spGetPromotion(IN PromotionID CHAR(36), IN StartDate DATETIME, 
 BEGIN
     SELECT t.* FROM Promotion t
     WHERE (PromotionID IS NULL OR t.UniqueID = PromotionID)
-        AND (StartDate IS NULL OR t.EndDate >= StartDate)
-        AND (EndDate IS NULL OR t.StartDate <= EndDate)
+        AND (StartDate IS NULL OR t.EndDate IS NULL OR t.EndDate >= DATE(StartDate))
+        AND (EndDate IS NULL OR t.StartDate IS NULL OR t.StartDate < DATE(EndDate) + INTERVAL 1 DAY)
         AND (Keyword IS NULL OR (t.PromotionName LIKE CONCAT('%', Keyword, '%') OR t.PromoType LIKE CONCAT('%', Keyword, '%')))
     ORDER BY t.CreatedDate;
 END //

@@ -63,6 +63,20 @@ namespace MINOLIA.PrideRa.Tests
         }
 
         [Fact]
+        public void TodaysPromotionsIncludeOpenEndedOnesAndThoseStartingLaterToday()
+        {
+            Promotion noEnd = new Promotion { PromotionName = DataLayerTests.Unique(), StartDate = DateTime.Today.AddDays(-1) };
+            Promotion noStart = new Promotion { PromotionName = DataLayerTests.Unique(), EndDate = DateTime.Today };
+            Promotion laterToday = new Promotion { PromotionName = DataLayerTests.Unique(), StartDate = DateTime.Today.AddHours(23), EndDate = DateTime.Today.AddDays(1) };
+            Promotion ended = new Promotion { PromotionName = DataLayerTests.Unique(), EndDate = DateTime.Today.AddDays(-1) };
+            foreach (Promotion promotion in new[] { noEnd, noStart, laterToday, ended })
+                PromotionDB.Save(promotion);
+
+            Guid[] today = PromotionBL.GetList(Guid.Empty, DateTime.Today, DateTime.Today, "").Select(p => p.UniqueID).ToArray();
+            Assert.Equal(new[] { true, true, true, false }, new[] { noEnd, noStart, laterToday, ended }.Select(p => today.Contains(p.UniqueID)));
+        }
+
+        [Fact]
         public void ASaveThatFailsReturnsFalse()
         {
             Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };

@@ -103,7 +103,7 @@ namespace MINOLIA.PrideRa.Tests
         [Fact]
         public void ATableIsAddedRenamedAndDeleted()
         {
-            string name = "T" + DataLayerTests.Unique(), renamed = "R" + DataLayerTests.Unique();
+            string name = "T" + DataLayerTests.Unique(), renamed = "R" + DataLayerTests.Unique(), other = "O" + DataLayerTests.Unique();
             WebSite site = SignIn();
             site.Get("Admin/Settings/TableSettings.aspx");
             site.Post(new Dictionary<string, string> { { "txtTableName", "" }, { "btnSaveTableSetting", "Add table" } });
@@ -113,6 +113,10 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Contains("Table saved successfully", site.Html);
             Layouts table = LayoutBL.GetList(Guid.Empty).Single(t => t.TableName == name);
             Assert.Equal(4, table.TableCapacity);
+            site.Post(new Dictionary<string, string> { { "txtTableName", other }, { "txtTableCapacity", "2" }, { "btnSaveTableSetting", "Add table" } });
+            // The till's designer saves each table as a new Layouts, which leaves IsActive unset.
+            Layouts kept = LayoutBL.GetList(Guid.Empty).Single(t => t.TableName == other);
+            LayoutBL.Save(new Layouts { TableID = kept.TableID, TableName = other, TableCapacity = 2 });
 
             PostRowCommand(site, name, "Edit");
             PostRowCommand(site, name, "Update", new Dictionary<string, string> { { "txtNameEdit", renamed }, { "txtTableCapacityEdit", "6" } });
@@ -125,6 +129,7 @@ namespace MINOLIA.PrideRa.Tests
             site.Post(new Dictionary<string, string> { { "btnDeleteTable", "Yes" } });
             Assert.Contains("Table removed successfully", site.Html);
             Assert.DoesNotContain(LayoutBL.GetList(Guid.Empty), t => t.TableID == table.TableID);
+            Assert.True(LayoutBL.GetList(Guid.Empty).Single(t => t.TableID == kept.TableID).IsActive);
         }
 
         /// <summary>

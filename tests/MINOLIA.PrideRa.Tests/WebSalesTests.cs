@@ -104,6 +104,11 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Equal("application/pdf", site.Response.Content.Headers.ContentType.MediaType);
             string doNumber = OrdersBL.GetItem(order.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).OrdersDetailsList.Single().DONumber;
             Assert.Contains(doNumber, PdfText(site.Response.Content.ReadAsByteArrayAsync().Result));
+
+            // A delivered order gives its latest delivery order again.
+            site.Get("Admin/Sales/Sales.aspx");
+            WebAdminTests.PostRowCommand(site, order.OrderNumber, "Delivery order");
+            Assert.Contains(doNumber, PdfText(site.Response.Content.ReadAsByteArrayAsync().Result));
         }
 
         [Fact]
