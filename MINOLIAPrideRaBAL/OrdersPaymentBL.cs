@@ -9,7 +9,7 @@ namespace MINOLIA.PrideRa.BAL
     {
         public static List<OrdersPayment> GetList(Guid ordersPaymentID, Guid ordersID)
         {
-            return OrdersPaymentDB.GetList(ordersPaymentID, ordersID);
+            return OrdersPaymentDB.GetList(ordersPaymentID, ordersID, DateTime.MinValue, DateTime.MinValue);
         }
     }
 }

@@ -17,6 +17,16 @@ namespace MINOLIA.PrideRa.BAL
             return UserAccountDB.GetItem(userAccountID, userName, password, keyword, fromDate, toDate);
         }
 
+        /// <summary>
+        /// The active staff account with this name and password; null for a customer, an inactive
+        /// account or a wrong pair. An empty name or password would remove that filter, so it fails.
+        /// </summary>
+        public static UserAccount SignIn(string userName, string password)
+        {
+            UserAccount user = userName.Length > 0 && password.Length > 0 ? GetItem(Guid.Empty, userName, password, string.Empty, DateTime.MinValue, DateTime.MinValue) : null;
+            return user == null || !user.IsActive || user.UserRoleType.Trim().ToLower() == "user" ? null : user;
+        }
+
         public static List<UserAccount> GetList()
         {
             return GetList(Guid.Empty, string.Empty, string.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);

@@ -29,11 +29,11 @@ public partial class App
     /// <summary>
     /// Blocks until the user presses OK.
     /// </summary>
-    public static void ShowMessageBox(string ContentText, string HeaderText)
+    public static void ShowMessageBox(string ContentText, string HeaderText = "PrideRa")
     {
         System.Windows.MessageBox.Show(ContentText, HeaderText, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
     }
-    public static void ShowErrorMessageBox(string ContentText, string HeaderText)
+    public static void ShowErrorMessageBox(string ContentText, string HeaderText = "PrideRa")
     {
         // Hand is the same value as MessageBoxImage.Error, giving the stop icon.
         System.Windows.MessageBox.Show(ContentText, HeaderText, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -17,7 +16,6 @@ namespace MINOLIA.PrideRa.WebUI
         public void ExportToExcel<T>(GridView grid, string fileName)
         {
             grid.AllowPaging = false;
-            grid.DataSource = grid.DataSource as List<T>;
             grid.DataBind();
             using (StringWriter writer = new StringWriter())
             using (HtmlTextWriter html = new HtmlTextWriter(writer))

@@ -11,8 +11,8 @@ namespace System.Data.SqlClient
     /// <summary>
     /// A stored procedure runs as CALL with every parameter the procedure declares, in its order:
     /// SQL Server procedures give omitted parameters their defaults, MariaDB's cannot, so a
-    /// declared parameter the caller left out is sent as NULL. Enums go as their int and Guids as
-    /// their 36-character text.
+    /// declared parameter the caller left out is sent as NULL. MySqlConnector sends enums as their
+    /// int and Guids as their 36-character text.
     /// </summary>
     public sealed class SqlCommand : IDisposable
     {
@@ -63,7 +63,7 @@ namespace System.Data.SqlClient
 
         internal void Prepare()
         {
-            Dictionary<string, object> given = Parameters.ToDictionary(p => p.ParameterName.TrimStart('@'), p => ToMySql(p.Value), StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, object> given = Parameters.ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value, StringComparer.OrdinalIgnoreCase);
             IEnumerable<string> names = given.Keys;
             if (CommandType == CommandType.StoredProcedure)
             {
@@ -89,15 +89,6 @@ namespace System.Data.SqlClient
                         names.Add(reader.GetString(0));
                 return names.ToArray();
             }
-        }
-
-        private static object ToMySql(object value)
-        {
-            if (value is Enum)
-                return Convert.ToInt32(value);
-            if (value is Guid)
-                return value.ToString();
-            return value;
         }
     }
 }

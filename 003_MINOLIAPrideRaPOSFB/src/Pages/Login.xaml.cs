@@ -33,12 +33,8 @@ namespace MINOLIA.PrideRa.POSFB.Pages
 
         private void btnLogin_Click(object sender, RoutedEventArgs e)
         {
-            UserAccount user = null;
-            // An empty name or password would remove that filter from the look-up.
-            if (txtUserName.Text.Trim().Length > 0 && txtPassword.Password.Length > 0)
-                user = UserAccountBL.GetItem(Guid.Empty, txtUserName.Text.Trim(), txtPassword.Password, string.Empty, DateTime.MinValue, DateTime.MinValue);
-
-            if (user == null || !user.IsActive || user.UserRoleType.Trim().ToLower() == "user")
+            UserAccount user = UserAccountBL.SignIn(txtUserName.Text.Trim(), txtPassword.Password);
+            if (user == null)
             {
                 App.ShowErrorMessageBox("Invalid user name or password", "PrideRa");
                 return;

@@ -120,7 +120,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 WindowTimer.Tick -= new EventHandler(timer1_Tick);
                 if (!ResponseReceived)
                 {
-                    App.ShowErrorMessageBox("Request Timed Out. Please try again", "PrideRa");
+                    App.ShowErrorMessageBox("Request Timed Out. Please try again");
 
                     ClosePort();
                     btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
@@ -154,7 +154,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
         }
@@ -183,7 +183,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             {
                 this.btnManual.IsEnabled = true;
                 SaveTerminalLogToFile<Exception>(ex);
-                App.ShowErrorMessageBox(ex.Message, "PrideRa");
+                App.ShowErrorMessageBox(ex.Message);
                 this.Dispatcher.BeginInvoke(new Action(() => comPort.Close()));
             }
             finally
@@ -265,7 +265,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             // The write does not wait for a reply. Replies arrive later through
@@ -399,7 +399,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 }
                 else
                 {
-                    App.ShowErrorMessageBox("Transaction Declined - Exceeded Max. Number of attempts.", "PrideRa");
+                    App.ShowErrorMessageBox("Transaction Declined - Exceeded Max. Number of attempts.");
                     ClosePort();
                     btnPay.Dispatcher.BeginInvoke(new Action(() => btnPay.IsEnabled = true));
                     btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
@@ -411,7 +411,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 SaveTerminalLogToFile<Exception>(ex);
                 btnManual.IsEnabled = true;
                 ClosePort();
-                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             finally
@@ -439,7 +439,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             else
             {
-                App.ShowErrorMessageBox("Transaction Declined " + _txResponse.ResponseText, "PrideRa");
+                App.ShowErrorMessageBox("Transaction Declined " + _txResponse.ResponseText);
                 btnPay.Dispatcher.BeginInvoke(new Action(() => btnPay.IsEnabled = true));
                 btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
             }
@@ -513,7 +513,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             return comBuffer;
@@ -537,7 +537,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             }
             catch (Exception)
             {
-                App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
+                App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
             }
             return builder.ToString().ToUpper();
@@ -575,7 +575,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             catch (Exception ex)
             {
                 SaveTerminalLogToFile<Exception>(ex);
-                App.ShowErrorMessageBox("Error in communicating to terminal - " + ex.Message, "PrideRa");
+                App.ShowErrorMessageBox("Error in communicating to terminal - " + ex.Message);
                 btnManual.IsEnabled = true;
                 return false;
             }
@@ -649,7 +649,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             // Whitespace-only input passes this check, and the value is then stored trimmed.
             if (string.IsNullOrEmpty(txtReferenceNumber.Text))
             {
-                App.ShowMessageBox("Please enter Reference Number once the transaction is complete", "PrideRa");
+                App.ShowMessageBox("Please enter Reference Number once the transaction is complete");
             }
             else
             {

@@ -14,7 +14,6 @@ namespace MINOLIA.PrideRa.WebUI.Admin
         protected TextBox txtUserName;
         protected TextBox txtPassword;
         protected Label lblError;
-        protected Button btnSignIn;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -24,12 +23,8 @@ namespace MINOLIA.PrideRa.WebUI.Admin
 
         protected void btnSignIn_Click(object sender, EventArgs e)
         {
-            UserAccount user = null;
-            // An empty name or password would remove that filter from the look-up.
-            if (txtUserName.Text.Trim().Length > 0 && txtPassword.Text.Length > 0)
-                user = UserAccountBL.GetItem(Guid.Empty, txtUserName.Text.Trim(), txtPassword.Text, string.Empty, DateTime.MinValue, DateTime.MinValue);
-
-            if (user == null || !user.IsActive || user.UserRoleType.Trim().ToLower() == "user")
+            UserAccount user = UserAccountBL.SignIn(txtUserName.Text.Trim(), txtPassword.Text);
+            if (user == null)
             {
                 lblError.Text = "Invalid user name or password";
                 lblError.Visible = true;

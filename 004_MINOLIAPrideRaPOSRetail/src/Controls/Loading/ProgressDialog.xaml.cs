@@ -37,7 +37,6 @@ namespace MINOLIA.PrideRa.POSRetail.Controls.Loading
             worker.RunWorkerCompleted += (sender, e) =>
             {
                 result.Error = e.Error;
-                result.OperationFailed = e.Error != null;
                 dialog.Close();
             };
             dialog.Loaded += (sender, e) => worker.RunWorkerAsync();

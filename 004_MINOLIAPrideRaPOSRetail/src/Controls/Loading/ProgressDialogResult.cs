@@ -7,7 +7,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls.Loading
     /// </summary>
     public class ProgressDialogResult
     {
-        public bool OperationFailed { get; set; }
+        public bool OperationFailed { get { return Error != null; } }
         public Exception Error { get; set; }
     }
 }

@@ -1,7 +1,6 @@
 <%@ Page Title="Products" Language="C#" MasterPageFile="~/PrideRa.Master" AutoEventWireup="true" EnableEventValidation="false" Inherits="MINOLIA.PrideRa.WebUI.Admin.Masters.Product.Products" %>
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <h2>Products</h2>
-    <asp:HyperLink ID="lnkAddProduct" runat="server" Text="Add product" Visible="false" />
     <div class="form-inline" style="margin-bottom: 10px;">
         <asp:TextBox ID="txtSearch" runat="server" CssClass="form-control" placeholder="Search word" />
         <asp:Button ID="btnSearch" runat="server" Text="Search" CssClass="btn btn-default" OnClick="btnSearch_Click" />
