@@ -1,6 +1,6 @@
 #!/bin/bash
 # Serves the admin web site: MariaDB, a build, fastcgi-mono-server4 and nginx on 127.0.0.1:8080.
-# "bash scripts/start-web.sh stop" stops the web server again.
+# "bash scripts/start-web.sh stop" stops the web server again; --recreate recreates the databases.
 set -e
 cd "$(dirname "$0")/.."
 ROOT=$PWD/005_MINOLIAPrideRaWebUI/src
@@ -12,7 +12,7 @@ stop() {
 }
 stop
 [ "$1" = stop ] && exit 0
-bash scripts/database.sh
+bash scripts/database.sh "$@"
 dotnet build MINOLIA.PrideRa.sln
 mkdir -p $RUN
 cat > $RUN/nginx.conf <<CONF
@@ -39,7 +39,7 @@ http {
     }
 }
 CONF
-(MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=/:$ROOT /socket=tcp:127.0.0.1:9000 > $RUN/mono.log 2>&1 & echo $! > $RUN/mono.pid)
+(setsid fastcgi-mono-server4 /applications=/:$ROOT /socket=tcp:127.0.0.1:9000 > $RUN/mono.log 2>&1 & echo $! > $RUN/mono.pid)
 nginx -c $RUN/nginx.conf
 for i in $(seq 120); do curl -sf -o /dev/null http://127.0.0.1:8080/Admin/Default.aspx && break; sleep 1; done
 echo "http://127.0.0.1:8080/Admin/Default.aspx"

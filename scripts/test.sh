@@ -6,8 +6,7 @@ cd "$(dirname "$0")/.."
 STOP="bash scripts/start-web.sh stop"
 mysqladmin ping --silent > /dev/null 2>&1 || STOP="$STOP; mysqladmin shutdown"
 trap "$STOP" EXIT
-bash scripts/database.sh --recreate
-bash scripts/start-web.sh
+bash scripts/start-web.sh --recreate
 dotnet test MINOLIA.PrideRa.sln --no-build
 # The tills' rules that load without WPF, on .NET Framework under Mono.
 NUGET=$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: //')

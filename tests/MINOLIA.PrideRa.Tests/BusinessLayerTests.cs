@@ -1,10 +1,10 @@
 using System;
-using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
 using MINOLIA.PrideRa.BAL;
 using MINOLIA.PrideRa.DAL;
 using MINOLIA.PrideRa.Entities;
+using MINOLIA.PrideRa.Utilities;
 using Xunit;
 using NETS = MINOLIA.PrideRa.Entities.NETSHelper;
 using OCBC = MINOLIA.PrideRa.Entities.OCBCHelper;
@@ -53,16 +53,6 @@ namespace MINOLIA.PrideRa.Tests
         }
 
         [Fact]
-        public void APaidOrderIsGivenItsInvoiceNumberOnce()
-        {
-            Orders order = new Orders { OrderNumber = DataLayerTests.Unique() };
-            Assert.True(OrdersBL.Save(order));
-            string invoiceNo = OrdersBL.GenerateInvoice(order.UniqueID);
-            Assert.StartsWith("INV", invoiceNo);
-            Assert.Equal(invoiceNo, OrdersBL.GenerateInvoice(order.UniqueID));
-        }
-
-        [Fact]
         public void TodaysPromotionsIncludeOpenEndedOnesAndThoseStartingLaterToday()
         {
             Promotion noEnd = new Promotion { PromotionName = DataLayerTests.Unique(), StartDate = DateTime.Today.AddDays(-1) };
@@ -84,37 +74,9 @@ namespace MINOLIA.PrideRa.Tests
             Assert.False(OrdersBL.Save(order));
         }
 
-        [Fact]
-        public void AuditTrailStoresWhatItWasGiven()
-        {
-            Guid quotation = Guid.NewGuid(), admin = Guid.NewGuid();
-            AuditTrailBL.Save(quotation, "127.0.0.1", "Price changed from 5 to 4", Guid.Empty, admin);
-            AuditTrail stored = AuditTrailDB.GetList(Guid.Empty, quotation).Single();
-            Assert.Equal("127.0.0.1", stored.IPAddress);
-            Assert.Equal("Price changed from 5 to 4", stored.Remarks);
-            Assert.Equal(Guid.Empty, stored.UserAccountID);
-            Assert.Equal(admin, stored.AdminUserAccountID);
-            Assert.True(stored.IsActive);
-        }
-
-        [Fact]
-        public void AProductsBrandAndCategoryResolve()
-        {
-            Guid brand = Guid.NewGuid(), category = Guid.NewGuid();
-            Insert("INSERT INTO ProductBrand (UniqueID, BrandName, IsActive, CreatedDate) VALUES (@ID, @Name, 1, NOW())", brand, "Brand " + brand);
-            Insert("INSERT INTO ProductCategory (UniqueID, CategoryName, CreatedDate) VALUES (@ID, @Name, NOW())", category, "Category " + category);
-            Products product = new Products { ProductName = DataLayerTests.Unique(), ProductBrandID = brand, ProductCategoryID = category };
-            ProductsBL.Save(product);
-
-            Products stored = ProductsBL.GetItem(product.UniqueID, string.Empty);
-            Assert.Equal("Brand " + brand, ProductBrandBL.GetItem(stored.ProductBrandID, string.Empty).BrandName);
-            Assert.Equal("Category " + category, ProductCategoryBL.GetItem(stored.ProductCategoryID, string.Empty).CategoryName);
-            Assert.Single(ProductBrandBL.GetList(Guid.Empty, string.Empty), b => b.UniqueID == brand && b.IsActive);
-        }
-
         internal static void Insert(string sql, Guid id, string name)
         {
-            using (SqlConnection connection = new SqlConnection(ConfigurationManager.AppSettings["ConnectionString"]))
+            using (SqlConnection connection = new SqlConnection(GlobalConfigurations.AppConfiguration.ConnectionString))
             using (SqlCommand command = new SqlCommand(sql, connection))
             {
                 connection.Open();

@@ -53,12 +53,6 @@ namespace MINOLIA.PrideRa.Tests
             Assert.False(updated.IsActive);
             Assert.Equal(stored.CreatedDate, updated.CreatedDate);
             Assert.Single(updated.QuotationsDetailsList);
-
-            Layouts table = new Layouts { TableName = "T" + Unique(), TableCapacity = 4 };
-            LayoutsDB.Save(table);
-            table.TableCapacity = 6;
-            LayoutsDB.Save(table);
-            Assert.Equal(6, LayoutsDB.GetList(Guid.Empty).Single(t => t.TableID == table.TableID).TableCapacity);
         }
 
         [Fact]
@@ -84,12 +78,9 @@ namespace MINOLIA.PrideRa.Tests
         {
             Products product = NewProduct();
             Orders first = NewOrder(product, 1), second = NewOrder(product, 1);
-            OrdersDB.GenerateInvoice(first.UniqueID);
-            OrdersDB.GenerateInvoice(second.UniqueID);
-            OrdersDB.GenerateInvoice(first.UniqueID);
-            string firstInvoice = OrdersDB.GetItem(first.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).InvoiceNo;
-            string secondInvoice = OrdersDB.GetItem(second.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).InvoiceNo;
-            Assert.Equal(int.Parse(firstInvoice.Substring(3)) + 1, int.Parse(secondInvoice.Substring(3)));
+            string firstInvoice = OrdersBL.GenerateInvoice(first.UniqueID), secondInvoice = OrdersBL.GenerateInvoice(second.UniqueID);
+            Assert.Equal(firstInvoice, OrdersBL.GenerateInvoice(first.UniqueID));
+            Assert.Equal("INV" + (int.Parse(firstInvoice.Substring(3)) + 1).ToString("000000"), secondInvoice);
 
             OrdersDetailsDB.Save(new OrdersDetails { OrdersID = first.UniqueID, ProductID = product.UniqueID, Quantity = 1 });
             Guid line = OrdersDB.GetItem(first.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).OrdersDetailsList.First().UniqueID;

@@ -86,8 +86,7 @@ namespace MINOLIA.PrideRa.Tests
             Orders order = new Orders { OrderNumber = DataLayerTests.Unique(), Total = 10m };
             order.OrdersDetailsList.Add(new OrdersDetails { ProductID = product.UniqueID, ProductName = product.ProductName, Quantity = 2, OrderPrice = 5m, Amount = 10m });
             Assert.True(OrdersBL.Save(order));
-            OrdersDB.GenerateInvoice(order.UniqueID);
-            string invoiceNo = OrdersBL.GetItem(order.UniqueID, Guid.Empty, "", DateTime.MinValue, DateTime.MinValue).InvoiceNo;
+            string invoiceNo = OrdersBL.GenerateInvoice(order.UniqueID);
 
             WebSite site = WebAdminTests.SignIn();
             site.Get("Admin/POS/PrintInvoice.aspx?UniqueID=" + order.UniqueID);

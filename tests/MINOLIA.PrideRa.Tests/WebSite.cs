@@ -23,9 +23,9 @@ namespace MINOLIA.PrideRa.Tests
         public Uri Address { get; private set; }
         public HttpResponseMessage Response { get; private set; }
 
-        public string Get(string path)
+        public void Get(string path)
         {
-            return Send(new HttpRequestMessage(HttpMethod.Get, path));
+            Send(new HttpRequestMessage(HttpMethod.Get, path));
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace MINOLIA.PrideRa.Tests
         /// passing "__EVENTTARGET". A file is attached under the field whose name ends with
         /// fileField.
         /// </summary>
-        public string Post(Dictionary<string, string> changes, string fileField = null, byte[] file = null, string fileName = null)
+        public void Post(Dictionary<string, string> changes, string fileField = null, byte[] file = null, string fileName = null)
         {
             Dictionary<string, string> fields = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(Html, "<input[^>]*>"))
@@ -58,24 +58,23 @@ namespace MINOLIA.PrideRa.Tests
                 content.Add(new ByteArrayContent(file), FieldName(fileField), fileName);
                 request.Content = content;
             }
-            return Send(request);
+            Send(request);
         }
 
         /// <summary>
         /// The full name of the page's field whose name ends with the key, or the key itself.
         /// </summary>
-        public string FieldName(string key)
+        private string FieldName(string key)
         {
             Match match = Regex.Match(Html, "name=\"([^\"]*" + Regex.Escape(key) + ")\"");
             return match.Success ? match.Groups[1].Value : key;
         }
 
-        private string Send(HttpRequestMessage request)
+        private void Send(HttpRequestMessage request)
         {
             Response = client.SendAsync(request).Result;
             Address = Response.RequestMessage.RequestUri;
             Html = Response.Content.ReadAsStringAsync().Result;
-            return Html;
         }
 
         private static Dictionary<string, string> Attributes(string tag)
