@@ -383,7 +383,10 @@ namespace MINOLIA.PrideRa.POSFB.Controls
             // is pressed.
             System.Guid TableLayoutID = System.Guid.Parse(g.Tag.ToString());
             if (TableLayoutID != System.Guid.Empty)
+            {
                 LayoutBL.Delete(TableLayoutID);
+                LoadSelectTables();
+            }
             if (g != null)
                 this.MainCanvas.Children.Remove(g);
         }
@@ -452,6 +455,8 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                 foreach (var item in layouts)
                 {
                     LayoutBL.Save(item);
+                    // The list is in canvas order; the tile keeps the ID a new table was given.
+                    (MainCanvas.Children[layouts.IndexOf(item)] as Grid).Tag = item.TableID;
                 }
                 // Rebuild the top strip so the tables just saved can be picked.
                 LoadSelectTables();

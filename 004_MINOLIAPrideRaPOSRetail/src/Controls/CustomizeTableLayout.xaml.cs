@@ -373,6 +373,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             if(TableID != Guid.Empty)
             {
                 LayoutBL.Delete(TableID);
+                LoadSelectTables();
             }
             
             if (grid != null)
@@ -444,6 +445,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 foreach (Layouts TL in TableLayouts)
                 {
                     LayoutBL.Save(TL);
+                    // The list is in canvas order; the tile keeps the ID a new table was given.
+                    (MainCanvas.Children[TableLayouts.IndexOf(TL)] as Grid).Tag = TL.TableID;
                 }
 
                 // The Select Table view is rebuilt from stored data so that it shows the saved
