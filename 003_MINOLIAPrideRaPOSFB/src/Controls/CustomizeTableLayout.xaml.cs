@@ -215,11 +215,11 @@ namespace MINOLIA.PrideRa.POSFB.Controls
             if (layouts != null && layouts.Count > 0)
                 layouts = layouts.Where(a => a.IsActive).ToList();
 
+            // Cleared before every reload, so a save replaces the items rather than adding to them
+            // and an empty list leaves an empty strip.
+            SelectCanvas.Children.Clear();
             if (layouts != null && layouts.Any())
             {
-                // Cleared only when there is something to show, so reloading after a save replaces
-                // the items rather than adding to them.
-                SelectCanvas.Children.Clear();
                 foreach (var item in layouts)
                 {
                     if (item != null)

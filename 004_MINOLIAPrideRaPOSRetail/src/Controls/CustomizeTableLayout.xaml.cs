@@ -201,11 +201,10 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             if (lL != null && lL.Count > 0)
                 lL = lL.Where(a => a.IsActive).ToList();
 
+            // The canvas is cleared before every reload, so an empty list leaves it empty.
+            SelectCanvas.Children.Clear();
             if (lL != null && lL.Any())
             {
-                // The canvas is only cleared when at least one active layout exists.
-                SelectCanvas.Children.Clear();
-
                 foreach (Layouts TL in lL)
                 {
                     if (TL != null)
