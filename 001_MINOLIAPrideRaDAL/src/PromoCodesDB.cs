@@ -92,10 +92,10 @@ namespace MINOLIA.PrideRa.DAL
             cmdParms.Add(new SqlParameter("@PriceRangeTo", myPromoCode.PriceRangeTo == 0.0m ? System.DBNull.Value : (object)myPromoCode.PriceRangeTo));
             // The flag is always sent, so false is kept as false and not turned into NULL.
             cmdParms.Add(new SqlParameter("@UseFromPrice", myPromoCode.UseFromPrice));
-            // A usage count of 0 is sent as NULL. With AvailableUsage this means a code that is
-            // used up cannot be stored as 0 here.
+            // A MaxUsage of 0 is sent as NULL, no usage limit; AvailableUsage is then NULL too,
+            // while a limited code that is used up is stored with 0 left.
             cmdParms.Add(new SqlParameter("@MaxUsage", myPromoCode.MaxUsage == 0 ? System.DBNull.Value : (object)myPromoCode.MaxUsage));
-            cmdParms.Add(new SqlParameter("@AvailableUsage", myPromoCode.AvailableUsage == 0 ? System.DBNull.Value : (object)myPromoCode.AvailableUsage));
+            cmdParms.Add(new SqlParameter("@AvailableUsage", myPromoCode.MaxUsage == 0 ? System.DBNull.Value : (object)myPromoCode.AvailableUsage));
             cmdParms.Add(new SqlParameter("@CreatedBy", myPromoCode.UserAccountID != System.Guid.Empty ? (object)myPromoCode.UserAccountID : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@IsActive", myPromoCode.IsActive));
             // The procedure receives the Add/Edit decision made above instead of working it out

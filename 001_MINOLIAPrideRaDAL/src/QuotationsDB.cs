@@ -26,10 +26,10 @@ namespace MINOLIA.PrideRa.DAL {
             // The header row is read first because its UniqueID is the key used to load the line
             // items.
             retVal = SQLHelper.RetrieveObject<Quotations>("spGetQuotations", parameters);
-            // If the procedure finds no row, retVal is used here without a null check, so a caller
-            // should pass an id that exists. The new Guid() (all zeros) becomes DBNull in
-            // QuotationsDetailsDB, so the lines are selected by quotation id only.
-            retVal.QuotationsDetailsList = QuotationsDetailsDB.GetList(new Guid(), retVal.UniqueID, string.Empty);
+            // If the procedure finds no row, null is returned. The new Guid() (all zeros) becomes
+            // DBNull in QuotationsDetailsDB, so the lines are selected by quotation id only.
+            if (retVal != null)
+                retVal.QuotationsDetailsList = QuotationsDetailsDB.GetList(new Guid(), retVal.UniqueID, string.Empty);
             return retVal;
         }
 

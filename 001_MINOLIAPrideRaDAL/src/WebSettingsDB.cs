@@ -81,6 +81,7 @@ namespace MINOLIA.PrideRa.DAL
             lstParameters.Add(new SqlParameter("@CompanyAddress", (!string.IsNullOrEmpty(myWebSettings.CompanyAddress)) ? myWebSettings.CompanyAddress : (object)DBNull.Value));
             lstParameters.Add(new SqlParameter("@CompanyFullName", (!string.IsNullOrEmpty(myWebSettings.CompanyFullName)) ? myWebSettings.CompanyFullName : (object)DBNull.Value));
             lstParameters.Add(new SqlParameter("@CompanyShortName", (!string.IsNullOrEmpty(myWebSettings.CompanyShortName)) ? myWebSettings.CompanyShortName : (object)DBNull.Value));
+            lstParameters.Add(new SqlParameter("@IsActive", myWebSettings.IsActive));
             
             // One procedure handles both insert and update, keyed on @SettingsID; Mode is not
             // passed to it.

@@ -53,6 +53,20 @@ namespace MINOLIA.PrideRa.Tests
             Assert.False(updated.IsActive);
             Assert.Equal(stored.CreatedDate, updated.CreatedDate);
             Assert.Single(updated.QuotationsDetailsList);
+            Assert.Null(QuotationsDB.GetItem(Guid.NewGuid(), "", DateTime.MinValue, DateTime.MinValue));
+
+            WebSettings settings = new WebSettings { CompanyShortName = "PrideRa" };
+            WebSettingsDB.Save(settings);
+            Assert.True(WebSettingsDB.GetItem(settings.UniqueID).IsActive);
+            settings.IsActive = false;
+            WebSettingsDB.Save(settings);
+            Assert.False(WebSettingsDB.GetItem(settings.UniqueID).IsActive);
+
+            PromoCodes usedUp = new PromoCodes { PromoCode = Unique(), MaxUsage = 5 }, unlimited = new PromoCodes { PromoCode = Unique() };
+            PromoCodesDB.Save(usedUp);
+            PromoCodesDB.Save(unlimited);
+            Assert.Equal(0, PromoCodesDB.GetDataTable(usedUp.UniqueID, "", "").Rows[0]["AvailableUsage"]);
+            Assert.Equal(DBNull.Value, PromoCodesDB.GetDataTable(unlimited.UniqueID, "", "").Rows[0]["AvailableUsage"]);
         }
 
         [Fact]
