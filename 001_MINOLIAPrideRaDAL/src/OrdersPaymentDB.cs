@@ -26,6 +26,7 @@ namespace MINOLIA.PrideRa.DAL
             cmdParms.Add(new SqlParameter("@OrdersID", ordersID != System.Guid.Empty ? (object)ordersID : System.DBNull.Value));
 
             o_OrdersPayment = SQLHelper.RetrieveObject<MINOLIA.PrideRa.Entities.OrdersPayment>("spGetOrdersPayment", cmdParms);
+            if (o_OrdersPayment == null) return null;
             // The gateway response is looked up by the payment's UniqueID alone; the other two
             // lookup arguments are left empty so they do not narrow the search.
             o_OrdersPayment.OCBCResponse = MINOLIA.PrideRa.DAL.OCBCHelperDB.GetItem(System.Guid.Empty, o_OrdersPayment.UniqueID, string.Empty);

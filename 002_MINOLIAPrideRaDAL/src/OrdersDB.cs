@@ -28,8 +28,9 @@ namespace MINOLIA.PrideRa.DAL
             ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
 
             // One order is mapped from the result of spGetOrders. The lines after this read its
-            // UniqueID, so they rely on this call having found an order.
+            // UniqueID, so when no order is found null is returned before them.
             myOrders = SQLHelper.RetrieveObject<Orders>("spGetOrders", ParameterList);
+            if (myOrders == null) return null;
 
             // The item lines are fetched by the order's own UniqueID, not by the ordersID
             // argument. They therefore match whichever order the search returned, even when it was

@@ -28,8 +28,8 @@ namespace MINOLIA.PrideRa.DAL
             myParams.Add(new SqlParameter("@ToDate", endDate != DateTime.MinValue ? endDate : (object)DBNull.Value));
             myOrdersPayment = SQLHelper.RetrieveObject<OrdersPayment>("spGetOrdersPayment", myParams);
             // The gateway lookups are keyed only by the payment's UniqueID, so they must run after
-            // the payment is read. If no row matches, myOrdersPayment has nothing to dereference
-            // here and this line throws.
+            // the payment is read. If no row matches, null is returned before them.
+            if (myOrdersPayment == null) return null;
             myOrdersPayment.OCBCResponse = OCBCHelperDB.GetItem(Guid.Empty, myOrdersPayment.UniqueID, string.Empty);
             myOrdersPayment.NETSResponse = NETSHelperDB.GetItem(Guid.Empty, myOrdersPayment.UniqueID, string.Empty);
             return myOrdersPayment;

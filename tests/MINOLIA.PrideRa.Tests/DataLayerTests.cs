@@ -54,6 +54,9 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Equal(stored.CreatedDate, updated.CreatedDate);
             Assert.Single(updated.QuotationsDetailsList);
             Assert.Null(QuotationsDB.GetItem(Guid.NewGuid(), "", DateTime.MinValue, DateTime.MinValue));
+            Assert.Null(OrdersDB.GetItem(Guid.NewGuid(), Guid.Empty, "", DateTime.MinValue, DateTime.MinValue));
+            Assert.Null(OrdersPaymentDB.GetItem(Guid.NewGuid(), Guid.Empty));
+            Assert.Null(OrdersPaymentDB.GetItem(Guid.NewGuid(), Guid.Empty, DateTime.MinValue, DateTime.MinValue));
 
             WebSettings settings = new WebSettings { CompanyShortName = "PrideRa" };
             WebSettingsDB.Save(settings);
