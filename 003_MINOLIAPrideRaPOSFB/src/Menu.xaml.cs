@@ -35,7 +35,7 @@ namespace MINOLIA.PrideRa.POSFB
 
             ActiveMenu = SelectedText;
 
-            Master = new MasterWindow();
+            Master = Application.Current.MainWindow as MasterWindow;
         }
 
         private void Menu_Loaded(object sender, RoutedEventArgs e)

@@ -33,7 +33,7 @@ namespace MINOLIA.PrideRa.POSRetail
             InitializeComponent();
 
             ActiveMenu = SelectedText;
-            Master = new MasterWindow();
+            Master = Application.Current.MainWindow as MasterWindow;
         }
 
         private void Menu_Loaded(object sender, RoutedEventArgs e)

@@ -195,8 +195,8 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                 // left is 120 and top is 45. A null or empty position puts the item at 10,10. A
                 // non-empty value must contain a comma, or Substring gets a length of -1 and
                 // throws.
-                double left = string.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(0, TableLayout.TablePosition.IndexOf(',')));
-                double top = string.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(TableLayout.TablePosition.IndexOf(',') + 1, TableLayout.TablePosition.Length - TableLayout.TablePosition.IndexOf(',') - 1));
+                double left = string.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(0, TableLayout.TablePosition.IndexOf(',')), System.Globalization.CultureInfo.InvariantCulture);
+                double top = string.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(TableLayout.TablePosition.IndexOf(',') + 1, TableLayout.TablePosition.Length - TableLayout.TablePosition.IndexOf(',') - 1), System.Globalization.CultureInfo.InvariantCulture);
 
                 Canvas.SetLeft(grid, left);
                 Canvas.SetTop(grid, top);
@@ -278,8 +278,8 @@ namespace MINOLIA.PrideRa.POSFB.Controls
 
                         // The top strip reuses the floor-plan coordinates inside its own 120-high
                         // canvas.
-                        double left = string.IsNullOrEmpty(item.TablePosition) ? 10 : Convert.ToDouble(item.TablePosition.Substring(0, item.TablePosition.IndexOf(',')));
-                        double top = string.IsNullOrEmpty(item.TablePosition) ? 10 : Convert.ToDouble(item.TablePosition.Substring(item.TablePosition.IndexOf(',') + 1, item.TablePosition.Length - item.TablePosition.IndexOf(',') - 1));
+                        double left = string.IsNullOrEmpty(item.TablePosition) ? 10 : Convert.ToDouble(item.TablePosition.Substring(0, item.TablePosition.IndexOf(',')), System.Globalization.CultureInfo.InvariantCulture);
+                        double top = string.IsNullOrEmpty(item.TablePosition) ? 10 : Convert.ToDouble(item.TablePosition.Substring(item.TablePosition.IndexOf(',') + 1, item.TablePosition.Length - item.TablePosition.IndexOf(',') - 1), System.Globalization.CultureInfo.InvariantCulture);
 
                         Canvas.SetLeft(grid, left);
                         Canvas.SetTop(grid, top);
@@ -426,7 +426,7 @@ namespace MINOLIA.PrideRa.POSFB.Controls
 
                 // Position is stored as "left,top", for example "120,45". AddItemToCanvas and
                 // LoadSelectTables split it back at the comma.
-                layoutsEntity.TablePosition = string.Format("{0},{1}", ((MainCanvas.Children[i] as Grid).GetValue(Canvas.LeftProperty)), (MainCanvas.Children[i] as Grid).GetValue(Canvas.TopProperty));
+                layoutsEntity.TablePosition = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", ((MainCanvas.Children[i] as Grid).GetValue(Canvas.LeftProperty)), (MainCanvas.Children[i] as Grid).GetValue(Canvas.TopProperty));
                 layoutsEntity.TableID = System.Guid.Parse((MainCanvas.Children[i] as Grid).Tag.ToString());
 
                 var image = (MainCanvas.Children[i] as Grid).Children[0] as Image;

@@ -61,7 +61,7 @@ namespace MINOLIA.PrideRa.POSFB.Controls
         public DailySalesReport()
         {
             this.InitializeComponent();
-            this.Master = new MasterWindow();
+            this.Master = Application.Current.MainWindow as MasterWindow;
             // The report state is held in static fields, so opening another report window
             // overwrites the data this one prints, exports and closes with.
             DailySalesReport.TotalOrders = new List<Orders>();
@@ -156,11 +156,14 @@ namespace MINOLIA.PrideRa.POSFB.Controls
         private void LoadReport(DateTime StartDate, DateTime EndDate)
         {
             DailySalesReport.TotalOrders = OrdersBL.GetList(Guid.Empty, Guid.Empty, string.Empty, StartDate, EndDate);
+            // The pending and void counts are taken from every active order in the window.
+            List<Orders> OrdersInWindow = DailySalesReport.TotalOrders.Where(a => a.IsActive).ToList();
 
             if (DailySalesReport.TotalOrders != null && DailySalesReport.TotalOrders.Count > 0)
             {
                 // Only active orders whose status is "delivered" in any letter case are kept.
-                // Every total, count and grouping below works on that set.
+                // Every total, count and grouping below works on that set, except the pending and
+                // void counts.
                 DailySalesReport.TotalOrders = DailySalesReport.TotalOrders.Where(a => a.IsActive && a.OrderStatus.ToLower().Equals("delivered")).ToList();
             }
 
@@ -187,8 +190,8 @@ namespace MINOLIA.PrideRa.POSFB.Controls
 
             this.lblOrderCount.Text = DailySalesReport.TotalOrders.Count.ToString();
             this.lblSubmitted.Text = DailySalesReport.TotalOrders.Where(a => a.OrderStatus.ToLower().Equals("delivered")).Count().ToString();
-            this.lblPending.Text = DailySalesReport.TotalOrders.Where(a => a.OrderStatus.ToLower().Equals("pending")).Count().ToString();
-            this.lblVoid.Text = DailySalesReport.TotalOrders.Where(a => a.OrderStatus.ToLower().Equals("canceled")).Count().ToString();
+            this.lblPending.Text = OrdersInWindow.Where(a => a.OrderStatus.ToLower().Equals("pending")).Count().ToString();
+            this.lblVoid.Text = OrdersInWindow.Where(a => a.OrderStatus.ToLower().Equals("canceled")).Count().ToString();
 
             DailySalesReport.Users = UserAccountBL.GetList(Guid.Empty, string.Empty, string.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);
 
@@ -453,10 +456,10 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                 string Val = this.txtMoneyIn.Text;
                 string ValOut = this.txtMoneyOut.Text;
 
-                // An empty or partly typed box makes Parse throw, and the empty catch then leaves
-                // the ledger amount as it was.
-                decimal AmountVal = decimal.Parse(Val);
-                decimal AmountValOut = decimal.Parse(ValOut);
+                // An empty box counts as 0.00. A partly typed box makes Parse throw, and the empty
+                // catch then leaves the ledger amount as it was.
+                decimal AmountVal = string.IsNullOrEmpty(Val) ? 0.00M : decimal.Parse(Val);
+                decimal AmountValOut = string.IsNullOrEmpty(ValOut) ? 0.00M : decimal.Parse(ValOut);
 
                 // Ledger = cash sales + opening balance + pay-in - pay-out. Example: 500.00 +
                 // 100.00 + 50.00 - 20.00 = 630.00.

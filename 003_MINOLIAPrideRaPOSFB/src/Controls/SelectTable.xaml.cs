@@ -110,9 +110,11 @@ namespace MINOLIA.PrideRa.POSFB.Controls
         {
             Button button = sender as Button;
             Guid TableID = Guid.Parse(button.Tag.ToString());
-            LayoutBL.Delete(TableID);           
-            LoadTable();
-            MessageBox.Show("Table removed successfully!");
+            if (LayoutBL.Delete(TableID))
+            {
+                LoadTable();
+                MessageBox.Show("Table removed successfully!");
+            }
         }
 
         private void btnRemoveTable_Click_1(object sender, RoutedEventArgs e)

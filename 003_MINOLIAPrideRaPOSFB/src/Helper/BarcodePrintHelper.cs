@@ -191,6 +191,10 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
                         printDialog.PrintTicket = pt;
 
+                        // The label is never shown, so it is laid out on its page here; unlaid
+                        // out, its bars and text have no size and print blank.
+                        CurrentBarcodeLabel.Measure(new Size(190, 100));
+                        CurrentBarcodeLabel.Arrange(new Rect(0, 0, 190, 100));
                         printDialog.PrintVisual(CurrentBarcodeLabel, "Printing Barcode");
                         break;
                     }

@@ -201,11 +201,15 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 	}
 	TableRow tr3 = new TableRow();
 		
+	// The five item columns are added once, with the page's first row.
+	if(PageTable.Columns.Count == 0)
+	{
 	        PageTable.Columns.Add(new TableColumn(){Width=new GridLength(68)});
                 PageTable.Columns.Add(new TableColumn(){Width=new GridLength(310)});
                 PageTable.Columns.Add(new TableColumn(){Width=new GridLength(70)});
                 PageTable.Columns.Add(new TableColumn(){Width=new GridLength(90)});
                 PageTable.Columns.Add(new TableColumn(){Width=new GridLength(90)});
+	}
 
 		tr3.FontFamily = fArial;
 		tr3.FontSize = 10;
@@ -320,9 +324,9 @@ doc.Blocks.Add(AddPageBreak(50));
 		tr4.Cells[0].BorderThickness = new Thickness(0.5, 0, 0.5, 0.5);
 		tr4.Cells[1].BorderThickness = new Thickness(0, 0, 0.5, 0.5);
 		tr4.Cells[2].BorderThickness = new Thickness(0, 0, 0.5, 0.5);
-		// The totals row is appended to whichever block was added last. The as-cast yields null if
-		// that block is not a Table.
-		var table = doc.Blocks.LastBlock as Table;
+		// The totals row is appended to the last page's item table. Pages after the first end with
+		// a spacer, so there it is the block before the last.
+		var table = (numberofpages > 0 ? doc.Blocks.LastBlock.PreviousBlock : doc.Blocks.LastBlock) as Table;
 		table.RowGroups[0].Rows.Add(tr4);
 	}else
 	{	

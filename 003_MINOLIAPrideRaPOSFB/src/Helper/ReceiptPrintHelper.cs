@@ -96,8 +96,8 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             bottom.LineAlignment = StringAlignment.Far;
 
             // Image.FromFile throws if the logo is missing, and that exception ends the print.
-            Image image = Image.FromFile(AppSession.ImagePathLocal + "logo.jpg");
-            g.DrawImage(image, 90, y, 100, 50);
+            using (Image image = Image.FromFile(AppSession.ImagePathLocal + "logo.jpg"))
+                g.DrawImage(image, 90, y, 100, 50);
 
             y = y + 50;
 
@@ -386,7 +386,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
         /// <summary>
         /// Prints one kitchen slip to the kitchen printer. Any exception, including one from the
-        /// page handler, is caught and ignored, so a failure prints nothing and reports nothing.
+        /// page handler, is caught and shown to the cashier.
         /// </summary>
         public void PrintToKitchen(Orders Order, string Remarks)
         {
@@ -414,7 +414,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             }
             catch (Exception)
             {
-
+                App.ShowErrorMessageBox("The order could not be printed to the kitchen. Please check the kitchen printer.", "PrideRa");
             }
         }
         /// <summary>

@@ -273,16 +273,17 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                         else if (ReceivedAck)
                         {
                             validLRC = false;
-                            // "03" is searched in the hex text. Because of the separating spaces,
-                            // it can only match a whole byte.
-                            if ((msg.IndexOf("03") != -1))
+                            // "03" is searched in the hex text gathered so far, this chunk
+                            // included. Because of the separating spaces, it can only match a
+                            // whole byte, and it counts once the check byte after it has arrived.
+                            string received = ResponseMessage + msg;
+                            if (received.IndexOf("03") != -1 && received.LastIndexOf("03") + 5 <= received.Length)
                                 validLRC = true;
                             if (validLRC)
                             {
-                                // The end marker counts only if more than 10 characters were
-                                // already buffered before this chunk, which is at least 4 bytes at
-                                // 3 characters each.
-                                if (ResponseMessage.Length <= 10)
+                                // The end marker counts only if more than 10 characters come
+                                // before it, which is at least 4 bytes at 3 characters each.
+                                if (received.LastIndexOf("03") <= 10)
                                     validLRC = false;
                             }
                             if (!validLRC)
@@ -472,6 +473,8 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                 comPort.ReadTimeout = 2000;
                 comPort.WriteTimeout = 2000;
                 comPort.Open();
+                // Detached first, so a port opened again keeps a single handler.
+                comPort.DataReceived -= new SerialDataReceivedEventHandler(comPort_DataReceived);
                 comPort.DataReceived += new SerialDataReceivedEventHandler(comPort_DataReceived);
                 return true;
             }

@@ -191,7 +191,6 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
             {
                 DisplayData(MessageType.Response, "Tml Reply NACK at " + DateTime.Now + Environment.NewLine);
                 response = TwoStepProtocol.NACK;
-                IsAckReceived = true;
             }
             return response;
         }
@@ -222,11 +221,12 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
             if (!IsAckReceived)
             {
                 ACKResult = WaitForResponse(msg) == TwoStepProtocol.ACK ? true : false;
-                while (!ACKResult && Retries > 0)
+                // Any other reply resends the request once; the terminal's next reply is checked
+                // when it arrives.
+                if (!ACKResult && Retries > 0)
                 {
                     Retries--;
                     WriteData(request.ToString());
-                    ACKResult = ACKResult = WaitForResponse(msg) == TwoStepProtocol.ACK ? true : false;
                 }
             }
             else
@@ -393,6 +393,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
 
             AppSession.CurrentOCBCTransaaction = response;
             Tag = true;
+            this.ClosePort();
             Close();
         }
     }

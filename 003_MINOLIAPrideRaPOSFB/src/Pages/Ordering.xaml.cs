@@ -158,7 +158,10 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                 }
             }
 
-            AppSession.CurrentOrders.HappyHoursDiscount = happyHourDiscount;
+            // Happy-hour prices set the discount only during happy hour. Outside it, the amount
+            // entered with the happy-hour button stands.
+            if (AppSession.IsHappyHour)
+                AppSession.CurrentOrders.HappyHoursDiscount = happyHourDiscount;
 
             AppSession.CurrentOrders.Discount = flatDiscountValueTotal;
 
@@ -957,7 +960,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
 
                 // When a discount is rejected, its type and value are cleared as well. Later
                 // rebinds then apply no transaction discount until a new one is entered.
-                if (discount <= (AppSession.CurrentOrders.SubTotal + AppSession.CurrentOrders.Discount))
+                if (discount <= (AppSession.CurrentOrders.SubTotal - AppSession.CurrentOrders.Discount))
                 {
                     AppSession.CurrentOrders.TotalDiscount = discount;
                 }
@@ -1021,6 +1024,9 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             foreach (OrdersDetails od in AppSession.CurrentOrders.OrdersDetailsList)
             {
                 bool isPromotionApplied = false;
+                // Free units are worked out again on every pass, so a line that no longer
+                // qualifies keeps none.
+                od.DiscountQuantity = 0;
                 // Only the first promotion that lists this product is considered, even if later
                 // promotions also list it.
                 Promotion promotion = AppSession.PromotionList.Where(x => x.PromotionDetailsList.Any(y => y.ProductsID == od.ProductID)).FirstOrDefault();

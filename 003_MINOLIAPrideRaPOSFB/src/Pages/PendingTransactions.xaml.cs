@@ -71,7 +71,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                 AppSession.CurrentOrders = row.DataContext as Orders;
                 AppSession.CurrentUser = AppSession.CurrentOrders.UsersAccountID != Guid.Empty ? UserAccountBL.GetItem(AppSession.CurrentOrders.UsersAccountID) : null;
 
-                var master= new MasterWindow();
+                var master = Application.Current.MainWindow as MasterWindow;
                 master.LoadPages(new Ordering(), "btnOrder");
             }
         }
@@ -82,7 +82,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             AppSession.CurrentOrders = row.DataContext as Orders;
             AppSession.CurrentUser = AppSession.CurrentOrders.UsersAccountID != Guid.Empty ? UserAccountBL.GetItem(AppSession.CurrentOrders.UsersAccountID) : null;
             
-            var master = new MasterWindow();
+            var master = Application.Current.MainWindow as MasterWindow;
             master.LoadPages(new Ordering(), "btnOrder");
         }
         private DataGridRow GetParent(DependencyObject dep)

@@ -185,8 +185,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 // TablePosition is "left,top", split at the first comma. For example, "120,45"
                 // gives x=120 and y=45. An empty or null value places the item at 10,10, so new
                 // items start on top of each other.
-                double x = String.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(0, TableLayout.TablePosition.IndexOf(',')));
-                double y = String.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(TableLayout.TablePosition.IndexOf(',') + 1, (TableLayout.TablePosition.Length - TableLayout.TablePosition.IndexOf(',') - 1)));
+                double x = String.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(0, TableLayout.TablePosition.IndexOf(',')), System.Globalization.CultureInfo.InvariantCulture);
+                double y = String.IsNullOrEmpty(TableLayout.TablePosition) ? 10 : Convert.ToDouble(TableLayout.TablePosition.Substring(TableLayout.TablePosition.IndexOf(',') + 1, (TableLayout.TablePosition.Length - TableLayout.TablePosition.IndexOf(',') - 1)), System.Globalization.CultureInfo.InvariantCulture);
                 
                 Canvas.SetLeft(grdTableLayout, x);
                 Canvas.SetTop(grdTableLayout, y);
@@ -270,8 +270,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                         grdTables_.Children.Add(txtTableName);
 
                         //Position
-                        double x = String.IsNullOrEmpty(TL.TablePosition) ? 10 : Convert.ToDouble(TL.TablePosition.Substring(0, TL.TablePosition.IndexOf(',')));
-                        double y = String.IsNullOrEmpty(TL.TablePosition) ? 10 : Convert.ToDouble(TL.TablePosition.Substring(TL.TablePosition.IndexOf(',') + 1, (TL.TablePosition.Length - TL.TablePosition.IndexOf(',') - 1)));
+                        double x = String.IsNullOrEmpty(TL.TablePosition) ? 10 : Convert.ToDouble(TL.TablePosition.Substring(0, TL.TablePosition.IndexOf(',')), System.Globalization.CultureInfo.InvariantCulture);
+                        double y = String.IsNullOrEmpty(TL.TablePosition) ? 10 : Convert.ToDouble(TL.TablePosition.Substring(TL.TablePosition.IndexOf(',') + 1, (TL.TablePosition.Length - TL.TablePosition.IndexOf(',') - 1)), System.Globalization.CultureInfo.InvariantCulture);
 
                         //Grid Position
                         Canvas.SetLeft(grdTables_, x);
@@ -416,7 +416,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                     
                 // This is written in the same "left,top" form that AddItemToCanvas parses back on
                 // load.
-                TL.TablePosition = string.Format("{0},{1}", (MainCanvas.Children[i] as Grid).GetValue(Canvas.LeftProperty), (MainCanvas.Children[i] as Grid).GetValue(Canvas.TopProperty));
+                TL.TablePosition = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", (MainCanvas.Children[i] as Grid).GetValue(Canvas.LeftProperty), (MainCanvas.Children[i] as Grid).GetValue(Canvas.TopProperty));
                 TL.TableID = Guid.Parse((MainCanvas.Children[i] as Grid).Tag.ToString());
 
                 // The type is recovered by matching Source.ToString() against the IMG_ constants,

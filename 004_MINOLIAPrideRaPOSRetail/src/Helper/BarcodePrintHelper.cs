@@ -103,6 +103,10 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                         // Units are 1/96 inch, so 190 x 100 is about 1.98 x 1.04 inches.
                         pt.PageMediaSize = new PageMediaSize(190, 100);
                         pd.PrintTicket = pt;
+                        // The label is never shown, so it is laid out on its page here; unlaid
+                        // out, its bars have no size and print blank.
+                        canvas.Measure(new System.Windows.Size(190, 100));
+                        canvas.Arrange(new System.Windows.Rect(0, 0, 190, 100));
                         pd.PrintVisual(canvas, "Printing Barcode");
                         break;
                     }

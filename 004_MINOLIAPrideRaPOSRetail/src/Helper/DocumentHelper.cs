@@ -192,11 +192,15 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                     if (arrayIndex < v.OrdersDetailsList.Count)
                     {
                         TableRow row = new TableRow();
+                        // The five item columns are added once, with the page's first row.
+                        if (tablSku.Columns.Count == 0)
+                        {
                         tablSku.Columns.Add(new TableColumn() { Width = new GridLength(68) });
                         tablSku.Columns.Add(new TableColumn() { Width = new GridLength(310) });
 						tablSku.Columns.Add(new TableColumn() { Width = new GridLength(70) });
 						tablSku.Columns.Add(new TableColumn() { Width = new GridLength(90) });
 						tablSku.Columns.Add(new TableColumn() { Width = new GridLength(90) });
+                        }
 
                         row.FontFamily = DocumentHelper.fArial;
                         row.FontSize = 10;
@@ -293,10 +297,9 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 ln.Cells[0].BorderThickness = new System.Windows.Thickness(.5, 0, .5, .5);
                 ln.Cells[1].BorderThickness = new System.Windows.Thickness(0, 0, .5, .5);
                 ln.Cells[2].BorderThickness = new System.Windows.Thickness(0, 0, .5, .5);
-                // The totals row is added to whichever table was appended to the document last.
-                // Every table added in the loop, including spacer tables, has a RowGroups[0] to
-                // add to, because the loop creates it even when no item rows follow.
-                var table = fd.Blocks.LastBlock as Table;
+                // The totals row is added to the last page's item table. Pages after the first
+                // end with a spacer, so there it is the block before the last.
+                var table = (x_pgbreaks > 0 ? fd.Blocks.LastBlock.PreviousBlock : fd.Blocks.LastBlock) as Table;
                 table.RowGroups[0].Rows.Add(ln);
             }
             else

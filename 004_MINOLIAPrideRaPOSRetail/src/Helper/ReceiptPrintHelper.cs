@@ -119,8 +119,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             {
                 // A missing or unreadable logo is ignored and the header starts at the top. y
                 // moves down by 55 only after the logo has drawn.
-                Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg");
-                g.DrawImage(logoImage, 90, y, 100, 50);
+                using (Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg"))
+                    g.DrawImage(logoImage, 90, y, 100, 50);
                 y += 55;
             }
             catch { }
@@ -398,8 +398,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
         //</summary>
         public void PrintToKitchen(Orders Order, string Remarks)
         {
-            // Any failure is swallowed here, including one thrown while the page is drawn, so a
-            // failed kitchen print is never reported to the caller.
+            // Any failure, including one thrown while the page is drawn, is shown to the cashier.
             try
             {
                 _order = Order;
@@ -423,7 +422,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             }
             catch (Exception ex)
             {
-
+                App.ShowErrorMessageBox("The order could not be printed to the kitchen. Please check the kitchen printer.", "PrideRa");
             }
         }
 

@@ -343,13 +343,16 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                         {
                             #region Get the Remaining Part of the Transmission and analyse
                             bool isLastByte = false;
-                            isLastByte = (msg.IndexOf("03") != -1);
+                            // The end marker is looked for in all the text gathered, this chunk
+                            // included, and counts once the check byte after it has arrived.
+                            string received = ResponseMessage + msg;
+                            isLastByte = (received.IndexOf("03") != -1 && received.LastIndexOf("03") + 5 <= received.Length);
                             if (isLastByte)
                             {
-                                // An "03" seen while fewer than eleven characters have been
-                                // gathered (under four "XX " bytes) is not taken as the end. It is
-                                // appended as ordinary data and reading goes on.
-                                if (!(ResponseMessage.Length > 10))
+                                // An "03" with ten or fewer characters before it (under four "XX "
+                                // bytes) is not taken as the end. It is appended as ordinary data
+                                // and reading goes on.
+                                if (!(received.LastIndexOf("03") > 10))
                                 {
                                     isLastByte = false;
                                 }
@@ -569,6 +572,8 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                 comPort.WriteTimeout = 2000;
 
                 comPort.Open();
+                // Detached first, so a port opened again keeps a single handler.
+                comPort.DataReceived -= comPort_DataReceived;
                 comPort.DataReceived += comPort_DataReceived;
                 return true;
             }

@@ -87,6 +87,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                 };
                 AppSession.CurrentOCBCTransaaction = response;
                 this.Tag = true;
+                ClosePort();
                 Close();
             }
         }
@@ -200,7 +201,6 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
             {
                 DisplayData(MessageType.Response, "Tml Reply NACK at " + DateTime.Now + Environment.NewLine);
                 result = TwoStepProtocol.NAK;
-                IsAckReceived = true;
             }
             return result;
         }
@@ -226,11 +226,12 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
             if (!IsAckReceived)
             {
                 ACKResult = (WaitForResponse(receivedBytes) == TwoStepProtocol.ACK);
-                while (!ACKResult && Retries > 0)
+                // Any other reply resends the request once; the terminal's next reply is checked
+                // when it arrives.
+                if (!ACKResult && Retries > 0)
                 {
                     Retries--;//No of possible iterations.                    
                     WriteData(request.ToString());
-                    ACKResult = (WaitForResponse(receivedBytes) == TwoStepProtocol.ACK);
                 }
             }
             else

@@ -129,7 +129,10 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                 }
             }
 
-            Constants.AppSession.CurrentOrders.HappyHoursDiscount = happyHourDisc;
+            // Happy-hour prices set the discount only during happy hour. Outside it, the amount
+            // entered with the happy-hour button stands.
+            if (Constants.AppSession.IsHappyHour)
+                Constants.AppSession.CurrentOrders.HappyHoursDiscount = happyHourDisc;
             Constants.AppSession.CurrentOrders.Discount = trxDiscount;
             // This needs SubTotal and Discount set above, since it validates against them.
             this.ApplyTxnDiscount();
@@ -813,9 +816,9 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                         discValidate = Math.Round((Constants.AppSession.CurrentOrders.OrdersDetailsList.Where(x => x.CanApplyDiscount).Sum(d => d.Amount) * Constants.AppSession.CurrentOrders.DiscountValue) / 100, 2);
                     }
 
-                    // The overall discount is checked against SubTotal plus line discounts. Past
+                    // The overall discount is checked against SubTotal less line discounts. Past
                     // that, it is cleared and the user is told.
-                    if (discValidate <= (Constants.AppSession.CurrentOrders.SubTotal + Constants.AppSession.CurrentOrders.Discount))
+                    if (discValidate <= (Constants.AppSession.CurrentOrders.SubTotal - Constants.AppSession.CurrentOrders.Discount))
                     {
                         Constants.AppSession.CurrentOrders.TotalDiscount = discValidate;
                     }
@@ -877,6 +880,9 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             foreach (var od in Constants.AppSession.CurrentOrders.OrdersDetailsList)
             {
                 orderTotalSatisfied = false;
+                // Free units are worked out again on every pass, so a line that no longer
+                // qualifies keeps none.
+                od.DiscountQuantity = 0;
 
                 // Only the first promotion listing this product is considered, even if several
                 // match.
@@ -933,8 +939,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                                 // Free units are granted per complete buy group. For example, with
                                 // BuyingQty 3 and DiscountQty 1, Quantity 7 gives 2 groups and 2
                                 // free units. BuyingQty must be above zero or this divides by
-                                // zero. If the condition fails, DiscountQuantity keeps its earlier
-                                // value.
+                                // zero.
                                 int quantity = od.Quantity / promotionDetails.BuyingQty;
                                 int discountQty = quantity * promotionDetails.DiscountQty;
                                 od.DiscountQuantity = discountQty;
