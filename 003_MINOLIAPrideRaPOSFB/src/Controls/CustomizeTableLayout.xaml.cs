@@ -299,15 +299,15 @@ namespace MINOLIA.PrideRa.POSFB.Controls
             // A click on the type or delete image resolves to its parent grid. A click on a
             // TextBox, the seat label or the bare canvas gives null, so no drag starts.
             Grid grid = e.Source.GetType().Equals(typeof(Image)) ? ((e.Source as Image).Parent as Grid) : (e.Source as Grid);
-            // Only the delete icon's URI contains "delete". If the user declines the confirmation,
-            // the click falls through and starts a drag instead.
+            // Only the delete icon's URI contains "delete". A click on it never starts a drag, as
+            // the confirmation dialog takes the button release.
             if (e.Source is Image && (e.Source as Image).Source.ToString().Contains("delete"))
             {
                 if (App.ConfirmationDialog("Do you want to remove the table", "PrideRa"))
                 {
                     deleteImage_MouseLeftButtonUp(e.Source as Image);
-                    return;
                 }
+                return;
             }
 
             // Capturing the mouse keeps move and up events on the canvas even if the pointer

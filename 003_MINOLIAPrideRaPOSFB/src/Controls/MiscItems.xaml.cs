@@ -34,6 +34,8 @@ namespace MINOLIA.PrideRa.POSFB.Controls
             }
             if (AppSession.CurrentOrders == null)
                 AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Insert };
+            // The line's values go on a copy, so the listed product keeps its own name and price.
+            template = new Products { UniqueID = template.UniqueID, EarliestAvailableDays = template.EarliestAvailableDays };
 
             template.ProductName = txtItemName.Text.Trim();
             template.ProductDescriptions = txtRemarks.Text.Trim();

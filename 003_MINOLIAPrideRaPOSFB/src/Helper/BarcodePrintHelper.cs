@@ -209,12 +209,12 @@ namespace MINOLIA.PrideRa.POSFB.Helper
         public static void ChangeDefaultPrinter(string printerName)
         {
             
-            var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Printer");
+            using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Printer"))
             // ***** get the printer list one time to reduce calls to the printer subsystem *****
-            var printers = searcher.Get();
-
+            using (var printers = searcher.Get())
             foreach (ManagementObject printer in printers)
             {
+                using (printer)
                 if (printer["name"].ToString().Trim().ToLower().Contains(printerName.ToLower()))
                 {
                     var rtnValue = printer.InvokeMethod("SetDefaultPrinter", new object[] { printerName });

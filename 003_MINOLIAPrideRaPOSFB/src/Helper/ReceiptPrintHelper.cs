@@ -434,8 +434,8 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             int x = 10, y = 20;
             int width = 10, height = 280;
 
-            Image image = Image.FromFile("C:\\logo.jpg");
-            g.DrawImage(image, 90, y, 100, 50);
+            using (Image image = Image.FromFile("C:\\logo.jpg"))
+                g.DrawImage(image, 90, y, 100, 50);
 
             spacing = 21;
             y = y + 50;
@@ -582,8 +582,8 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             bottom.Alignment = StringAlignment.Far;
             bottom.LineAlignment = StringAlignment.Far;
 
-            Image image = Image.FromFile(AppSession.ImagePathLocal + "logo.jpg");
-            g.DrawImage(image, 90, y, 100, 50);
+            using (Image image = Image.FromFile(AppSession.ImagePathLocal + "logo.jpg"))
+                g.DrawImage(image, 90, y, 100, 50);
 
             y = y + 50;
 

@@ -74,6 +74,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
 
         public void InitTimer()
         {
+            WindowTimer?.Dispose();
             WindowTimer = new System.Windows.Forms.Timer();
             WindowTimer.Tick += new EventHandler(timer1_Tick);
             // Also sets the wait between resends. A Windows Forms timer raises Tick on the thread

@@ -274,6 +274,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
             {
                 outputFile.WriteLine(LogMessage);
             }
+            LogMessage = string.Empty;
         }
 
         /// <summary>

@@ -78,6 +78,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             catch (ConfigurationErrorsException)
             {
                 App.ShowErrorMessageBox("Error writing app settings", "PrideRa");
+                throw;
             }
         }
 

@@ -533,10 +533,9 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                         }
                         else
                         {
-                            // The first miscellaneous product in ProductsList serves as a
-                            // template. Its name, description and price are overwritten with this
-                            // line's values and keep them afterwards.
-                            objProducts = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                            // A copy of the first miscellaneous product in ProductsList takes this
+                            // line's name, description and price; the listed product keeps its own.
+                            objProducts = new Products { UniqueID = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                             objProducts.IsMiscellaneous = selectedItem.IsMiscellaneous;
                             objProducts.ProductName = selectedItem.ProductName;
                             objProducts.ProductDescriptions = selectedItem.Remarks;
@@ -610,7 +609,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                         }
                         else
                         {
-                            objProducts = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                            objProducts = new Products { UniqueID = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                             objProducts.IsMiscellaneous = selectedItem.IsMiscellaneous;
                             objProducts.ProductName = selectedItem.ProductName;
                             objProducts.ProductDescriptions = selectedItem.Remarks;
@@ -891,7 +890,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                     }
                     else
                     {
-                        objProducts = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                        objProducts = new Products { UniqueID = AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                         objProducts.IsMiscellaneous = selectedItem.IsMiscellaneous;
                         objProducts.ProductName = selectedItem.ProductName;
                         objProducts.ProductDescriptions = selectedItem.Remarks;

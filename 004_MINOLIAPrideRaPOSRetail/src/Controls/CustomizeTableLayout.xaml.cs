@@ -294,8 +294,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 if (App.ConfirmationDialog("Do you want to remove the table", "PrideRa"))
                 {
                     deleteImage_MouseLeftButtonUp(e.Source as Image);
-                    return;
                 }
+                return;
             }
 
             if (grid != null)

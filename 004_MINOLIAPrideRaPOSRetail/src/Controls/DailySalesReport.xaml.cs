@@ -390,7 +390,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 // Remarks are required only when counted cash differs from the ledger amount. This
                 // branch is reached only after the amount passed ValidateDecimal.
                 App.ShowErrorMessageBox("Please enter remarks", "PrideRa");
-                this.txtActualCashRegisterAmount.Focus();
+                this.txtReconcileRemarks.Focus();
                 IsValidationFalse = false;
             }
 

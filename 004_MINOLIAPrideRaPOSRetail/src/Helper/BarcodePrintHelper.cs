@@ -122,11 +122,11 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
         /// </summary>
         public static void ChangeDefaultPrinter(string printerName)
         {
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Printer");
-            ManagementObjectCollection objectCollection = searcher.Get();
-
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Printer"))
+            using (ManagementObjectCollection objectCollection = searcher.Get())
             foreach (ManagementObject mo in objectCollection)
             {
+                using (mo)
                 if (mo["name"].ToString().Trim().ToLower().Contains(printerName.ToLower()))
                 {
                     mo.InvokeMethod("SetDefaultPrinter", new Object[] { printerName });

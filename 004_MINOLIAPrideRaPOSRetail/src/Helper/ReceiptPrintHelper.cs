@@ -450,8 +450,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             {
                 // y is not advanced here. The title is placed 50 units lower below regardless, so
                 // the space is kept even without a logo.
-                Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg");
-                g.DrawImage(logoImage, 90, y, 100, 50);
+                using (Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg"))
+                    g.DrawImage(logoImage, 90, y, 100, 50);
             }
             catch { }
 
@@ -584,8 +584,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             Rectangle headerRect = new Rectangle(width, y, size, 35);
             try
             {
-                Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg");
-                g.DrawImage(logoImage, 90, y, 100, 50);
+                using (Image logoImage = Image.FromFile(AppSession.AppLogoPath + "logo.jpg"))
+                    g.DrawImage(logoImage, 90, y, 100, 50);
                 y += 55;
             }
             catch { }

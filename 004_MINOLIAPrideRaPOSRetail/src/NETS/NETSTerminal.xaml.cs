@@ -90,6 +90,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         /// </summary>
         public void InitTimer()
         {
+            WindowTimer?.Dispose();
             WindowTimer = new System.Windows.Forms.Timer();
             WindowTimer.Tick += new EventHandler(timer1_Tick);
             // System.Windows.Forms.Timer.Interval is in milliseconds, so NETSTimeout is the wait

@@ -260,6 +260,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
             {
                 writer.WriteLine(LogMessage);
             }
+            LogMessage = String.Empty;
         }
 
         private void ProcessResponseToTransactionResult()

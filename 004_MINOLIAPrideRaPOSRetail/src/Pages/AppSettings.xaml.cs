@@ -74,6 +74,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             catch (ConfigurationErrorsException)
             {
                 App.ShowErrorMessageBox("Error writing app settings", "PrideRa");
+                throw;
             }
         }
 

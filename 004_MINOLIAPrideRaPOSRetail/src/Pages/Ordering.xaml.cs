@@ -421,10 +421,10 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                             product = Constants.AppSession.ProductsList.Where(p => p.UniqueID == selectedItem.ProductID).Single();
                         else
                         {
-                            // For a miscellaneous line, the first miscellaneous product in
-                            // ProductsList is overwritten with this line's name, remarks and
-                            // price, then re-added.
-                            product = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                            // For a miscellaneous line, a copy of the first miscellaneous product
+                            // in ProductsList takes this line's name, remarks and price, then is
+                            // re-added.
+                            product = new Products { UniqueID = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                             product.IsMiscellaneous = selectedItem.IsMiscellaneous;
                             product.ProductName = selectedItem.ProductName;
                             product.ProductDescriptions = selectedItem.Remarks;
@@ -506,7 +506,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                             product = Constants.AppSession.ProductsList.Where(p => p.UniqueID == selectedItem.ProductID).Single();
                         else
                         {
-                            product = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                            product = new Products { UniqueID = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                             product.IsMiscellaneous = selectedItem.IsMiscellaneous;
                             product.ProductName = selectedItem.ProductName;
                             product.ProductDescriptions = selectedItem.Remarks;
@@ -754,7 +754,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                         product = Constants.AppSession.ProductsList.Where(p => p.UniqueID == selectedItem.ProductID).Single();
                     else
                     {
-                        product = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault();
+                        product = new Products { UniqueID = Constants.AppSession.ProductsList.Where(p => p.IsMiscellaneous).FirstOrDefault().UniqueID };
                         product.IsMiscellaneous = selectedItem.IsMiscellaneous;
                         product.ProductName = selectedItem.ProductName;
                         product.ProductDescriptions = selectedItem.Remarks;
