@@ -23,11 +23,11 @@ namespace MINOLIA.PrideRa.POSFB
         public Menu()
         {
             InitializeComponent();
+            Master = Application.Current.MainWindow as MasterWindow;
         }
 
         /// <summary>
-        /// Only this constructor sets ActiveMenu and Master; with the parameterless one, Master
-        /// stays null.
+        /// Only this constructor sets ActiveMenu; both set Master.
         /// </summary>
         public Menu(string SelectedText)
         {

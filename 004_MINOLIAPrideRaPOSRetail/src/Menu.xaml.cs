@@ -23,10 +23,11 @@ namespace MINOLIA.PrideRa.POSRetail
         public Menu()
         {
             InitializeComponent();
+            Master = Application.Current.MainWindow as MasterWindow;
         }
 
         /// <summary>
-        /// Only this overload sets Master, which every page button's handler calls into.
+        /// Both constructors set Master, which every page button's handler calls into.
         /// </summary>
         public Menu(string SelectedText)
         {

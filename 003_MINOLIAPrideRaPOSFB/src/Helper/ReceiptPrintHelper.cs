@@ -837,8 +837,8 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                 double scale = Math.Min(capabilities.PageImageableArea.ExtentWidth / PrintElement.ActualWidth,
                     capabilities.PageImageableArea.ExtentHeight / PrintElement.ActualHeight);
 
-                // The transform stays on the element after printing, so it also affects the
-                // element's on-screen layout.
+                // The on-screen transform is put back after printing.
+                System.Windows.Media.Transform screenTransform = PrintElement.LayoutTransform;
                 PrintElement.LayoutTransform = new System.Windows.Media.ScaleTransform(scale, scale);
 
                 var sz = new System.Windows.Size(capabilities.PageImageableArea.ExtentWidth,
@@ -852,6 +852,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                        capabilities.PageImageableArea.OriginHeight), sz));
 
                 dialog.PrintVisual(PrintElement, "Report Printing");
+                PrintElement.LayoutTransform = screenTransform;
             }
         }
     }

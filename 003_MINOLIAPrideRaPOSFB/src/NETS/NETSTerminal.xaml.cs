@@ -124,6 +124,8 @@ namespace MINOLIA.PrideRa.POSFB.NETS
         {
             try
             {
+                // Disposing the timer stops the resends once the window is gone.
+                WindowTimer.Dispose();
                 ClosePort();
                 // A Tag of false tells the caller that payment was cancelled.
                 this.Tag = false;
@@ -252,13 +254,15 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                         // ACK and NAK are recognised only until the first ACK. After that every
                         // chunk is treated as part of the response. The match is on hex text, so
                         // the control-character strings must have the same form as ByteToHex
-                        // output.
+                        // output. Bytes after the ACK in the same chunk are the start of the
+                        // response and are read as such below.
                         if (!ReceivedAck && (msg.Contains(StringValueAttribute.GetStringValue(ControlCharacter.Acknowledgment)) || msg.Contains(StringValueAttribute.GetStringValue(ControlCharacter.NegativeAcknowledgment))))
                         {
                             if (msg.Contains(StringValueAttribute.GetStringValue(ControlCharacter.Acknowledgment)))
                             {
                                 ReceivedAck = true;
                                 ResponseMessage = string.Empty;
+                                msg = msg.Substring(msg.IndexOf(StringValueAttribute.GetStringValue(ControlCharacter.Acknowledgment)) + 3);
                             }
                             else if (msg.Contains(StringValueAttribute.GetStringValue(ControlCharacter.NegativeAcknowledgment)))
                             {
@@ -271,20 +275,21 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                             }
 
                         }
-                        else if (ReceivedAck)
+                        if (ReceivedAck)
                         {
                             validLRC = false;
-                            // "03" is searched in the hex text gathered so far, this chunk
-                            // included. Because of the separating spaces, it can only match a
-                            // whole byte, and it counts once the check byte after it has arrived.
+                            // "03" is looked for in the hex text gathered so far, this chunk
+                            // included, as the byte before the last, which is the check byte and
+                            // may itself be "03".
                             string received = ResponseMessage + msg;
-                            if (received.IndexOf("03") != -1 && received.LastIndexOf("03") + 5 <= received.Length)
+                            int endIndex = received.Length - 6;
+                            if (endIndex >= 0 && received.Substring(endIndex, 2) == "03")
                                 validLRC = true;
                             if (validLRC)
                             {
                                 // The end marker counts only if more than 10 characters come
                                 // before it, which is at least 4 bytes at 3 characters each.
-                                if (received.LastIndexOf("03") <= 10)
+                                if (endIndex <= 10)
                                     validLRC = false;
                             }
                             if (!validLRC)
@@ -294,11 +299,11 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                                 ResponseMessage += msg;
 
                                 // +3 skips "03" and its space, so "... 03 5A " yields "5A".
-                                string lrc = ResponseMessage.Substring(ResponseMessage.LastIndexOf("03") + 3, 2);
-                                // Drops the first byte, then cuts after the last "03". For
+                                string lrc = ResponseMessage.Substring(endIndex + 3, 2);
+                                // Drops the first byte, then cuts after the end marker. For
                                 // example, "02 41 42 03 5A " gives "41 42 03".
                                 string calculate = ResponseMessage.Substring(3, ResponseMessage.Length - 3);
-                                calculate = calculate.Substring(0, calculate.LastIndexOf("03") + 2);
+                                calculate = calculate.Substring(0, endIndex - 3 + 2);
                                 // The check is a plain text comparison, so the calculated value
                                 // must have the same two-character form as the received digits.
                                 string calculatedLrc = TransactionResponse.CalculateLongitudinalRedundancyCheck(calculate.Trim()).ToString().PadLeft(2, '0');
@@ -337,7 +342,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
             catch (Exception ex)
             {
                 SaveTerminalLogToFile(ex);
-                btnManual.IsEnabled = true;
+                btnManual.Dispatcher.BeginInvoke((Action)(() => { btnManual.IsEnabled = true; }));
                 ClosePort();
                 App.ShowErrorMessageBox("Transaction Failed! Please try again", "PrideRa");
                 this.Dispatcher.BeginInvoke((Action)(() => { Close(); }));

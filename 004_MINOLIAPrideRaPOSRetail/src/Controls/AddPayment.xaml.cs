@@ -114,7 +114,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             Controls.Loading.ProgressDialogResult result = Controls.Loading.ProgressDialog.Execute(App.Current.MainWindow, string.Empty, (bw, we) =>
             {
                 // The save runs through the window's dispatcher because it reads and writes
-                // session state that the controls are bound to.
+                // session state that the controls are bound to. The worker waits for it, so a
+                // failed save or an exception reaches the result below.
                 Action action = () =>
                 {
                     // The payment state is checked again when the queued action runs, because it
@@ -166,7 +167,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                     }
                 };
 
-                this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, action);
+                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Send, action);
             });
 
             if (result.OperationFailed)

@@ -36,10 +36,16 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
         private bool Validate()
         {
             bool IsValid = true;
-           
-            // Both texts must parse as decimals, or decimal.Parse throws. Whitespace-only remarks
+            decimal openingBalance;
+            if (!decimal.TryParse(this.txtOpeningDayBalance.Text, out openingBalance))
+            {
+                App.ShowErrorMessageBox("Please enter a valid amount", "PrideRa");
+                return false;
+            }
+
+            // The label must parse as a decimal, or decimal.Parse throws. Whitespace-only remarks
             // count as empty.
-            if(decimal.Parse(this.txtOpeningDayBalance.Text) != decimal.Parse(lblLastDayBalance.Text.Replace("$", "")) && String.IsNullOrEmpty(this.txtVarianceRemarks.Text.Trim()))
+            if(openingBalance != decimal.Parse(lblLastDayBalance.Text.Replace("$", "")) && String.IsNullOrEmpty(this.txtVarianceRemarks.Text.Trim()))
             {
                 App.ShowErrorMessageBox("Please enter remarks", "PrideRa");
                 IsValid = false;

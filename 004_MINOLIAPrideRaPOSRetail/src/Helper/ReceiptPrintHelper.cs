@@ -830,7 +830,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 //Get scale of the print wrt to screen of WPF visual
                 double scale = Math.Min(capabilities.PageImageableArea.ExtentWidth / PrintElement.ActualWidth, capabilities.PageImageableArea.ExtentHeight / PrintElement.ActualHeight); ;
 
-                //Transform the Visual to scale
+                //Transform the Visual to scale; the on-screen transform is put back after printing
+                System.Windows.Media.Transform screenTransform = PrintElement.LayoutTransform;
                 PrintElement.LayoutTransform = new System.Windows.Media.ScaleTransform(scale, scale);
 
                 //get the size of the printer page
@@ -843,6 +844,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
 
                 //now print the visual to printer to fit on the one page.
                 printDialog.PrintVisual(PrintElement, "Report Printing");
+                PrintElement.LayoutTransform = screenTransform;
             }
         }
     }

@@ -149,6 +149,8 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         {
             try
             {
+                // Disposing the timer stops the resends once the window is gone.
+                WindowTimer.Dispose();
                 ClosePort();
                 this.Tag = false;
                 this.Close();
@@ -318,7 +320,8 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                         ResponseReceived = true;
                         // Only the first ACK or NAK before an ACK is acted on. Once ReceivedAck is
                         // set, later chunks are treated as body text even if they contain the same
-                        // control value.
+                        // control value. Bytes after the ACK in the same chunk are the start of the
+                        // response and are read as body text below.
                         if (!ReceivedAck && (msg.Contains(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.ACK)) || msg.Contains(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.NAK))))// if ack  then decline it
                         {
                             #region If Ack then save and wait for next transmission
@@ -326,6 +329,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                             {
                                 ReceivedAck = true;
                                 ResponseMessage = string.Empty;
+                                msg = msg.Substring(msg.IndexOf(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.ACK)) + 3);
                             }
                             else if (msg.Contains(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.NAK)))
                             {
@@ -340,20 +344,22 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                             }
                             #endregion
                         }
-                        else if (ReceivedAck)//if the transmission is there then get the rest part
+                        if (ReceivedAck)//if the transmission is there then get the rest part
                         {
                             #region Get the Remaining Part of the Transmission and analyse
                             bool isLastByte = false;
                             // The end marker is looked for in all the text gathered, this chunk
-                            // included, and counts once the check byte after it has arrived.
+                            // included. It is the byte before the last, which is the check byte and
+                            // may itself be "03".
                             string received = ResponseMessage + msg;
-                            isLastByte = (received.IndexOf("03") != -1 && received.LastIndexOf("03") + 5 <= received.Length);
+                            int endIndex = received.Length - 6;
+                            isLastByte = (endIndex >= 0 && received.Substring(endIndex, 2) == "03");
                             if (isLastByte)
                             {
                                 // An "03" with ten or fewer characters before it (under four "XX "
                                 // bytes) is not taken as the end. It is appended as ordinary data
                                 // and reading goes on.
-                                if (!(received.LastIndexOf("03") > 10))
+                                if (!(endIndex > 10))
                                 {
                                     isLastByte = false;
                                 }
@@ -366,16 +372,16 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                             else if (isLastByte)
                             {
                                 ResponseMessage += msg;
-                                // ResponseMessage holds bytes as "XX " groups, so
-                                // LastIndexOf("03") + 3 skips the marker and its space and takes
-                                // the two hex digits after it. For "AA 31 32 03 5C " this gives
-                                // "5C" as the terminal's check value.
-                                string _TerminalLRC = ResponseMessage.Substring(ResponseMessage.LastIndexOf("03") + 3, 2);
+                                // ResponseMessage holds bytes as "XX " groups, so endIndex + 3
+                                // skips the marker and its space and takes the two hex digits
+                                // after it. For "AA 31 32 03 5C " this gives "5C" as the
+                                // terminal's check value.
+                                string _TerminalLRC = ResponseMessage.Substring(endIndex + 3, 2);
                                 // Skips the first three characters, which are the first byte and
-                                // its space, then cuts after the last "03". For "AA 31 32 03 5C "
+                                // its space, then cuts after the end marker. For "AA 31 32 03 5C "
                                 // the checked text is "31 32 03".
                                 string _CalculateLRCHexString = ResponseMessage.Substring(3, ResponseMessage.Length - 3);
-                                _CalculateLRCHexString = _CalculateLRCHexString.Substring(0, _CalculateLRCHexString.LastIndexOf("03") + 2);
+                                _CalculateLRCHexString = _CalculateLRCHexString.Substring(0, endIndex - 3 + 2);
                                 // This is an exact string match against two hex digits taken from
                                 // the frame, so the computed check value must come back as the
                                 // same two-character text, with the same case and a leading zero.
@@ -413,7 +419,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             catch (Exception ex)
             {
                 SaveTerminalLogToFile<Exception>(ex);
-                btnManual.IsEnabled = true;
+                btnManual.Dispatcher.BeginInvoke(new Action(() => btnManual.IsEnabled = true));
                 ClosePort();
                 App.ShowErrorMessageBox("Transaction Failed! Please try again");
                 this.Dispatcher.BeginInvoke(new Action(() => Close()));
