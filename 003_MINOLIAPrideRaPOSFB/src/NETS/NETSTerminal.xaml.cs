@@ -189,7 +189,8 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                 int bytes = comPort.BytesToRead;
                 // DataReceived runs on a secondary thread, and one reply can arrive in several
                 // chunks. Each chunk is passed on as hex text and put back together in
-                // DisplayData.
+                // DisplayData, which is queued on the window's Dispatcher, where the retry timer
+                // also ticks, so the two never change the attempt counters at once.
                 byte[] buffer = new byte[bytes];
 
                 //Read the number of bytes from the serial port
@@ -197,7 +198,8 @@ namespace MINOLIA.PrideRa.POSFB.NETS
 
                 // ByteToHex writes each byte as two uppercase digits and a space, so bytes 0x02
                 // 0x41 become "02 41 ".
-                DisplayData(MessageType.Incoming, ByteToHex(buffer));
+                string hex = ByteToHex(buffer);
+                this.Dispatcher.BeginInvoke((Action)(() => DisplayData(MessageType.Incoming, hex)));
             }
             catch (Exception ex)
             {
@@ -351,7 +353,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
 
 
         /// <summary>
-        /// This runs on the serial thread, so Tag and Close go through the Dispatcher. A Tag of
+        /// Tag and Close are queued on the Dispatcher, so they run after the reply handling. A Tag of
         /// true tells the caller that payment was approved.
         /// </summary>
         private void AssimilateMessage(string ResponseMessage)

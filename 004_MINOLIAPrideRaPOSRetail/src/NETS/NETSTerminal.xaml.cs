@@ -230,15 +230,17 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         {
             try
             {
-                // SerialPort raises DataReceived on a worker thread, which is why UI changes in
-                // DisplayData go through the Dispatcher. A chunk may hold part of a frame or
+                // SerialPort raises DataReceived on a worker thread, so DisplayData is queued on
+                // the window's Dispatcher, where the retry timer also ticks, and the two never
+                // change the attempt counters at once. A chunk may hold part of a frame or
                 // several frames.
                 int bytes = comPort.BytesToRead;
                 byte[] comBuffer = new byte[bytes];
                 comPort.Read(comBuffer, 0, bytes);
                 // Bytes become spaced hex text here. Every later search for "03" and every
                 // substring offset in DisplayData depends on that "XX " layout.
-                DisplayData(NETSHelper.MessageType.Incoming, ByteToHex(comBuffer));
+                string hex = ByteToHex(comBuffer);
+                this.Dispatcher.BeginInvoke(new Action(() => DisplayData(NETSHelper.MessageType.Incoming, hex)));
             }
             catch (Exception)
             {
