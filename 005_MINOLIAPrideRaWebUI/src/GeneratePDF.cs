@@ -1032,7 +1032,7 @@ namespace MINOLIA.PrideRa.WebUI
                 response.ClearContent();
                 response.ClearHeaders();
                 response.ContentType = "application/pdf";
-                response.AddHeader("content-disposition", "attachment; filename=DO.pdf");
+                response.AddHeader("content-disposition", "attachment; filename=Quotation.pdf");
                 response.BinaryWrite(ms.ToArray());
             }
             else

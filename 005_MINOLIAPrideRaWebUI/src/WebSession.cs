@@ -913,7 +913,7 @@ public static class WebSession
             Products currentProduct = ProductsBL.GetItem(objQuotationsDetails.ProductID, string.Empty);
             emailMessage += "<tr>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + (currentQuotation.QuotationsDetailsList.IndexOf(objQuotationsDetails) + 1).ToString() + "</td>" +
-                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
+                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct != null && currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
                                 "</td>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.Quantity.ToString() + "</td>" +
                                 "<td valign=\"top\" align=\"center\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.OrderPrice.ToString("0.00") + "</td>" +
@@ -1103,7 +1103,7 @@ public static class WebSession
             Products currentProduct = ProductsBL.GetItem(objQuotationsDetails.ProductID, string.Empty);
             emailMessage += "<tr>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + (currentQuotation.QuotationsDetailsList.IndexOf(objQuotationsDetails) + 1).ToString() + "</td>" +
-                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
+                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct != null && currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
                                 "</td>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.Quantity.ToString() + "</td>" +
                                 "<td valign=\"top\" align=\"center\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.OrderPrice.ToString("0.00") + "</td>" +
@@ -1292,7 +1292,7 @@ public static class WebSession
             Products currentProduct = ProductsBL.GetItem(objQuotationsDetails.ProductID, string.Empty);
             emailMessage += "<tr>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + (currentQuotation.QuotationsDetailsList.IndexOf(objQuotationsDetails) + 1).ToString() + "</td>" +
-                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
+                                "<td valign=\"top\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.ProductName + "  <br><img src=\"" + siteDesc + "Images/ProductsImages/" + (currentProduct != null && currentProduct.Image1.Trim().Length > 0 ? currentProduct.Image1.Trim() : "No-Image1.png") + "\" alt=\"\" border=\"0\" width=\"100px\" height=\"100px\" />" +
                                 "</td>" +
                                 "<td valign=\"top\" style=\"border: 1px solid #ccc; text-align: center; font-family: 'Arial', 'sans-serif';\">" + objQuotationsDetails.Quantity.ToString() + "</td>" +
                                 "<td valign=\"top\" align=\"center\" style=\"border: 1px solid #ccc; font-family: 'Arial', 'sans-serif';color:#FA2121;\">" + objQuotationsDetails.OrderPrice.ToString("0.00 (New Price)") + "</td>" +

@@ -117,12 +117,16 @@ namespace MINOLIA.PrideRa.Tests
             // The till's designer saves each table as a new Layouts, which leaves IsActive unset.
             Layouts kept = LayoutBL.GetList(Guid.Empty).Single(t => t.TableName == other);
             LayoutBL.Save(new Layouts { TableID = kept.TableID, TableName = other, TableCapacity = 2 });
+            // The table is placed in the till's designer; an edit in the grid keeps where and what it is.
+            LayoutBL.Save(new Layouts { TableID = table.TableID, TableName = name, TableCapacity = 4, IsActive = true, TableType = "Table", TablePosition = "120,45" });
 
             PostRowCommand(site, name, "Edit");
             PostRowCommand(site, name, "Update", new Dictionary<string, string> { { "txtNameEdit", renamed }, { "txtTableCapacityEdit", "6" } });
             Layouts updated = LayoutBL.GetList(Guid.Empty).Single(t => t.TableID == table.TableID);
             Assert.Equal(renamed, updated.TableName);
             Assert.Equal(6, updated.TableCapacity);
+            Assert.Equal("120,45", updated.TablePosition);
+            Assert.Equal("Table", updated.TableType);
 
             PostRowCommand(site, renamed, "Delete");
             Assert.Contains("ConfirmDelete();", site.Html);

@@ -79,6 +79,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Settings
 
             if (ValidateTableSettings(txtTableName, txtTableCapacity))
             {
+                Layouts stored = LayoutBL.GetList(_id).FirstOrDefault();
                 LayoutBL.Save(new Layouts
                     {
                         TableID = _id,
@@ -86,7 +87,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Settings
                         TableCapacity = string.IsNullOrEmpty(txtTableCapacity.Text.Trim()) ? 0 : int.Parse(txtTableCapacity.Text.Trim()),
                         IsActive = true,
                         CreatedBy = WebSession.CurrentAdminUser != null && WebSession.CurrentAdminUser.UniqueID != Guid.Empty ? WebSession.CurrentAdminUser.UniqueID : Guid.Empty
-                        ,TablePosition = "0,0", TableType="Sofa"
+                        ,TablePosition = stored != null ? stored.TablePosition : null, TableType = stored != null ? stored.TableType : null
                     }
                     );
 

@@ -134,9 +134,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
 
             string filename = string.Empty, filepath = string.Empty, FinalFilePath = string.Empty;
             filename = uplInventoryExcel.FileName;
-            string uploadExtension = Path.GetExtension(filename);
-            // The extension check is case-sensitive, so an upload named ".XLSX" returns here
-            // without a message.
+            string uploadExtension = Path.GetExtension(filename).ToLower();
             if (uploadExtension != ".xls" && uploadExtension != ".xlsx")
             {
                 return;
@@ -145,16 +143,16 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
             FinalFilePath = WebUtilities.CreateFileWithUniqueName(filepath, filename, 1024);
             uplInventoryExcel.SaveAs(FinalFilePath);
             FileInfo file = new FileInfo(FinalFilePath);
-            using (FileStream stream = new FileStream(FinalFilePath, FileMode.Open))
+            using (FileStream stream = new FileStream(FinalFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read, 4096, FileOptions.DeleteOnClose))
             {
                 IExcelDataReader excelReader = null;
                 
-                if (file.Extension == ".xls")
+                if (file.Extension.ToLower() == ".xls")
                 {
                     //1. Reading from a binary Excel file ('97-2003 format; *.xls)
                     excelReader = ExcelReaderFactory.CreateBinaryReader(stream);
                 }
-                else if (file.Extension == ".xlsx")
+                else if (file.Extension.ToLower() == ".xlsx")
                 {
                     //2. Reading from a OpenXml Excel file (2007 format; *.xlsx)
                     excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
@@ -251,6 +249,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                     }
                     excelList.Add(updateProduct);
                 }
+                excelReader.Dispose();
 
                 gvInventory.DataSource = excelList;
                 gvInventory.DataBind();
@@ -260,7 +259,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
             }
             try
             {
-                // A failed delete is ignored, so the uploaded copy may remain in the folder.
+                // The stream above already removed the upload as it closed; a failed delete is ignored.
                 File.Delete(FinalFilePath);
             }
             catch

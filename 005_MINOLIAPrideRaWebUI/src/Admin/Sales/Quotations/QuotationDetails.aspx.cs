@@ -40,7 +40,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
                 btnDownLoadQuotation.Visible = lnkViewQuotation.Visible = !string.IsNullOrEmpty(this.currentQuotation.QuotationsNumber);
                 lnkViewQuotation.NavigateUrl = "~/Admin/Sales/Quotations/ViewPDFQuotation.aspx?UniqueID=" + this.currentQuotation.UniqueID.ToString();
                 int modifiedItems = (from qd in this.currentQuotation.QuotationsDetailsList where qd.UnitPrice != qd.OrderPrice select qd).Count();
-                lnkViewQuotation.Visible = modifiedItems > 0;
+                lnkViewQuotation.Visible = lnkViewQuotation.Visible && modifiedItems > 0;
             }
         }
 
@@ -50,7 +50,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             this.currentQuotation = QuotationsBL.GetItem(quotationID, string.Empty, DateTime.MinValue, DateTime.MinValue);
             if (this.currentQuotation != null)
             {
-                int modifiedItems = (from qd in this.currentQuotation.QuotationsDetailsList where qd.UnitPrice > qd.OrderPrice select qd).Count();
+                int modifiedItems = (from qd in this.currentQuotation.QuotationsDetailsList where qd.UnitPrice != qd.OrderPrice select qd).Count();
                 if (modifiedItems > 0)
                     GeneratePDF.GenerateQuotationsPDF(Guid.Parse(hdOrdersID.Value.Trim()), true, Response);
                 else
@@ -67,9 +67,9 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
                 hdQuotationDetailsID.Value = lnkbtn.CommandArgument.ToString();
                 Guid OrderDetailsID = new Guid(hdQuotationDetailsID.Value);
                 this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(OrderDetailsID, Guid.Empty, string.Empty);
-                this.currentQuotation = QuotationsBL.GetItem(currentQuotationsDetails.QuotationsID, string.Empty, DateTime.MinValue, DateTime.MinValue);
                 if (this.currentQuotationsDetails != null)
                 {
+                    this.currentQuotation = QuotationsBL.GetItem(currentQuotationsDetails.QuotationsID, string.Empty, DateTime.MinValue, DateTime.MinValue);
                     lblProductUnitPrice.Text = currentQuotationsDetails.OrderPrice.ToString("SGD 0.00");
                     txtRemarks.Text = currentQuotationsDetails.Remarks.Trim();
                     if (this.currentQuotation.QuotationsStatus.Trim().ToLower().Equals("processed"))
