@@ -118,14 +118,14 @@ namespace MINOLIA.PrideRa.DAL
 		private static List<SqlParameter> SetSqlParameterList(Products myProducts)
 		{
 			// Mode must be set before UniqueID is filled in, because the test reads the empty ID;
-			// if the two lines were swapped every product would be sent as Existing. A new product
+			// if the two lines were swapped every product would be sent as Edit. A new product
 			// therefore gets a fresh Guid here, and the caller's object keeps it after the call,
 			// so a second save of the same instance goes through as an update.
-			myProducts.Mode = (myProducts.UniqueID == Guid.Empty) ? GlobalConfigurations.Mode.New : GlobalConfigurations.Mode.Existing;
+			myProducts.Mode = (myProducts.UniqueID == Guid.Empty) ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
 			myProducts.UniqueID = (myProducts.UniqueID == Guid.Empty) ? Guid.NewGuid() : myProducts.UniqueID;
 			// Only new products are forced active; an existing product keeps whatever IsActive the
 			// caller holds, so a save can deactivate it.
-			if (myProducts.Mode == GlobalConfigurations.Mode.New) myProducts.IsActive = true;
+			if (myProducts.Mode == GlobalConfigurations.Mode.Add) myProducts.IsActive = true;
 
 			List<SqlParameter> myParameterList = new List<SqlParameter>();
 			myParameterList.Add(new SqlParameter("@ProductsID", myProducts.UniqueID));

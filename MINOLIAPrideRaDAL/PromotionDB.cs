@@ -85,7 +85,7 @@ namespace MINOLIA.PrideRa.DAL
         {
             // Mode is read from UniqueID before a new ID is assigned on the next line; this order
             // keeps new records in Add mode.
-            myPromotion.Mode = myPromotion.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Update : GlobalConfigurations.Mode.Add;
+            myPromotion.Mode = myPromotion.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
             myPromotion.UniqueID = myPromotion.UniqueID != Guid.Empty ? myPromotion.UniqueID : Guid.NewGuid();
             if (myPromotion.Mode == GlobalConfigurations.Mode.Add)
                 myPromotion.IsActive = true;

@@ -79,7 +79,7 @@ namespace MINOLIA.PrideRa.DAL
         {
             // Mode must be decided before UniqueID is filled in below. Swapping the two lines
             // would make every record look like an update.
-            myspGetPromotionDetails.Mode = myspGetPromotionDetails.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Update : GlobalConfigurations.Mode.Add;
+            myspGetPromotionDetails.Mode = myspGetPromotionDetails.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
             myspGetPromotionDetails.UniqueID = myspGetPromotionDetails.UniqueID != Guid.Empty ? myspGetPromotionDetails.UniqueID : Guid.NewGuid();
             // New rows always start active. On update the caller's IsActive is sent as it stands,
             // so passing false deactivates the row.

@@ -54,7 +54,7 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static void Save(Subscription myNewsLetter)
         {
-            myNewsLetter.Mode = myNewsLetter.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Update : GlobalConfigurations.Mode.Add;
+            myNewsLetter.Mode = myNewsLetter.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
             myNewsLetter.UniqueID = myNewsLetter.UniqueID != Guid.Empty ? myNewsLetter.UniqueID : Guid.NewGuid();
             // Only new subscriptions are forced active; updates send the caller's IsActive.
             if (myNewsLetter.Mode == GlobalConfigurations.Mode.Add)

@@ -150,9 +150,9 @@ namespace MINOLIA.PrideRa.DAL
 
         private static List<SqlParameter> SetSqlParameterList(UserAccount myUser)
         {
-            myUser.Mode = myUser.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.ADD : GlobalConfigurations.Mode._EDIT;
+            myUser.Mode = myUser.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             myUser.UniqueID = myUser.UniqueID == Guid.Empty ? Guid.NewGuid() : myUser.UniqueID;
-            if (myUser.Mode == GlobalConfigurations.Mode.ADD)
+            if (myUser.Mode == GlobalConfigurations.Mode.Add)
             {
                 myUser.IsActive = true;
             }

@@ -14,8 +14,8 @@ namespace MINOLIA.PrideRa.Utilities
         /// </summary>
         public enum Mode
         {
-            Add = 1, Insert = Add, New = Add, ADD = Add,
-            Edit = 2, Update = Edit, Existing = Edit, EDIT = Edit, _EDIT = Edit
+            Add = 1, Insert = Add, ADD = Add,
+            Edit = 2, Update = Edit, EDIT = Edit
         }
 
         /// <summary>
