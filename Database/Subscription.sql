@@ -14,10 +14,10 @@ CREATE TABLE Subscription (
 
 DELIMITER //
 
-CREATE PROCEDURE spGetSubscription(IN ContactUsID CHAR(36), IN Keyword VARCHAR(255))
+CREATE PROCEDURE spGetSubscription(IN SubscriptionID CHAR(36), IN Keyword VARCHAR(255))
 BEGIN
     SELECT t.* FROM Subscription t
-    WHERE (ContactUsID IS NULL OR t.UniqueID = ContactUsID)
+    WHERE (SubscriptionID IS NULL OR t.UniqueID = SubscriptionID)
         AND (Keyword IS NULL OR (t.FullName LIKE CONCAT('%', Keyword, '%') OR t.Email LIKE CONCAT('%', Keyword, '%') OR t.CompanyName LIKE CONCAT('%', Keyword, '%')))
     ORDER BY t.CreatedDate;
 END //

@@ -40,21 +40,21 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static List<MINOLIA.PrideRa.Entities.OrdersPayment> GetList(System.Guid ordersPaymentID, System.Guid ordersID)
         {
-            List<MINOLIA.PrideRa.Entities.OrdersPayment> l_Orders = null;
+            List<MINOLIA.PrideRa.Entities.OrdersPayment> l_OrdersPayment = null;
 
             List<SqlParameter> cmdParms = new List<SqlParameter>();
             cmdParms.Add(new SqlParameter("@OrdersPaymentID", ordersPaymentID != System.Guid.Empty ? (object)ordersPaymentID : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@OrdersID", ordersID != System.Guid.Empty ? (object)ordersID : System.DBNull.Value));
 
-            l_Orders = SQLHelper.RetrieveList<MINOLIA.PrideRa.Entities.OrdersPayment>("spGetOrdersPayment", cmdParms);
+            l_OrdersPayment = SQLHelper.RetrieveList<MINOLIA.PrideRa.Entities.OrdersPayment>("spGetOrdersPayment", cmdParms);
             // The gateway response is attached per row because spGetOrdersPayment returns payment
             // columns only.
-            foreach (MINOLIA.PrideRa.Entities.OrdersPayment o_OrdersPayment in l_Orders) 
+            foreach (MINOLIA.PrideRa.Entities.OrdersPayment o_OrdersPayment in l_OrdersPayment) 
             {
                 o_OrdersPayment.OCBCResponse = MINOLIA.PrideRa.DAL.OCBCHelperDB.GetItem(System.Guid.Empty, o_OrdersPayment.UniqueID, string.Empty);
             }
 
-            return l_Orders;
+            return l_OrdersPayment;
         }
 
         /// <summary>

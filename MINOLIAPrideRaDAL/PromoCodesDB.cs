@@ -10,10 +10,10 @@ namespace MINOLIA.PrideRa.DAL
     public class PromoCodesDB
     {
         #region Public Methods
-        public static MINOLIA.PrideRa.Entities.PromoCodes GetItem(System.Guid productCodeID, string promoCode, string keyword)
+        public static MINOLIA.PrideRa.Entities.PromoCodes GetItem(System.Guid promoCodeID, string promoCode, string keyword)
         {
             List<SqlParameter> cmdParms = new List<SqlParameter>();
-            cmdParms.Add(new SqlParameter("@PromoCodeID", productCodeID != System.Guid.Empty ? (object)productCodeID : System.DBNull.Value));
+            cmdParms.Add(new SqlParameter("@PromoCodeID", promoCodeID != System.Guid.Empty ? (object)promoCodeID : System.DBNull.Value));
             // The promo code text is matched as given; no trimming or case change happens here.
             cmdParms.Add(new SqlParameter("@PromoCode", !string.IsNullOrEmpty(promoCode) ? (object)promoCode : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
@@ -24,10 +24,10 @@ namespace MINOLIA.PrideRa.DAL
         /// <summary>
         /// Same three filters, returning every matching code.
         /// </summary>
-        public static List<MINOLIA.PrideRa.Entities.PromoCodes> GetList(System.Guid productCodeID, string promoCode, string keyword)
+        public static List<MINOLIA.PrideRa.Entities.PromoCodes> GetList(System.Guid promoCodeID, string promoCode, string keyword)
         {
             List<SqlParameter> cmdParms = new List<SqlParameter>();
-            cmdParms.Add(new SqlParameter("@PromoCodeID", productCodeID != System.Guid.Empty ? (object)productCodeID : System.DBNull.Value));
+            cmdParms.Add(new SqlParameter("@PromoCodeID", promoCodeID != System.Guid.Empty ? (object)promoCodeID : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@PromoCode", !string.IsNullOrEmpty(promoCode) ? (object)promoCode : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
 
@@ -37,10 +37,10 @@ namespace MINOLIA.PrideRa.DAL
         /// <summary>
         /// Untyped rows from spGetPromoCode.
         /// </summary>
-        public static DataTable GetDataTable(System.Guid productCodeID, string promoCode, string keyword)
+        public static DataTable GetDataTable(System.Guid promoCodeID, string promoCode, string keyword)
         {
             List<SqlParameter> cmdParms = new List<SqlParameter>();
-            cmdParms.Add(new SqlParameter("@PromoCodeID", productCodeID != System.Guid.Empty ? (object)productCodeID : System.DBNull.Value));
+            cmdParms.Add(new SqlParameter("@PromoCodeID", promoCodeID != System.Guid.Empty ? (object)promoCodeID : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@PromoCode", !string.IsNullOrEmpty(promoCode) ? (object)promoCode : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
 
@@ -50,10 +50,10 @@ namespace MINOLIA.PrideRa.DAL
         /// <summary>
         /// All result sets from spGetPromoCode.
         /// </summary>
-        public static DataSet GetDataSet(System.Guid productCodeID, string promoCode, string keyword)
+        public static DataSet GetDataSet(System.Guid promoCodeID, string promoCode, string keyword)
         {
             List<SqlParameter> cmdParms = new List<SqlParameter>();
-            cmdParms.Add(new SqlParameter("@PromoCodeID", productCodeID != System.Guid.Empty ? (object)productCodeID : System.DBNull.Value));
+            cmdParms.Add(new SqlParameter("@PromoCodeID", promoCodeID != System.Guid.Empty ? (object)promoCodeID : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@PromoCode", !string.IsNullOrEmpty(promoCode) ? (object)promoCode : System.DBNull.Value));
             cmdParms.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
 

@@ -75,30 +75,30 @@ namespace MINOLIA.PrideRa.DAL
         /// Inserts or updates one detail row and changes the passed object: it gets its Mode set
         /// and, when new, a fresh UniqueID and IsActive = true.
         /// </summary>
-        public static void Save(PromotionDetails myspGetPromotionDetails)
+        public static void Save(PromotionDetails myPromotionDetails)
         {
             // Mode must be decided before UniqueID is filled in below. Swapping the two lines
             // would make every record look like an update.
-            myspGetPromotionDetails.Mode = myspGetPromotionDetails.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
-            myspGetPromotionDetails.UniqueID = myspGetPromotionDetails.UniqueID != Guid.Empty ? myspGetPromotionDetails.UniqueID : Guid.NewGuid();
+            myPromotionDetails.Mode = myPromotionDetails.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
+            myPromotionDetails.UniqueID = myPromotionDetails.UniqueID != Guid.Empty ? myPromotionDetails.UniqueID : Guid.NewGuid();
             // New rows always start active. On update the caller's IsActive is sent as it stands,
             // so passing false deactivates the row.
-            if (myspGetPromotionDetails.Mode == GlobalConfigurations.Mode.Add)
-                myspGetPromotionDetails.IsActive = true;
+            if (myPromotionDetails.Mode == GlobalConfigurations.Mode.Add)
+                myPromotionDetails.IsActive = true;
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@PromotionDetailsID", myspGetPromotionDetails.UniqueID));
-            parameters.Add(new SqlParameter("@PromotionID", myspGetPromotionDetails.PromotionID != Guid.Empty ? (object)myspGetPromotionDetails.PromotionID : DBNull.Value));
-            parameters.Add(new SqlParameter("@ProductsID", myspGetPromotionDetails.ProductsID != Guid.Empty ? (object)myspGetPromotionDetails.ProductsID : DBNull.Value));
-            parameters.Add(new SqlParameter("@PromoType", !String.IsNullOrEmpty(myspGetPromotionDetails.PromoType) ? (object)myspGetPromotionDetails.PromoType : DBNull.Value));
-            parameters.Add(new SqlParameter("@DiscountType", !String.IsNullOrEmpty(myspGetPromotionDetails.DiscountType) ? (object)myspGetPromotionDetails.DiscountType : DBNull.Value));
+            parameters.Add(new SqlParameter("@PromotionDetailsID", myPromotionDetails.UniqueID));
+            parameters.Add(new SqlParameter("@PromotionID", myPromotionDetails.PromotionID != Guid.Empty ? (object)myPromotionDetails.PromotionID : DBNull.Value));
+            parameters.Add(new SqlParameter("@ProductsID", myPromotionDetails.ProductsID != Guid.Empty ? (object)myPromotionDetails.ProductsID : DBNull.Value));
+            parameters.Add(new SqlParameter("@PromoType", !String.IsNullOrEmpty(myPromotionDetails.PromoType) ? (object)myPromotionDetails.PromoType : DBNull.Value));
+            parameters.Add(new SqlParameter("@DiscountType", !String.IsNullOrEmpty(myPromotionDetails.DiscountType) ? (object)myPromotionDetails.DiscountType : DBNull.Value));
             // A zero Discount, BuyingQty or DiscountQty is stored as null, not 0. A real value of
             // 0 cannot be saved through this method.
-            parameters.Add(new SqlParameter("@Discount", myspGetPromotionDetails.Discount == 0 ? DBNull.Value : (object)myspGetPromotionDetails.Discount));
-            parameters.Add(new SqlParameter("@BuyingQty", myspGetPromotionDetails.BuyingQty == 0 ? DBNull.Value : (object)myspGetPromotionDetails.BuyingQty));
-            parameters.Add(new SqlParameter("@DiscountQty", myspGetPromotionDetails.DiscountQty == 0 ? DBNull.Value : (object)myspGetPromotionDetails.DiscountQty));
+            parameters.Add(new SqlParameter("@Discount", myPromotionDetails.Discount == 0 ? DBNull.Value : (object)myPromotionDetails.Discount));
+            parameters.Add(new SqlParameter("@BuyingQty", myPromotionDetails.BuyingQty == 0 ? DBNull.Value : (object)myPromotionDetails.BuyingQty));
+            parameters.Add(new SqlParameter("@DiscountQty", myPromotionDetails.DiscountQty == 0 ? DBNull.Value : (object)myPromotionDetails.DiscountQty));
             // The creator is taken from UserAccountID; an empty ID stores a null creator.
-            parameters.Add(new SqlParameter("@CreatedBy", myspGetPromotionDetails.UserAccountID != Guid.Empty ? (object)myspGetPromotionDetails.UserAccountID : DBNull.Value));
-            parameters.Add(new SqlParameter("@IsActive", myspGetPromotionDetails.IsActive));
+            parameters.Add(new SqlParameter("@CreatedBy", myPromotionDetails.UserAccountID != Guid.Empty ? (object)myPromotionDetails.UserAccountID : DBNull.Value));
+            parameters.Add(new SqlParameter("@IsActive", myPromotionDetails.IsActive));
             SQLHelper.ExecuteQuery("spAddOrUpdatePromotionDetails", parameters);
         }
 

@@ -16,7 +16,7 @@ namespace MINOLIA.PrideRa.DAL
         public static Subscription GetItem(Guid SubscriptionID, string keyword)
         {
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@ContactUsID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
+            parameters.Add(new SqlParameter("@SubscriptionID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !String.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value));
             return SQLHelper.RetrieveObject<Subscription>("spGetSubscription", parameters);
         }
@@ -24,7 +24,7 @@ namespace MINOLIA.PrideRa.DAL
         public static List<Subscription> GetList(Guid SubscriptionID, string keyword)
         {
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@ContactUsID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
+            parameters.Add(new SqlParameter("@SubscriptionID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !String.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value));            
             return SQLHelper.RetrieveList<Subscription>("spGetSubscription", parameters);
 
@@ -33,7 +33,7 @@ namespace MINOLIA.PrideRa.DAL
         public static DataTable GetDataTable(Guid SubscriptionID, string keyword)
         {
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@ContactUsID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
+            parameters.Add(new SqlParameter("@SubscriptionID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !String.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value));      
             return SQLHelper.ExecuteDataTable("spGetSubscription", parameters);
 
@@ -42,7 +42,7 @@ namespace MINOLIA.PrideRa.DAL
         public static DataSet GetDataSet(Guid SubscriptionID, string keyword)
         {
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@ContactUsID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
+            parameters.Add(new SqlParameter("@SubscriptionID", SubscriptionID != Guid.Empty ? (object)SubscriptionID : DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !String.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value));      
             return SQLHelper.ExecuteDataSet("spGetSubscription", parameters);
 
@@ -52,25 +52,25 @@ namespace MINOLIA.PrideRa.DAL
         /// Inserts or updates one subscription and changes the passed object: Mode is set from
         /// UniqueID first, then a new ID is assigned if it was empty.
         /// </summary>
-        public static void Save(Subscription myNewsLetter)
+        public static void Save(Subscription mySubscription)
         {
-            myNewsLetter.Mode = myNewsLetter.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
-            myNewsLetter.UniqueID = myNewsLetter.UniqueID != Guid.Empty ? myNewsLetter.UniqueID : Guid.NewGuid();
+            mySubscription.Mode = mySubscription.UniqueID != Guid.Empty ? GlobalConfigurations.Mode.Edit : GlobalConfigurations.Mode.Add;
+            mySubscription.UniqueID = mySubscription.UniqueID != Guid.Empty ? mySubscription.UniqueID : Guid.NewGuid();
             // Only new subscriptions are forced active; updates send the caller's IsActive.
-            if (myNewsLetter.Mode == GlobalConfigurations.Mode.Add)
-                myNewsLetter.IsActive = true;
+            if (mySubscription.Mode == GlobalConfigurations.Mode.Add)
+                mySubscription.IsActive = true;
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@SubscriptionID", myNewsLetter.UniqueID));
+            parameters.Add(new SqlParameter("@SubscriptionID", mySubscription.UniqueID));
             // Empty text fields, including Email, are stored as null. The parameter name
             // @Salutaion must match the procedure's name exactly.
-            parameters.Add(new SqlParameter("@Salutaion", !String.IsNullOrEmpty(myNewsLetter.Salutaion) ? (object)myNewsLetter.Salutaion : DBNull.Value));
-            parameters.Add(new SqlParameter("@FullName", !String.IsNullOrEmpty(myNewsLetter.FullName) ? (object)myNewsLetter.FullName : DBNull.Value));
-            parameters.Add(new SqlParameter("@Email", !String.IsNullOrEmpty(myNewsLetter.Email) ? (object)myNewsLetter.Email : DBNull.Value));
-            parameters.Add(new SqlParameter("@CompanyName", !String.IsNullOrEmpty(myNewsLetter.CompanyName) ? (object)myNewsLetter.CompanyName : DBNull.Value));
+            parameters.Add(new SqlParameter("@Salutaion", !String.IsNullOrEmpty(mySubscription.Salutaion) ? (object)mySubscription.Salutaion : DBNull.Value));
+            parameters.Add(new SqlParameter("@FullName", !String.IsNullOrEmpty(mySubscription.FullName) ? (object)mySubscription.FullName : DBNull.Value));
+            parameters.Add(new SqlParameter("@Email", !String.IsNullOrEmpty(mySubscription.Email) ? (object)mySubscription.Email : DBNull.Value));
+            parameters.Add(new SqlParameter("@CompanyName", !String.IsNullOrEmpty(mySubscription.CompanyName) ? (object)mySubscription.CompanyName : DBNull.Value));
             // IsSubscribed is sent separately from IsActive, so a row can stay active while
             // unsubscribed.
-            parameters.Add(new SqlParameter("@IsSubscribed", myNewsLetter.IsSubscribed));
-            parameters.Add(new SqlParameter("@IsActive", myNewsLetter.IsActive));
+            parameters.Add(new SqlParameter("@IsSubscribed", mySubscription.IsSubscribed));
+            parameters.Add(new SqlParameter("@IsActive", mySubscription.IsActive));
             SQLHelper.ExecuteQuery("spAddOrUpdateSubscription", parameters);
         }
 
