@@ -39,7 +39,7 @@ namespace MINOLIA.PrideRa.DAL
             }
             parameters.Add(new SqlParameter("@TableID", NewTable.TableID != Guid.Empty ? (object)NewTable.TableID : DBNull.Value));
             // Null and empty table names are both stored as null.
-            parameters.Add(new SqlParameter("@TableName", (object)(NewTable.TableName == null || String.IsNullOrEmpty(NewTable.TableName) ? DBNull.Value : (object)NewTable.TableName)));
+            parameters.Add(new SqlParameter("@TableName", !String.IsNullOrEmpty(NewTable.TableName) ? (object)NewTable.TableName : DBNull.Value));
             // TableCapacity is sent as given, so 0 is stored as 0, unlike the zero-to-null rule in
             // the promotion saves.
             parameters.Add(new SqlParameter("@TableCapacity", NewTable.TableCapacity));

@@ -69,8 +69,8 @@ namespace MINOLIA.PrideRa.DAL
 			{
 				// Mode must be decided before the next line assigns an identifier, because after
 				// that UniqueID is never empty and every item would be sent as an edit.
-				myProductColor.Mode = (myProductColor.UniqueID != System.Guid.Empty && myProductColor.UniqueID != null) ? Utilities.GlobalConfigurations.Mode.Edit : Utilities.GlobalConfigurations.Mode.Add;
-				myProductColor.UniqueID = (myProductColor.UniqueID != System.Guid.Empty && myProductColor.UniqueID != null) ? myProductColor.UniqueID : System.Guid.NewGuid();
+				myProductColor.Mode = (myProductColor.UniqueID != System.Guid.Empty) ? Utilities.GlobalConfigurations.Mode.Edit : Utilities.GlobalConfigurations.Mode.Add;
+				myProductColor.UniqueID = (myProductColor.UniqueID != System.Guid.Empty) ? myProductColor.UniqueID : System.Guid.NewGuid();
 				// Only new colours are forced active; an edit keeps whatever IsActive the caller
 				// set, so deactivation survives a save.
 				if (myProductColor.Mode == MINOLIA.PrideRa.Utilities.GlobalConfigurations.Mode.Add)
@@ -84,8 +84,8 @@ namespace MINOLIA.PrideRa.DAL
 				myList.Add(new SqlParameter("@ColorName", (!string.IsNullOrEmpty(myProductColor.ColorName)) ? myProductColor.ColorName : (object) DBNull.Value));
 				// A sequence number of zero is sent as database null, so zero cannot be stored as
 				// a real position.
-				myList.Add(new SqlParameter("@SequenceNo", (int) myProductColor.SequenceNo == 0 ? (object) DBNull.Value : (object) myProductColor.SequenceNo));
-				myList.Add(new SqlParameter("@CreatedBy", (myProductColor.UserAccountID != System.Guid.Empty && myProductColor.UserAccountID != null) ? myProductColor.UserAccountID : (object) DBNull.Value));
+				myList.Add(new SqlParameter("@SequenceNo", myProductColor.SequenceNo == 0 ? DBNull.Value : (object) myProductColor.SequenceNo));
+				myList.Add(new SqlParameter("@CreatedBy", (myProductColor.UserAccountID != System.Guid.Empty) ? myProductColor.UserAccountID : (object) DBNull.Value));
 				myList.Add(new SqlParameter("@IsActive", myProductColor.IsActive));
 				myList.Add(new SqlParameter("@Mode", myProductColor.Mode));
 				SQLHelper.ExecuteQuery("spAddOrUpdateProductColor", myList);

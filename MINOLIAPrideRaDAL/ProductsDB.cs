@@ -92,12 +92,7 @@ namespace MINOLIA.PrideRa.DAL
 		{
             try
             {
-                string mySQLStatement = string.Empty;
-
-
-                mySQLStatement = "DELETE FROM Products";
-
-                SQLHelper.ExecuteQueryStatement(mySQLStatement.ToString());
+                SQLHelper.ExecuteQueryStatement("DELETE FROM Products");
             }
             catch
             {
@@ -147,11 +142,11 @@ namespace MINOLIA.PrideRa.DAL
 			// A zero measurement, price, stock or count is sent as NULL, so zero cannot be stored
 			// through this path. For example, a product with ActualStock 0 is saved with
 			// ActualStock NULL, not 0.
-			myParameterList.Add(new SqlParameter("@ProductHeight", (myProducts.ProductHeight == 0) ? (object)DBNull.Value : (object)myProducts.ProductHeight));
-			myParameterList.Add(new SqlParameter("@ProductDepth", (myProducts.ProductDepth == 0) ? (object)DBNull.Value : (object)myProducts.ProductDepth));
-			myParameterList.Add(new SqlParameter("@ProductWidth", (myProducts.ProductWidth == 0) ? (object)DBNull.Value : (object)myProducts.ProductWidth));
-            myParameterList.Add(new SqlParameter("@ProductWeight", (myProducts.ProductWeight == 0) ? (object)DBNull.Value : (object)myProducts.ProductWeight));
-			myParameterList.Add(new SqlParameter("@UnitPrice", (myProducts.UnitPrice == 0) ? (object)DBNull.Value : (object)myProducts.UnitPrice));
+			myParameterList.Add(new SqlParameter("@ProductHeight", (myProducts.ProductHeight == 0) ? DBNull.Value : (object)myProducts.ProductHeight));
+			myParameterList.Add(new SqlParameter("@ProductDepth", (myProducts.ProductDepth == 0) ? DBNull.Value : (object)myProducts.ProductDepth));
+			myParameterList.Add(new SqlParameter("@ProductWidth", (myProducts.ProductWidth == 0) ? DBNull.Value : (object)myProducts.ProductWidth));
+            myParameterList.Add(new SqlParameter("@ProductWeight", (myProducts.ProductWeight == 0) ? DBNull.Value : (object)myProducts.ProductWeight));
+			myParameterList.Add(new SqlParameter("@UnitPrice", (myProducts.UnitPrice == 0) ? DBNull.Value : (object)myProducts.UnitPrice));
 			// Flags are always sent as their bool value; false is never turned into NULL, unlike
 			// the numeric fields above.
 			myParameterList.Add(new SqlParameter("@ShowProductPrice", myProducts.ShowProductPrice));
@@ -164,22 +159,22 @@ namespace MINOLIA.PrideRa.DAL
             myParameterList.Add(new SqlParameter("@URLFor3DView", ((!string.IsNullOrEmpty(myProducts.URLFor3DView)) ? myProducts.URLFor3DView : (object)DBNull.Value)));
             myParameterList.Add(new SqlParameter("@DesignerInfo", ((!string.IsNullOrEmpty(myProducts.DesignerInfo)) ? myProducts.DesignerInfo : (object)DBNull.Value)));
 
-			myParameterList.Add(new SqlParameter("@EarliestAvailableDays", (myProducts.EarliestAvailableDays == 0) ? (object)DBNull.Value : (object)myProducts.EarliestAvailableDays));
-			myParameterList.Add(new SqlParameter("@ActualStock", (myProducts.ActualStock == 0) ? (object)DBNull.Value : (object)myProducts.ActualStock));
-			myParameterList.Add(new SqlParameter("@ReserveStock", (myProducts.ReserveStock == 0) ? (object)DBNull.Value : (object)myProducts.ReserveStock));
-            myParameterList.Add(new SqlParameter("@LowStockIndication", (myProducts.LowStockIndication == 0) ? (object)DBNull.Value : (object)myProducts.LowStockIndication));
-			myParameterList.Add(new SqlParameter("@PromoSalesQty", (myProducts.PromoSalesQty == 0) ? (object)DBNull.Value : (object)myProducts.PromoSalesQty));
+			myParameterList.Add(new SqlParameter("@EarliestAvailableDays", (myProducts.EarliestAvailableDays == 0) ? DBNull.Value : (object)myProducts.EarliestAvailableDays));
+			myParameterList.Add(new SqlParameter("@ActualStock", (myProducts.ActualStock == 0) ? DBNull.Value : (object)myProducts.ActualStock));
+			myParameterList.Add(new SqlParameter("@ReserveStock", (myProducts.ReserveStock == 0) ? DBNull.Value : (object)myProducts.ReserveStock));
+            myParameterList.Add(new SqlParameter("@LowStockIndication", (myProducts.LowStockIndication == 0) ? DBNull.Value : (object)myProducts.LowStockIndication));
+			myParameterList.Add(new SqlParameter("@PromoSalesQty", (myProducts.PromoSalesQty == 0) ? DBNull.Value : (object)myProducts.PromoSalesQty));
 			myParameterList.Add(new SqlParameter("@IsNew", myProducts.IsNew));
 			myParameterList.Add(new SqlParameter("@IsBestSales", myProducts.IsBestSales));
 			myParameterList.Add(new SqlParameter("@IsSales", myProducts.IsSales));
 			myParameterList.Add(new SqlParameter("@IsMiscellaneous", myProducts.IsMiscellaneous));
-			myParameterList.Add(new SqlParameter("@ProductWarrenty", (myProducts.ProductWarrenty == 0) ? (object)DBNull.Value : (object)myProducts.ProductWarrenty));
-			myParameterList.Add(new SqlParameter("@SequenceNo", (myProducts.SequenceNo == 0) ? (object)DBNull.Value : (object)myProducts.SequenceNo));
+			myParameterList.Add(new SqlParameter("@ProductWarrenty", (myProducts.ProductWarrenty == 0) ? DBNull.Value : (object)myProducts.ProductWarrenty));
+			myParameterList.Add(new SqlParameter("@SequenceNo", (myProducts.SequenceNo == 0) ? DBNull.Value : (object)myProducts.SequenceNo));
 
 			myParameterList.Add(new SqlParameter("@CreatedBy", ((myProducts.UserAccountID != Guid.Empty) ? myProducts.UserAccountID : (object)DBNull.Value)));
 			myParameterList.Add(new SqlParameter("@IsActive", myProducts.IsActive));
 			myParameterList.Add(new SqlParameter("@Mode", myProducts.Mode));
-			myParameterList.Add(new SqlParameter("@HappyHourPrice", (myProducts.HappyHourPrice == 0) ? (object)DBNull.Value : (object)myProducts.HappyHourPrice));
+			myParameterList.Add(new SqlParameter("@HappyHourPrice", (myProducts.HappyHourPrice == 0) ? DBNull.Value : (object)myProducts.HappyHourPrice));
 			myParameterList.Add(new SqlParameter("@ShareInventoryID", ((myProducts.ShareInventoryID != Guid.Empty) ? myProducts.ShareInventoryID : (object)DBNull.Value)));
 			return myParameterList;
 		}

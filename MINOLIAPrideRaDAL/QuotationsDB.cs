@@ -26,10 +26,10 @@ namespace MINOLIA.PrideRa.DAL {
             // The header row is read first because its UniqueID is the key used to load the line
             // items.
             retVal = SQLHelper.RetrieveObject<Quotations>("spGetQuotations", parameters);
-            // If the procedure finds no row, null is returned. The new Guid() (all zeros) becomes
+            // If the procedure finds no row, null is returned. Guid.Empty becomes
             // DBNull in QuotationsDetailsDB, so the lines are selected by quotation id only.
             if (retVal != null)
-                retVal.QuotationsDetailsList = QuotationsDetailsDB.GetList(new Guid(), retVal.UniqueID, string.Empty);
+                retVal.QuotationsDetailsList = QuotationsDetailsDB.GetList(Guid.Empty, retVal.UniqueID, string.Empty);
             return retVal;
         }
 
@@ -47,7 +47,7 @@ namespace MINOLIA.PrideRa.DAL {
             // One extra database round trip per quotation: a list of 50 quotations means 51
             // procedure calls in total.
             foreach (var Item in retVal) {
-                Item.QuotationsDetailsList = QuotationsDetailsDB.GetList(new Guid(), Item.UniqueID, string.Empty);
+                Item.QuotationsDetailsList = QuotationsDetailsDB.GetList(Guid.Empty, Item.UniqueID, string.Empty);
             }
             return retVal;
         }
@@ -56,29 +56,25 @@ namespace MINOLIA.PrideRa.DAL {
         /// Same filters and procedure as GetList, but returns the raw rows for binding and carries
         /// no line items.
         /// </summary>
-        public static System.Data.DataTable GetDataTable(Guid quotationsID, string keyword, DateTime fromDate, DateTime toDate) {
-            DataTable retVal = null;
+        public static DataTable GetDataTable(Guid quotationsID, string keyword, DateTime fromDate, DateTime toDate) {
             List<SqlParameter> parameters = new List<SqlParameter>();
             parameters.Add(new SqlParameter("@QuotationsID", quotationsID != Guid.Empty ? (object)quotationsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@FromDate", fromDate == DateTime.MinValue ? System.DBNull.Value : (object)fromDate));
             parameters.Add(new SqlParameter("@ToDate", toDate == DateTime.MinValue ? System.DBNull.Value : (object)toDate));
             parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
-            retVal = SQLHelper.ExecuteDataTable("spGetQuotations", parameters);
-            return retVal;
+            return SQLHelper.ExecuteDataTable("spGetQuotations", parameters);
         }
 
         /// <summary>
         /// Same as GetDataTable, but returns every result set the procedure produces.
         /// </summary>
-        public static System.Data.DataSet GetDataSet(Guid quotationsID, string keyword, DateTime fromDate, DateTime toDate) {
-            DataSet retVal = null;
+        public static DataSet GetDataSet(Guid quotationsID, string keyword, DateTime fromDate, DateTime toDate) {
             List<SqlParameter> parameters = new List<SqlParameter>();
             parameters.Add(new SqlParameter("@QuotationsID", quotationsID != Guid.Empty ? (object)quotationsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@FromDate", fromDate == DateTime.MinValue ? System.DBNull.Value : (object)fromDate));
             parameters.Add(new SqlParameter("@ToDate", toDate == DateTime.MinValue ? System.DBNull.Value : (object)toDate));
             parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
-            retVal = SQLHelper.ExecuteDataSet("spGetQuotations", parameters);
-            return retVal;
+            return SQLHelper.ExecuteDataSet("spGetQuotations", parameters);
         }
 
         /// <summary>
@@ -88,7 +84,7 @@ namespace MINOLIA.PrideRa.DAL {
         public static void Save(Quotations myQuotations) {
             // Mode must be decided before the id is filled in below. Once a new Guid is assigned,
             // the object would always look like an edit.
-            myQuotations.Mode = myQuotations.UniqueID == new Guid() ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
+            myQuotations.Mode = myQuotations.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             myQuotations.UniqueID = myQuotations.UniqueID == Guid.Empty ? Guid.NewGuid() : myQuotations.UniqueID;
             // A new quotation always starts active. On an edit the caller's IsActive flag is kept.
             myQuotations.IsActive = myQuotations.Mode == GlobalConfigurations.Mode.Add? true : myQuotations.IsActive;

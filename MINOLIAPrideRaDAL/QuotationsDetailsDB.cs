@@ -35,24 +35,20 @@ namespace MINOLIA.PrideRa.DAL {
             return SQLHelper.RetrieveList<QuotationsDetails>("spGetQuotationsDetails", parameters);
         }
 
-        public static System.Data.DataTable GetDataTable(Guid quotationsDetailsID, Guid quotationsID, string keyword) {
-            DataTable retVal = null;
+        public static DataTable GetDataTable(Guid quotationsDetailsID, Guid quotationsID, string keyword) {
             List<SqlParameter> parameters = new List<SqlParameter>();
             parameters.Add(new SqlParameter("@QuotationsDetailsID", quotationsDetailsID != Guid.Empty ? (object)quotationsDetailsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@QuotationsID", quotationsID != Guid.Empty ? (object)quotationsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
-            retVal = SQLHelper.ExecuteDataTable("spGetQuotationsDetails", parameters);
-            return retVal;
+            return SQLHelper.ExecuteDataTable("spGetQuotationsDetails", parameters);
         }
 
-        public static System.Data.DataSet GetDataSet(Guid quotationsDetailsID, Guid quotationsID, string keyword) {
-            DataSet retVal = null;
+        public static DataSet GetDataSet(Guid quotationsDetailsID, Guid quotationsID, string keyword) {
             List<SqlParameter> parameters = new List<SqlParameter>();
             parameters.Add(new SqlParameter("@QuotationsDetailsID", quotationsDetailsID != Guid.Empty ? (object)quotationsDetailsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@QuotationsID", quotationsID != Guid.Empty ? (object)quotationsID : System.DBNull.Value));
             parameters.Add(new SqlParameter("@Keyword", !string.IsNullOrEmpty(keyword) ? (object)keyword : System.DBNull.Value));
-            retVal = SQLHelper.ExecuteDataSet("spGetQuotationsDetails", parameters);
-            return retVal;
+            return SQLHelper.ExecuteDataSet("spGetQuotationsDetails", parameters);
         } 
         /// <summary>
         /// Inserts or updates depending on whether UniqueID is set, and writes the resulting id and
@@ -61,7 +57,7 @@ namespace MINOLIA.PrideRa.DAL {
         public static void Save(QuotationsDetails myQuotationsDetails) {
             // Mode has to be computed while UniqueID may still be empty. The next line replaces an
             // empty id, which would turn every save into an edit.
-            myQuotationsDetails.Mode = myQuotationsDetails.UniqueID == new Guid() ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
+            myQuotationsDetails.Mode = myQuotationsDetails.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             myQuotationsDetails.UniqueID = myQuotationsDetails.UniqueID == Guid.Empty ? Guid.NewGuid() : myQuotationsDetails.UniqueID;
             // A new line always starts active. An edit keeps the caller's IsActive flag.
             myQuotationsDetails.IsActive = myQuotationsDetails.Mode == GlobalConfigurations.Mode.Add ? true : myQuotationsDetails.IsActive;

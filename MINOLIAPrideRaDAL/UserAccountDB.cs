@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Linq;
 using MINOLIA.PrideRa.Entities;
 using MINOLIA.PrideRa.Utilities;
 
@@ -55,9 +54,7 @@ namespace MINOLIA.PrideRa.DAL
         /// <returns>This method is used to Delete all the user accounts in the Local Database.</returns>
         public static void DeleteLocal()
         {
-            string strQuery = string.Empty;
-            strQuery = "DELETE FROM UserAccount Where UserRoleType='User'";
-            SQLHelper.ExecuteQueryStatement(strQuery.ToString());
+            SQLHelper.ExecuteQueryStatement("DELETE FROM UserAccount Where UserRoleType='User'");
         }
         #endregion
 
