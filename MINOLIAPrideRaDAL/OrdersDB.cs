@@ -152,12 +152,12 @@ namespace MINOLIA.PrideRa.DAL
             // Mode must be decided before the ID is filled in on the next line. Once a new Guid is
             // assigned, an empty ID can no longer signal an insert, and every save would go
             // through as an update.
-            myOrders.Mode = (myOrders.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Insert : GlobalConfigurations.Mode.Update);
+            myOrders.Mode = (myOrders.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit);
             // The caller's object is changed in place. After an insert it carries the newly
             // generated ID, so a second Save of the same instance is sent as an update.
             myOrders.UniqueID = (myOrders.UniqueID == Guid.Empty ? Guid.NewGuid() : myOrders.UniqueID);
 
-            if (myOrders.Mode == GlobalConfigurations.Mode.Insert)
+            if (myOrders.Mode == GlobalConfigurations.Mode.Add)
             {
                 // IsActive is forced to true only on insert. On update the caller's value is
                 // passed through unchanged, so an order can be deactivated by saving it with

@@ -91,7 +91,7 @@ namespace MINOLIA.PrideRa.DAL
         {
             // Mode must be decided before the next line fills in UniqueID. If the order were
             // swapped, every line would look like an existing one and always be sent as Update.
-            myOrdersDetails.Mode = (myOrdersDetails.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Update);
+            myOrdersDetails.Mode = (myOrdersDetails.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit);
             // A new line gets its key here, not in the database, so the caller's object holds its
             // ID once Save returns.
             myOrdersDetails.UniqueID = (myOrdersDetails.UniqueID == Guid.Empty ? Guid.NewGuid() : myOrdersDetails.UniqueID);

@@ -57,11 +57,11 @@ namespace MINOLIA.PrideRa.DAL
         public static void Save(ProductMeasurement myProductMeasurement)
         {
             // Mode comes from the id before it is filled in; the order of these two lines matters.
-            myProductMeasurement.Mode = myProductMeasurement.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.ADD : GlobalConfigurations.Mode.EDIT;
+            myProductMeasurement.Mode = myProductMeasurement.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             // A new measurement gets a fresh Guid, written back so the caller holds the stored id.
             myProductMeasurement.UniqueID = myProductMeasurement.UniqueID == Guid.Empty ? Guid.NewGuid() : myProductMeasurement.UniqueID;
 
-            if (myProductMeasurement.Mode == GlobalConfigurations.Mode.ADD)
+            if (myProductMeasurement.Mode == GlobalConfigurations.Mode.Add)
             {
                 // Only inserts are forced active; an edit sends the caller's IsActive unchanged.
                 myProductMeasurement.IsActive = true;

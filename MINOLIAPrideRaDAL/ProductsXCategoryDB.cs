@@ -62,12 +62,12 @@ namespace MINOLIA.PrideRa.DAL
         {
             // This check has to run before the next line, which replaces an empty UniqueID and
             // would leave Mode always EDIT.
-            myProductCategory.Mode = myProductCategory.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.ADD : GlobalConfigurations.Mode.EDIT;
+            myProductCategory.Mode = myProductCategory.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             // New links get a fresh Guid written back onto the object, so the caller can read the
             // id after the save.
             myProductCategory.UniqueID = myProductCategory.UniqueID == Guid.Empty ? Guid.NewGuid() : myProductCategory.UniqueID;
 
-            if (myProductCategory.Mode == GlobalConfigurations.Mode.ADD)
+            if (myProductCategory.Mode == GlobalConfigurations.Mode.Add)
             {
                 // Inserts always start active; an update keeps the caller's IsActive and can
                 // switch the link off.

@@ -14,8 +14,8 @@ namespace MINOLIA.PrideRa.Utilities
         /// </summary>
         public enum Mode
         {
-            Add = 1, Insert = Add, ADD = Add,
-            Edit = 2, Update = Edit, EDIT = Edit
+            Add = 1, Insert = Add,
+            Edit = 2
         }
 
         /// <summary>
