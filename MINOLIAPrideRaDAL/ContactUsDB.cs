@@ -75,41 +75,41 @@ namespace MINOLIA.PrideRa.DAL
         }
 
         /// <summary>
-        /// The parameter is a ContactUs entity despite its name. It is modified in place: Mode,
-        /// UniqueID and, for new records, IsActive are set before the procedure runs.
+        /// The enquiry is modified in place: Mode, UniqueID and, for new records, IsActive are
+        /// set before the procedure runs.
         /// </summary>
         public static void Save
-            (Entities.ContactUs myNewsLetter
+            (Entities.ContactUs myContactUs
             )
         {
             // Mode is derived from UniqueID before it is filled in below; the order of these two
             // lines decides Add versus Edit.
-            myNewsLetter.Mode = myNewsLetter.UniqueID == Guid.Empty ? Utilities.GlobalConfigurations.Mode.Add : Utilities.GlobalConfigurations.Mode.Edit;
+            myContactUs.Mode = myContactUs.UniqueID == Guid.Empty ? Utilities.GlobalConfigurations.Mode.Add : Utilities.GlobalConfigurations.Mode.Edit;
             // New enquiries get their Guid here, so it can be read from the entity as soon as Save
             // returns.
-            myNewsLetter.UniqueID = myNewsLetter.UniqueID == Guid.Empty ? Guid.NewGuid() : myNewsLetter.UniqueID;
+            myContactUs.UniqueID = myContactUs.UniqueID == Guid.Empty ? Guid.NewGuid() : myContactUs.UniqueID;
 
-            if (myNewsLetter.Mode == Utilities.GlobalConfigurations.Mode.Add)
+            if (myContactUs.Mode == Utilities.GlobalConfigurations.Mode.Add)
             {
                 // Only new enquiries are forced active; edits keep whatever IsActive the caller
                 // set.
-                myNewsLetter.IsActive = true;
+                myContactUs.IsActive = true;
             }
 
             List<System.Data.SqlClient.SqlParameter> myParameters = new List<System.Data.SqlClient.SqlParameter>();
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@ContactUsID", myNewsLetter.UniqueID));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@ContactUsID", myContactUs.UniqueID));
             // Every text field below follows the same rule: null or "" is stored as NULL, never as
             // an empty string.
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Name", !string.IsNullOrEmpty(myNewsLetter.Name) ? (object)myNewsLetter.Name : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CAddress", !string.IsNullOrEmpty(myNewsLetter.CAddress) ? (object)myNewsLetter.CAddress : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CompanyName", !string.IsNullOrEmpty(myNewsLetter.CompanyName) ? (object)myNewsLetter.CompanyName : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@City", !string.IsNullOrEmpty(myNewsLetter.City) ? (object)myNewsLetter.City : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@PhoneNo", !string.IsNullOrEmpty(myNewsLetter.PhoneNo) ? (object)myNewsLetter.PhoneNo : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Country", !string.IsNullOrEmpty(myNewsLetter.Country) ? (object)myNewsLetter.Country : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Email", !string.IsNullOrEmpty(myNewsLetter.Email) ? (object)myNewsLetter.Email : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CSubject", !string.IsNullOrEmpty(myNewsLetter.CSubject) ? (object)myNewsLetter.CSubject : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CMessage", !string.IsNullOrEmpty(myNewsLetter.CMessage) ? (object)myNewsLetter.CMessage : System.DBNull.Value));
-            myParameters.Add(new System.Data.SqlClient.SqlParameter("@IsActive", myNewsLetter.IsActive));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Name", !string.IsNullOrEmpty(myContactUs.Name) ? (object)myContactUs.Name : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CAddress", !string.IsNullOrEmpty(myContactUs.CAddress) ? (object)myContactUs.CAddress : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CompanyName", !string.IsNullOrEmpty(myContactUs.CompanyName) ? (object)myContactUs.CompanyName : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@City", !string.IsNullOrEmpty(myContactUs.City) ? (object)myContactUs.City : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@PhoneNo", !string.IsNullOrEmpty(myContactUs.PhoneNo) ? (object)myContactUs.PhoneNo : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Country", !string.IsNullOrEmpty(myContactUs.Country) ? (object)myContactUs.Country : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@Email", !string.IsNullOrEmpty(myContactUs.Email) ? (object)myContactUs.Email : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CSubject", !string.IsNullOrEmpty(myContactUs.CSubject) ? (object)myContactUs.CSubject : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@CMessage", !string.IsNullOrEmpty(myContactUs.CMessage) ? (object)myContactUs.CMessage : System.DBNull.Value));
+            myParameters.Add(new System.Data.SqlClient.SqlParameter("@IsActive", myContactUs.IsActive));
 
             SQLHelper.ExecuteQuery("spAddOrUpdateContactUs", myParameters);
         }

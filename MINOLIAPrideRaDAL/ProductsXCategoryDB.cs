@@ -58,32 +58,32 @@ namespace MINOLIA.PrideRa.DAL
         }
 
         //Save Single Record
-        public static void Save(ProductsXCategory myProductCategory)
+        public static void Save(ProductsXCategory myProductsXCategory)
         {
             // This check has to run before the next line, which replaces an empty UniqueID and
-            // would leave Mode always EDIT.
-            myProductCategory.Mode = myProductCategory.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
+            // would leave Mode always Edit.
+            myProductsXCategory.Mode = myProductsXCategory.UniqueID == Guid.Empty ? GlobalConfigurations.Mode.Add : GlobalConfigurations.Mode.Edit;
             // New links get a fresh Guid written back onto the object, so the caller can read the
             // id after the save.
-            myProductCategory.UniqueID = myProductCategory.UniqueID == Guid.Empty ? Guid.NewGuid() : myProductCategory.UniqueID;
+            myProductsXCategory.UniqueID = myProductsXCategory.UniqueID == Guid.Empty ? Guid.NewGuid() : myProductsXCategory.UniqueID;
 
-            if (myProductCategory.Mode == GlobalConfigurations.Mode.Add)
+            if (myProductsXCategory.Mode == GlobalConfigurations.Mode.Add)
             {
                 // Inserts always start active; an update keeps the caller's IsActive and can
                 // switch the link off.
-                myProductCategory.IsActive = true;
+                myProductsXCategory.IsActive = true;
             }
 
             var param = new List<SqlParameter>();
-            param.Add(new SqlParameter("@ProductsXCategoryID", myProductCategory.UniqueID));
+            param.Add(new SqlParameter("@ProductsXCategoryID", myProductsXCategory.UniqueID));
             // Empty product or category ids are sent as NULL; this method does not require either
             // one to be set.
-            param.Add(new SqlParameter("@ProductsID", myProductCategory.ProductsID == Guid.Empty ? (object) DBNull.Value : myProductCategory.ProductsID));
-            param.Add(new SqlParameter("@ProductCategoryID", myProductCategory.ProductCategoryID == Guid.Empty ? (object) DBNull.Value : myProductCategory.ProductCategoryID));
-            param.Add(new SqlParameter("@CreatedBy", myProductCategory.UserAccountID == Guid.Empty ? (object) DBNull.Value : myProductCategory.UserAccountID));
-            param.Add(new SqlParameter("@IsActive", myProductCategory.IsActive));
+            param.Add(new SqlParameter("@ProductsID", myProductsXCategory.ProductsID == Guid.Empty ? (object) DBNull.Value : myProductsXCategory.ProductsID));
+            param.Add(new SqlParameter("@ProductCategoryID", myProductsXCategory.ProductCategoryID == Guid.Empty ? (object) DBNull.Value : myProductsXCategory.ProductCategoryID));
+            param.Add(new SqlParameter("@CreatedBy", myProductsXCategory.UserAccountID == Guid.Empty ? (object) DBNull.Value : myProductsXCategory.UserAccountID));
+            param.Add(new SqlParameter("@IsActive", myProductsXCategory.IsActive));
             // Mode tells the procedure whether to insert or update the row with this id.
-            param.Add(new SqlParameter("@Mode", myProductCategory.Mode));
+            param.Add(new SqlParameter("@Mode", myProductsXCategory.Mode));
             SQLHelper.ExecuteQuery("spAddOrUpdateProductsXCategory", param);
         }
     }
