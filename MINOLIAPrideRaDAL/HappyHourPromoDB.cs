@@ -46,15 +46,14 @@ namespace MINOLIA.PrideRa.DAL
             }
 
             parameters.Add(new SqlParameter("@PromoID", Promo.UniqueID != Guid.Empty ? Promo.UniqueID : (object)DBNull.Value));
-            // string.IsNullOrEmpty already covers null, so either case is sent as NULL.
-            parameters.Add(new SqlParameter("@PromoName", Promo.PromoName == null || string.IsNullOrEmpty(Promo.PromoName) ? (object)DBNull.Value : Promo.PromoName));
+            parameters.Add(new SqlParameter("@PromoName", string.IsNullOrEmpty(Promo.PromoName) ? (object)DBNull.Value : Promo.PromoName));
             // StartTime and EndTime use DateTime.MinValue as unset and go to the database as NULL;
             // the display strings beside them are kept separately.
             parameters.Add(new SqlParameter("@StartTime", Promo.StartTime != DateTime.MinValue ? Promo.StartTime : (object)DBNull.Value));
             parameters.Add(new SqlParameter("@EndTime", Promo.EndTime != DateTime.MinValue ? Promo.EndTime : (object)DBNull.Value));
             parameters.Add(new SqlParameter("@IsEnabled", Promo.IsEnabled));
-            parameters.Add(new SqlParameter("@DisplayStartTime", Promo.DisplayStartTime == null || string.IsNullOrEmpty(Promo.DisplayStartTime) ? (object)DBNull.Value : Promo.DisplayStartTime));
-            parameters.Add(new SqlParameter("@DisplayEndTime", Promo.DisplayEndTime == null || string.IsNullOrEmpty(Promo.DisplayEndTime) ? (object)DBNull.Value : Promo.DisplayEndTime));
+            parameters.Add(new SqlParameter("@DisplayStartTime", string.IsNullOrEmpty(Promo.DisplayStartTime) ? (object)DBNull.Value : Promo.DisplayStartTime));
+            parameters.Add(new SqlParameter("@DisplayEndTime", string.IsNullOrEmpty(Promo.DisplayEndTime) ? (object)DBNull.Value : Promo.DisplayEndTime));
             parameters.Add(new SqlParameter("@CreatedBy", Promo.CreatedBy != Guid.Empty ? Promo.CreatedBy : (object)DBNull.Value));
 
             SQLHelper.ExecuteQuery("spAddOrUpdateHappyHourPromo", parameters);
@@ -63,10 +62,10 @@ namespace MINOLIA.PrideRa.DAL
         /// <summary>
         /// An empty ID is sent as NULL to the removal procedure.
         /// </summary>
-        public static void Delete(Guid TableID)
+        public static void Delete(Guid PromoID)
         {
             List<SqlParameter> parameters = new List<SqlParameter>();
-            parameters.Add(new SqlParameter("@PromoID", TableID != Guid.Empty ? TableID : (object)DBNull.Value));
+            parameters.Add(new SqlParameter("@PromoID", PromoID != Guid.Empty ? PromoID : (object)DBNull.Value));
 
             SQLHelper.ExecuteQuery("spRemoveHappyHourPromos", parameters);
         }

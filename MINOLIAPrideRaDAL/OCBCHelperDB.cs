@@ -118,7 +118,7 @@ namespace MINOLIA.PrideRa.DAL
             parameters.Add(new SqlParameter("@ResponseType", !string.IsNullOrEmpty(myTransaction.ResponseType.ToString()) ? myTransaction.ResponseType.ToString() : (object)DBNull.Value));
             parameters.Add(new SqlParameter("@IsValidLRC", myTransaction.IsValidLRC));
             // No account ID leaves CreatedBy NULL rather than recording Guid.Empty.
-            parameters.Add(new SqlParameter("@CreatedBy", myTransaction.AdminUserAccountID != Guid.Empty ? (object)myTransaction.AdminUserAccountID : (object)DBNull.Value));
+            parameters.Add(new SqlParameter("@CreatedBy", myTransaction.AdminUserAccountID != Guid.Empty ? (object)myTransaction.AdminUserAccountID : DBNull.Value));
             parameters.Add(new SqlParameter("@IsActive", myTransaction.IsActive));
 
             SQLHelper.ExecuteQuery("spAddOrUpdateOrdersPaymentOCBC", parameters);

@@ -25,7 +25,7 @@ namespace MINOLIA.PrideRa.DAL
             ParameterList.Add(new SqlParameter("@UserAccountID", (userAccountID != Guid.Empty ? userAccountID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@FromDate", (fromDate == DateTime.MinValue ? (object)DBNull.Value : fromDate)));
             ParameterList.Add(new SqlParameter("@ToDate", (toDate == DateTime.MinValue ? (object)DBNull.Value : toDate)));
-            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
+            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value)));
 
             // One order is mapped from the result of spGetOrders. The lines after this read its
             // UniqueID, so when no order is found null is returned before them.
@@ -57,7 +57,7 @@ namespace MINOLIA.PrideRa.DAL
             ParameterList.Add(new SqlParameter("@UserAccountID", (userAccountID != Guid.Empty ? userAccountID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@FromDate", (fromDate == DateTime.MinValue ? (object)DBNull.Value : fromDate)));
             ParameterList.Add(new SqlParameter("@ToDate", (toDate == DateTime.MinValue ? (object)DBNull.Value : toDate)));
-            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
+            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value)));
 
             myOrdersList = SQLHelper.RetrieveList<Orders>("spGetOrders", ParameterList);
 
@@ -84,7 +84,7 @@ namespace MINOLIA.PrideRa.DAL
             ParameterList.Add(new SqlParameter("@UserAccountID", (userAccountID != Guid.Empty ? userAccountID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@FromDate", (fromDate == DateTime.MinValue ? (object)DBNull.Value : fromDate)));
             ParameterList.Add(new SqlParameter("@ToDate", (toDate == DateTime.MinValue ? (object)DBNull.Value : toDate)));
-            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
+            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value)));
 
             myOrdersList = SQLHelper.RetrieveOfflineList<Orders>("spGetOrders", ParameterList);
 
@@ -104,18 +104,14 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static DataTable GetDataTable(Guid ordersID, Guid userAccountID, string keyword, DateTime fromDate, DateTime toDate)
         {
-            DataTable myDataTable = null;
-
             List<SqlParameter> ParameterList = new List<SqlParameter>();
             ParameterList.Add(new SqlParameter("@OrdersID", (ordersID != Guid.Empty ? ordersID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@UserAccountID", (userAccountID != Guid.Empty ? userAccountID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@FromDate", (fromDate == DateTime.MinValue ? (object)DBNull.Value : fromDate)));
             ParameterList.Add(new SqlParameter("@ToDate", (toDate == DateTime.MinValue ? (object)DBNull.Value : toDate)));
-            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
+            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value)));
 
-            myDataTable = SQLHelper.ExecuteDataTable("spGetOrders", ParameterList);
-
-            return myDataTable;
+            return SQLHelper.ExecuteDataTable("spGetOrders", ParameterList);
         }
 
         /// <summary>
@@ -123,18 +119,14 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static DataSet GetDataSet(Guid ordersID, Guid userAccountID, string keyword, DateTime fromDate, DateTime toDate)
         {
-            DataSet ds = null;
-
             List<SqlParameter> ParameterList = new List<SqlParameter>();
             ParameterList.Add(new SqlParameter("@OrdersID", (ordersID != Guid.Empty ? ordersID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@UserAccountID", (userAccountID != Guid.Empty ? userAccountID : (object)DBNull.Value)));
             ParameterList.Add(new SqlParameter("@FromDate", (fromDate == DateTime.MinValue ? (object)DBNull.Value : fromDate)));
             ParameterList.Add(new SqlParameter("@ToDate", (toDate == DateTime.MinValue ? (object)DBNull.Value : toDate)));
-            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : (object)DBNull.Value)));
+            ParameterList.Add(new SqlParameter("@Keyword", (!string.IsNullOrEmpty(keyword) ? (object)keyword : DBNull.Value)));
 
-            ds = SQLHelper.ExecuteDataSet("spGetOrders", ParameterList);
-
-            return ds;
+            return SQLHelper.ExecuteDataSet("spGetOrders", ParameterList);
         }
         #endregion
 
@@ -262,11 +254,7 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static void Delete()
         {
-            string strQuery = string.Empty;
-
-            strQuery = "DELETE FROM Orders";
-
-            SQLHelper.ExecuteQueryStatement(strQuery.ToString());
+            SQLHelper.ExecuteQueryStatement("DELETE FROM Orders");
         }
         #endregion
 

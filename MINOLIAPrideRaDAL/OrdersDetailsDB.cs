@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using MINOLIA.PrideRa.Utilities;
@@ -140,9 +139,7 @@ namespace MINOLIA.PrideRa.DAL
         /// </summary>
         public static void Delete()
         {
-            StringBuilder myQuery = new StringBuilder(string.Empty);
-            myQuery.Append("DELETE FROM OrdersDetails");
-            SQLHelper.ExecuteQueryStatement(myQuery.ToString());
+            SQLHelper.ExecuteQueryStatement("DELETE FROM OrdersDetails");
         }
 
         /// <summary>

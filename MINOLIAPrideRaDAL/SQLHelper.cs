@@ -1,14 +1,10 @@
 using static MINOLIA.PrideRa.Utilities.GlobalConfigurations;
-#region AOS
-
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
-
-#endregion
 
 namespace MINOLIA.PrideRa.DAL
 {
@@ -29,7 +25,7 @@ namespace MINOLIA.PrideRa.DAL
                     // A timeout of zero means the command waits without limit, so a blocked
                     // procedure hangs the caller instead of throwing.
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -47,7 +43,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -83,7 +79,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     return cmd.ExecuteScalar();
                 }
             }
@@ -98,7 +94,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     var dataTable = new DataTable();
                     // Load reads every row before returning, so the reader is exhausted before the
                     // connection is disposed.
@@ -117,7 +113,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     var dataSetData = new DataSet();
                     // The adapter uses the already open connection and leaves it open, so the
                     // outer using block is what closes it.
@@ -140,7 +136,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     using (SqlDataReader reader = cmd.ExecuteReader())
                         return reader.Read() ? LoadData<T>(reader) : default(T);
                 }
@@ -156,7 +152,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         List<T> mList = new List<T>();
@@ -177,7 +173,7 @@ namespace MINOLIA.PrideRa.DAL
                     connection.Open();
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.CommandTimeout = 0;
-                    AddParamters(cmd.Parameters, param);
+                    AddParameters(cmd.Parameters, param);
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         List<T> mList = new List<T>();
@@ -195,14 +191,14 @@ namespace MINOLIA.PrideRa.DAL
         /// Mutates the caller's parameters: a null value becomes DBNull. A SqlParameter can belong
         /// to only one collection, so the same list cannot be passed to a second call.
         /// </summary>
-        private static void AddParamters(SqlParameterCollection collection, List<SqlParameter> param)
+        private static void AddParameters(SqlParameterCollection collection, List<SqlParameter> param)
         {
             if (param != null)
                 foreach (SqlParameter p in param)
                 {
                     // A parameter left with a null value is not sent at all, and the procedure
                     // then uses its default or fails; DBNull sends an explicit SQL NULL.
-                    if (p.Value == (Object)null)
+                    if (p.Value == null)
                         p.Value = DBNull.Value;
                     collection.Add(p);
                 }

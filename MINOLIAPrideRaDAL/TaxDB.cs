@@ -1,11 +1,7 @@
 using MINOLIA.PrideRa.Entities;
-#region AOS
-
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-
-#endregion
 
 namespace MINOLIA.PrideRa.DAL
 {
