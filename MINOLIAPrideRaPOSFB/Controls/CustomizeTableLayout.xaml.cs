@@ -158,16 +158,16 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                     text.Text = TableLayout.TableName;
                 }
 
-                TextBox text1 = new TextBox();
-                text1.Width = 35;
-                text1.Height = 20;
+                TextBox capacity = new TextBox();
+                capacity.Width = 35;
+                capacity.Height = 20;
                 // Allows at most two characters, so the largest seat count that can be typed is
                 // 99.
-                text1.MaxLength = 2;
-                text1.VerticalAlignment = VerticalAlignment.Center;
-                text1.HorizontalAlignment = HorizontalAlignment.Left;
-                text1.SetValue(Grid.RowProperty, 2);
-                text1.Text = TableLayout.TableCapacity.ToString();
+                capacity.MaxLength = 2;
+                capacity.VerticalAlignment = VerticalAlignment.Center;
+                capacity.HorizontalAlignment = HorizontalAlignment.Left;
+                capacity.SetValue(Grid.RowProperty, 2);
+                capacity.Text = TableLayout.TableCapacity.ToString();
 
                 TextBlock seat = new TextBlock();
                 seat.Width = 35;
@@ -188,7 +188,7 @@ namespace MINOLIA.PrideRa.POSFB.Controls
                 grid.Children.Add(text);
                 grid.Children.Add(deleteImage);
                 grid.Children.Add(seat);
-                grid.Children.Add(text1);
+                grid.Children.Add(capacity);
 
 
                 // TablePosition is the "left,top" string written by btnSave_Click. For "120,45",

@@ -27,10 +27,8 @@ namespace MINOLIA.PrideRa.POSFB.Helper
         /// Lays out the header, addresses, invoice details, item pages, totals and footer in
         /// document order, then prints. OrdersDetailsList must not be null.
         /// </summary>
-        public static void GenerateDocument(Orders _Orders)
+        public static void GenerateDocument(Orders order)
         {
-            Orders order = _Orders;
-
             var odd = (from od in order.OrdersDetailsList
                        select od).FirstOrDefault();
             
@@ -192,10 +190,10 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 	for(int rowcount=0;rowcount < RowsToDisplay;rowcount++)
 	{
 	
-	int actualpage=(pagecount*RowsToDisplay)+rowcount ;
-	int slno=actualpage+1;
+	int itemIndex=(pagecount*RowsToDisplay)+rowcount ;
+	int slno=itemIndex+1;
 	
-	if(actualpage>=order.OrdersDetailsList.Count)
+	if(itemIndex>=order.OrdersDetailsList.Count)
 	{
 	    break;
 	}
@@ -217,21 +215,21 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 		tr3.Cells[0].TextAlignment = TextAlignment.Center;
 		tr3.Cells[0].Padding = new Thickness(2);
 	
-               tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[actualpage].ProductName))));
+               tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[itemIndex].ProductName))));
                tr3.Cells[1].TextAlignment = TextAlignment.Left;
                tr3.Cells[1].Padding = new Thickness(2);
 
-                tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[actualpage].Quantity.ToString()))));
+                tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[itemIndex].Quantity.ToString()))));
                 tr3.Cells[2].TextAlignment = TextAlignment.Center;
                 tr3.Cells[2].Padding = new Thickness(2);
 	   
-	        tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[actualpage].OrderPrice.ToString("0.00")))));
+	        tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[itemIndex].OrderPrice.ToString("0.00")))));
 	
 		tr3.Cells[3].TextAlignment = TextAlignment.Center;
 		tr3.Cells[3].Padding = new Thickness(2);
 	
 
-	        tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[actualpage].Amount.ToString("0.00")))));
+	        tr3.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[itemIndex].Amount.ToString("0.00")))));
 		tr3.Cells[4].TextAlignment = TextAlignment.Right;
 		tr3.Cells[4].Padding = new Thickness(2);
 

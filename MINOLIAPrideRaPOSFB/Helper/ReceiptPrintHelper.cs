@@ -234,11 +234,11 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                     // shown as a dollar amount per unit. For example, 10% on 8.00 with quantity 2
                     // gives "10%", -0.80 and -1.60. $1.50 with quantity 2 gives "$1.50", -1.50 and
                     // -3.00.
-                    string DisountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
+                    string DiscountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
                     string IndividualDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : od.DiscountValue.ToString("0.00");
-                    string OrderQuantityUnitDisount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
+                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
 
-                    g.DrawString(DisountCaption + " Discount", f9i, pen, x, y);
+                    g.DrawString(DiscountCaption + " Discount", f9i, pen, x, y);
 
                     x = x + 180;
                     rect = new Rectangle(width + 176 + 10, y - 4, 45, spacing);
@@ -246,7 +246,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
                     x = x + 47;
                     rect = new Rectangle(width + 217 + 9, y - 4, 45, spacing);
-                    g.DrawString("-" + OrderQuantityUnitDisount, f9r, pen, rect, bottom);
+                    g.DrawString("-" + OrderQuantityUnitDiscount, f9r, pen, rect, bottom);
                 }
 
                 y = y + spacing;
@@ -449,7 +449,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             g.DrawString("Kitchen Receipt", f18r, pen, rect, center);
 
             // Each item row advances 19 units.
-            int lineYincreament = spacing - 2;
+            int lineYIncrement = spacing - 2;
 
             x = width;
             y = y + 30;
@@ -503,7 +503,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
                 x = x + 35;
                 g.DrawString(productsize, f11r, pen, x, y);
-                y = y + lineYincreament;
+                y = y + lineYIncrement;
             }
             y = y + 10;
             g.DrawLine(dp, new Point(width, y), new Point(287, y));
@@ -513,7 +513,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             g.DrawString("Remarks", f11r, pen, x, y);
             x = width;
             // Leaves two row heights (38 units) between the Remarks heading and the text.
-            y = y + (lineYincreament * 2);
+            y = y + (lineYIncrement * 2);
             // The remarks wrap inside a box 280 wide and 150 high.
             g.DrawString(_remarks, f11r, pen, new Rectangle(width, y, 280, 150), StringFormat.GenericTypographic);
 
@@ -704,11 +704,11 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                     x = width;
                     // Same discount rule as the receipt: "percentage" in any case is a percent of
                     // the unit price, and anything else is a dollar amount per unit.
-                    string DisountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
+                    string DiscountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
                     string IndividualDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : od.DiscountValue.ToString("0.00");
-                    string OrderQuantityUnitDisount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
+                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
 
-                    g.DrawString(DisountCaption + " Discount", f9i, pen, x, y);
+                    g.DrawString(DiscountCaption + " Discount", f9i, pen, x, y);
 
                     x = x + 180;
                     rect = new Rectangle(width + 176 + 10, y - 4, 45, spacing);
@@ -716,7 +716,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
                     x = x + 47;
                     rect = new Rectangle(width + 217 + 9, y - 4, 45, spacing);
-                    g.DrawString("-" + OrderQuantityUnitDisount, f9r, pen, rect, bottom);
+                    g.DrawString("-" + OrderQuantityUnitDiscount, f9r, pen, rect, bottom);
                 }
 
                 y = y + spacing;

@@ -76,7 +76,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
         {
             WindowTimer?.Dispose();
             WindowTimer = new System.Windows.Forms.Timer();
-            WindowTimer.Tick += new EventHandler(timer1_Tick);
+            WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
             // Also sets the wait between resends. A Windows Forms timer raises Tick on the thread
             // that created it, here the UI thread.
             WindowTimer.Interval = AppSession.NETSTimeout; // in miliseconds
@@ -84,7 +84,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
         }
 
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void WindowTimer_Tick(object sender, EventArgs e)
         {
             // Each tick without a reply resends the request, up to 3 in total. After that the
             // timeout path below runs once.
@@ -96,7 +96,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
             else if (ExecCount >= 3)
             {
                 // Detaching the handler ends the resends and this timeout path.
-                WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
                 if (!ResponseReceived)
                 {
                     App.ShowErrorMessageBox("Request Timed Out. Please try again", "PrideRa");
@@ -248,7 +248,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                     ReturnMessage += msg;
                     // Any data stops the resends. The handler is attached again only after a NAK
                     // or an LRC mismatch.
-                    WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                    WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
 
                     if (type == MessageType.Incoming)
                     {
@@ -271,7 +271,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                                 // A NAK resends at once and counts as an attempt.
                                 ResponseReceived = false;
                                 SendRequest(CurrentType);
-                                WindowTimer.Tick += new EventHandler(timer1_Tick);
+                                WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
                                 ExecCount++;
                                 ResponseMessage = string.Empty;
                             }
@@ -317,7 +317,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                                     SendAcknowledgement();
                                     AssimilateMessage(ResponseMessage);
                                     ClosePort();
-                                    WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                                    WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
                                 }
                                 else
                                 {
@@ -326,7 +326,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                                     // On a mismatch a NAK is sent and the buffer cleared.
                                     // ReceivedAck stays true, so the resent response is collected
                                     // again.
-                                    WindowTimer.Tick += new EventHandler(timer1_Tick);
+                                    WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
                                 }
                             }
                         }

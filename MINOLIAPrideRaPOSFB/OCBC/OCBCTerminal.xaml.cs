@@ -305,7 +305,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
                 {
                     Action d = new Action(() =>
                     {
-                        AppSession.CurrentOCBCTransaaction = response;
+                        AppSession.CurrentOCBCTransaction = response;
                         Tag = true;
                         Close();
                     });
@@ -392,7 +392,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
                         ResponseCode = "00"
                     };
 
-            AppSession.CurrentOCBCTransaaction = response;
+            AppSession.CurrentOCBCTransaction = response;
             Tag = true;
             this.ClosePort();
             Close();

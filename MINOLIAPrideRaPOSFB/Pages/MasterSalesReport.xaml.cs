@@ -18,11 +18,11 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             InitializeComponent();
         }
 
-        private void BindReport(DateTime StartDate, DateTime EndTime)
+        private void BindReport(DateTime StartDate, DateTime EndDate)
         {
             Controls.Loading.ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
             {
-                DataTable dt = BAL.ReportsBL.GetMasterSalesReport(StartDate, EndTime);
+                DataTable dt = BAL.ReportsBL.GetMasterSalesReport(StartDate, EndDate);
 
                 // The grid is assigned through its own Dispatcher, so ItemsSource is set on the
                 // thread that owns the grid rather than the thread running this delegate.

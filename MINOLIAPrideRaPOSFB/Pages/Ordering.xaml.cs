@@ -112,7 +112,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             if (AppSession.CurrentOrders == null)
             {
                 AppSession.CurrentOrders = new Orders();
-                AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Insert;
+                AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Add;
             }
 
             // Assigning the same list instance again would not refresh the ListView, so
@@ -366,7 +366,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
             if (AppSession.CurrentOrders == null)
             {
                 AppSession.CurrentOrders = new Orders();
-                AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Insert;
+                AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Add;
             }
 
             if (!p.IsMiscellaneous)
@@ -412,7 +412,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
         {
             // Clearing also drops the attached customer and restores the default GST setting.
             AppSession.CurrentOrders = new Orders();
-            AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Insert;
+            AppSession.CurrentOrders.Mode = GlobalConfigurations.Mode.Add;
             AppSession.CurrentUser = null;
 
             GstApplied = MINOLIA.PrideRa.POSFB.Constants.AppSession.ApplyGST;
