@@ -376,8 +376,7 @@ namespace MINOLIA.PrideRa.POSFB.Controls
 
         private void deleteImage_MouseLeftButtonUp(Image sender)
         {
-            Image i = sender;
-            Grid g = (i.Parent as Grid);
+            Grid g = sender.Parent as Grid;
             // Tag holds the TableID; Guid.Empty marks an item not yet saved, which is only removed
             // from the canvas. A saved item is deleted through LayoutBL right away, not when Save
             // is pressed.

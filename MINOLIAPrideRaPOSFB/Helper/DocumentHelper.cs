@@ -19,7 +19,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
     public static class DocumentHelper
     {
         public static System.Windows.Media.FontFamily fArial = new System.Windows.Media.FontFamily("Arial");
-        public static System.Windows.FontWeight fWeight = System.Windows.FontWeight.FromOpenTypeWeight(600);
+        public static System.Windows.FontWeight fWeight = System.Windows.FontWeights.SemiBold;
         public static System.Windows.Media.Brush brdBrush = System.Windows.Media.Brushes.Black;
         public static Thickness brdThickness = new Thickness(0.5);
 
@@ -29,9 +29,6 @@ namespace MINOLIA.PrideRa.POSFB.Helper
         /// </summary>
         public static void GenerateDocument(Orders order)
         {
-            var odd = (from od in order.OrdersDetailsList
-                       select od).FirstOrDefault();
-            
             FlowDocument doc = new FlowDocument();
             // Sizes are device-independent units of 1/96 inch. The wide left padding shifts all
             // content right on the page.
@@ -97,7 +94,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             TableRow tr1 = new TableRow();
             tr1.FontFamily = fArial;
             tr1.FontSize = 10;
-            tr1.FontWeight = FontWeight.FromOpenTypeWeight(300);
+            tr1.FontWeight = FontWeights.Light;
             // The second address line, with its line break, is left out when it is null or empty,
             // so no blank line appears.
             tr1.Cells.Add(new TableCell(new Paragraph(new Run("\n" + order.FirstName + " " + order.LastName + "\n" +
@@ -120,10 +117,9 @@ namespace MINOLIA.PrideRa.POSFB.Helper
             tr1.Cells[1].BorderBrush = brdBrush;
             tr1.Cells[1].BorderThickness = new Thickness(0, 0, 0.5, 0);
             tr1.Cells[1].Padding = new Thickness(5);
-            TableCellCollection tcc = tr1.Cells;
             // Order Date and Sales Order Date both come from CreatedDate, so they always print the
             // same day.
-            tcc.Add(new TableCell(new Paragraph(new Run("INVOICE NO: " + order.InvoiceNo + "\n" + "Order Date: " + order.CreatedDate.ToString("dd/MM/yyyy") + "\n" + "Payment Method: " + order.PaymentMethod + "\n" + "Sales Order No: " + order.OrderNumber + "\n" + "Sales Order Date: " + order.CreatedDate.ToString("dd/MM/yyyy") + "\n"))
+            tr1.Cells.Add(new TableCell(new Paragraph(new Run("INVOICE NO: " + order.InvoiceNo + "\n" + "Order Date: " + order.CreatedDate.ToString("dd/MM/yyyy") + "\n" + "Payment Method: " + order.PaymentMethod + "\n" + "Sales Order No: " + order.OrderNumber + "\n" + "Sales Order Date: " + order.CreatedDate.ToString("dd/MM/yyyy") + "\n"))
             {
                 LineHeight = 15
             }));
@@ -301,8 +297,7 @@ doc.Blocks.Add(AddPageBreak(50));
 
 
         tr4.Cells[1].TextAlignment = TextAlignment.Right;
-         TableCellCollection tchklm = tr4.Cells;
-        tchklm.Add(new TableCell(new Paragraph(new Run(order.SubTotal.ToString("0.00") + "\n" +
+        tr4.Cells.Add(new TableCell(new Paragraph(new Run(order.SubTotal.ToString("0.00") + "\n" +
             order.Discount.ToString("0.00") + "\n" +
             order.Shipping.ToString("0.00") + "\n" +
             order.TotalBeforeGST.ToString("0.00") + "\n" +
@@ -464,8 +459,7 @@ private static Table AddHeader()
             TableRow itemTableHeader = new TableRow();
             itemTableHeader.FontFamily = new System.Windows.Media.FontFamily("Arial");
             itemTableHeader.FontSize = 10;
-            itemTableHeader.FontWeight = FontWeight.FromOpenTypeWeight(600);
-            System.Windows.Media.Brush brdBrush = System.Windows.Media.Brushes.Black;
+            itemTableHeader.FontWeight = FontWeights.SemiBold;
             itemTableHeader.Cells.Add(new TableCell(new Paragraph(new Run("Sl.No"))));
             itemTableHeader.Cells.Add(new TableCell(new Paragraph(new Run("Item Descriptions"))));
             itemTableHeader.Cells.Add(new TableCell(new Paragraph(new Run("Qty"))));
@@ -490,7 +484,7 @@ private static Table AddHeader()
         private static Table AddPageBreak(int RowsToDisplay)
         {
             Table pagebreakTable = new Table();
-            pagebreakTable.LineHeight = (double)RowsToDisplay;
+            pagebreakTable.LineHeight = RowsToDisplay;
             pagebreakTable.RowGroups.Add(new TableRowGroup());
             pagebreakTable.RowGroups[0].Rows.Add(new TableRow());
             pagebreakTable.RowGroups[0].Rows.Add(new TableRow());

@@ -236,7 +236,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                     // -3.00.
                     string DiscountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
                     string IndividualDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : od.DiscountValue.ToString("0.00");
-                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
+                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : (od.Quantity * od.DiscountValue).ToString("0.00");
 
                     g.DrawString(DiscountCaption + " Discount", f9i, pen, x, y);
 
@@ -529,8 +529,6 @@ namespace MINOLIA.PrideRa.POSFB.Helper
 
             while (AppSession.CheckPrinterAssigned())
             {
-                short printcount = GlobalConfigurations.AppConfiguration.ReceiptCount();
-
                 using (PrintDocument pd = new PrintDocument())
                 {
                     PrintDialog PrintDialog1 = new PrintDialog();
@@ -706,7 +704,7 @@ namespace MINOLIA.PrideRa.POSFB.Helper
                     // the unit price, and anything else is a dollar amount per unit.
                     string DiscountCaption = od.DiscountType.ToLower().Equals("percentage") ? od.DiscountValue.ToString("0") + "%" : "$" + od.DiscountValue.ToString("0.00");
                     string IndividualDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : od.DiscountValue.ToString("0.00");
-                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? ((decimal)od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : ((decimal)od.Quantity * od.DiscountValue).ToString("0.00");
+                    string OrderQuantityUnitDiscount = od.DiscountType.ToLower().Equals("percentage") ? (od.Quantity * od.UnitPrice * (od.DiscountValue / 100)).ToString("0.00") : (od.Quantity * od.DiscountValue).ToString("0.00");
 
                     g.DrawString(DiscountCaption + " Discount", f9i, pen, x, y);
 

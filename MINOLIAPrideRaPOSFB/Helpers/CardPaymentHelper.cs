@@ -26,14 +26,12 @@ namespace MINOLIA.PrideRa.POSFB.Helpers
         /// </summary>
         public Boolean SendRequestMessage(Orders order)
         {
-            Boolean ActionSucceed = true;
-            return ActionSucceed;
+            return true;
         }
 
         public Boolean ProcessResponse(Byte[] Response)
         {
-            Boolean ActionSucceed = true;
-            return ActionSucceed;
+            return true;
         }
     }
 }

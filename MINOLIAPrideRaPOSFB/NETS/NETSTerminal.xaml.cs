@@ -229,12 +229,12 @@ namespace MINOLIA.PrideRa.POSFB.NETS
 
         private void SendAcknowledgement()
         {
-            WriteData("06");
+            WriteData(StringValueAttribute.GetStringValue(ControlCharacter.Acknowledgment));
         }
 
         private void SendNegativeAcknowledgement()
         {
-            WriteData("15");
+            WriteData(StringValueAttribute.GetStringValue(ControlCharacter.NegativeAcknowledgment));
         }
 
         private void DisplayData(MessageType type, string msg)
@@ -432,7 +432,7 @@ namespace MINOLIA.PrideRa.POSFB.NETS
                 for (int i = 0; i < msg.Length; i += 2)
                     //convert each set of 2 characters to a byte
                     //and add to the array
-                    comBuffer[i / 2] = (byte)Convert.ToByte(msg.Substring(i, 2), 16);
+                    comBuffer[i / 2] = Convert.ToByte(msg.Substring(i, 2), 16);
             }
             catch (Exception ex)
             {

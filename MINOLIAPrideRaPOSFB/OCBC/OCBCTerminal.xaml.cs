@@ -313,7 +313,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
                 }
                 else
                 {
-                    OCBCReponseCode code = (OCBCReponseCode)Enum.Parse(typeof(OCBCReponseCode), "RC07");
+                    OCBCReponseCode code = OCBCReponseCode.RC07;
                     try
                     {
                         code = (OCBCReponseCode)Enum.Parse(typeof(OCBCReponseCode), "RC" + response.ResponseCode);
@@ -342,7 +342,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
             msg = msg.Replace(" ", "");
             byte[] comBuffer = new byte[msg.Length / 2];
             for (int i = 0; i < msg.Length; i += 2)
-                comBuffer[i / 2] = (byte)Convert.ToByte(msg.Substring(i, 2), 16);
+                comBuffer[i / 2] = Convert.ToByte(msg.Substring(i, 2), 16);
             return comBuffer;
         }
 
@@ -389,7 +389,7 @@ namespace MINOLIA.PrideRa.POSFB.OCBC
                         NetAmount = Amount,
                         ECRReferenceNo = txtRefNumber.Text.Trim(),
                         ResponseType = TransactionType.SaleResponse,
-                        ResponseCode = "00"
+                        ResponseCode = StringValueAttribute.GetStringValue(TransactionType.Approved)
                     };
 
             AppSession.CurrentOCBCTransaction = response;

@@ -86,7 +86,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
         {
             try
             {
-                ObservableCollection<ConnectionItem> connectionUpdatedItems = (ObservableCollection<ConnectionItem>)this.gvAppSettings.ItemsSource as ObservableCollection<ConnectionItem>;
+                ObservableCollection<ConnectionItem> connectionUpdatedItems = this.gvAppSettings.ItemsSource as ObservableCollection<ConnectionItem>;
                 var appSettings = ConfigurationManager.AppSettings;
 
                 foreach (ConnectionItem connectionItem in connectionUpdatedItems)

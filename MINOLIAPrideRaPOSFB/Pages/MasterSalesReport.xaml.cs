@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows;
@@ -26,7 +25,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
 
                 // The grid is assigned through its own Dispatcher, so ItemsSource is set on the
                 // thread that owns the grid rather than the thread running this delegate.
-                gvMasterSales.Dispatcher.BeginInvoke((Action)(() => { gvMasterSales.ItemsSource = (IEnumerable)dt.DefaultView; }));
+                gvMasterSales.Dispatcher.BeginInvoke((Action)(() => { gvMasterSales.ItemsSource = dt.DefaultView; }));
             });
         }
         private void btnSearch_Click_1(object sender, RoutedEventArgs e)

@@ -194,7 +194,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
 
             // RoundAmount is used only when ApplyRoundTotal is set; otherwise Total equals
             // paymentSum.
-            AppSession.CurrentOrders.Total = AppSession.ApplyRoundTotal ? AppSession.RoundAmount((decimal)paymentSum) : paymentSum;
+            AppSession.CurrentOrders.Total = AppSession.ApplyRoundTotal ? AppSession.RoundAmount(paymentSum) : paymentSum;
 
             // This is the difference between the rounded and unrounded total. It is zero when
             // rounding is off and negative when rounding went down.
@@ -332,7 +332,7 @@ namespace MINOLIA.PrideRa.POSFB.Pages
                 // SelectSize returns "productId|measureId" for a measured size, or "productId"
                 // alone. Null or empty means the user cancelled.
                 strTarget = SelectSize.Prompt(ProductName, productID);
-                if (strTarget != null && !string.IsNullOrEmpty(strTarget))
+                if (!string.IsNullOrEmpty(strTarget))
                 {
                     if (strTarget.IndexOf('|') != -1)
                     {
