@@ -14,7 +14,7 @@ namespace MINOLIA.PrideRa.Utilities
         /// </summary>
         public enum Mode
         {
-            Add = 1, Insert = Add,
+            Add = 1,
             Edit = 2
         }
 

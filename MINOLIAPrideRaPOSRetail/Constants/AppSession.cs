@@ -20,7 +20,7 @@ namespace MINOLIA.PrideRa.POSRetail.Constants
         public static UserAccount CurrentUser { get; set; }
         public static Orders CurrentOrders { get; set; }
         public static Entities.NETSHelper.TransactionResponse CurrentNETSTransaction { get; set; }
-        public static Entities.OCBCHelper.OCBCTransactionResponse CurrentOCBCTransaaction { get; set; }
+        public static Entities.OCBCHelper.OCBCTransactionResponse CurrentOCBCTransaction { get; set; }
 
         public static List<Products> ProductsList { get; set; }
         public static List<ProductCategory> CategoryList { get; set; }
@@ -48,7 +48,7 @@ namespace MINOLIA.PrideRa.POSRetail.Constants
             CurrentAdminUser = CurrentUser = null;
             CurrentOrders = null;
             CurrentNETSTransaction = null;
-            CurrentOCBCTransaaction = null;
+            CurrentOCBCTransaction = null;
             ProductsList = null;
             CategoryList = null;
             PromotionList = null;

@@ -65,7 +65,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
         {
             AppSession.CurrentUser = customer;
             if (AppSession.CurrentOrders == null)
-                AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Insert };
+                AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Add };
             Orders order = AppSession.CurrentOrders;
             order.UsersAccountID = customer.UniqueID;
             order.FirstName = customer.FirstName;

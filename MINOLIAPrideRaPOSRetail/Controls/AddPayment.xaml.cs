@@ -230,7 +230,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                         // Tag or any other text throws here.
                         if (bool.Parse(terminal.Tag.ToString()))
                         {
-                            if (AppSession.CurrentOCBCTransaaction != null)
+                            if (AppSession.CurrentOCBCTransaction != null)
                             {
                                 Controls.Loading.ProgressDialogResult result = Controls.Loading.ProgressDialog.Execute(App.Current.MainWindow, string.Empty, (bw, we) =>
                                 {
@@ -242,7 +242,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                                         ordersPayment.UniqueID = Guid.NewGuid();
                                         ordersPayment.IsActive = true;
 
-                                        ordersPayment.OCBCResponse = AppSession.CurrentOCBCTransaaction;
+                                        ordersPayment.OCBCResponse = AppSession.CurrentOCBCTransaction;
                                         // Only a sale response with code "00" credits an amount.
                                         // Any other response still adds a row, but with zero
                                         // amount, so the amount due does not change.
@@ -251,8 +251,8 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                                             // The amount credited is the net amount reported by
                                             // the terminal, not the typed amount, so the two can
                                             // differ.
-                                            ordersPayment.PaidAmount = paidAmount = AppSession.CurrentOCBCTransaaction.NetAmount;
-                                            ordersPayment.TransactionReference = AppSession.CurrentOCBCTransaaction.ECRReferenceNo;
+                                            ordersPayment.PaidAmount = paidAmount = AppSession.CurrentOCBCTransaction.NetAmount;
+                                            ordersPayment.TransactionReference = AppSession.CurrentOCBCTransaction.ECRReferenceNo;
                                         }
 
                                         ordersPayment.PaymentMethod = this.GetPayment();
@@ -260,7 +260,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                                         ordersPayment.AdminUserAccountID = AppSession.CurrentAdminUser.UniqueID;
                                         // The session transaction is cleared so the next payment
                                         // cannot pick up this response again.
-                                        AppSession.CurrentOCBCTransaaction = null;
+                                        AppSession.CurrentOCBCTransaction = null;
 
                                         //// order payment paid amount may consists of multiple payments. So append it with existing paidammount
                                         AppSession.CurrentOrders.PaidAmount += paidAmount;
@@ -299,19 +299,19 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                     responseManual.ECRReferenceNo = this.txtReferenceNo.Text.Trim();
                     responseManual.ResponseType = Entities.OCBCHelper.TransactionType.SaleResponse;
                     responseManual.ResponseCode = "00";
-                    AppSession.CurrentOCBCTransaaction = responseManual;
+                    AppSession.CurrentOCBCTransaction = responseManual;
 
-                    ordersPaymentManual.OCBCResponse = AppSession.CurrentOCBCTransaaction;
+                    ordersPaymentManual.OCBCResponse = AppSession.CurrentOCBCTransaction;
                     if (ordersPaymentManual.OCBCResponse.ResponseType == Entities.OCBCHelper.TransactionType.SaleResponse && ordersPaymentManual.OCBCResponse.ResponseCode.Equals("00"))
                     {
-                        ordersPaymentManual.PaidAmount = amt = AppSession.CurrentOCBCTransaaction.NetAmount;
-                        ordersPaymentManual.TransactionReference = AppSession.CurrentOCBCTransaaction.ECRReferenceNo;
+                        ordersPaymentManual.PaidAmount = amt = AppSession.CurrentOCBCTransaction.NetAmount;
+                        ordersPaymentManual.TransactionReference = AppSession.CurrentOCBCTransaction.ECRReferenceNo;
                     }
 
                     ordersPaymentManual.PaymentMethod = this.GetPayment();
                     ordersPaymentManual.PaymentType = string.Empty;
                     ordersPaymentManual.AdminUserAccountID = AppSession.CurrentAdminUser.UniqueID;
-                    AppSession.CurrentOCBCTransaaction = null;
+                    AppSession.CurrentOCBCTransaction = null;
 
                     //// order payment paid amount may consists of multiple payments. So append it with existing paidammount
                     AppSession.CurrentOrders.PaidAmount += amt;
@@ -672,17 +672,17 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
         /// Each large method button checks its radio button, so either control selects the payment
         /// method.
         /// </summary>
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void btnCash_Click(object sender, RoutedEventArgs e)
         {
             this.rbCash.IsChecked = true;
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void btnCard_Click(object sender, RoutedEventArgs e)
         {
             this.rbCard.IsChecked = true;
         }
 
-        private void Button_Click_3(object sender, RoutedEventArgs e)
+        private void btnNets_Click(object sender, RoutedEventArgs e)
         {
             this.rbNets.IsChecked = true;
         }

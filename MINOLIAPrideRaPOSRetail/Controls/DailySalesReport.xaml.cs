@@ -234,7 +234,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                                             where a.ProductID != Guid.Empty
                                             group a by a.ProductID into g
                                             select new { ProductName = OrderDetails.Where(c => c.ProductID == g.Key).Select(d => d.ProductName).FirstOrDefault(),
-                                                NoOfProducts = OrderDetails.Where(c => c.ProductID == g.Key).Sum(d => d.Quantity), ActualStokCount = ReturnActualStock(g.Key), productId = g.Key });
+                                                NoOfProducts = OrderDetails.Where(c => c.ProductID == g.Key).Sum(d => d.Quantity), ActualStockCount = ReturnActualStock(g.Key), productId = g.Key });
 
                 this.dgInventoryReport.ItemsSource = GroupedByOrderDetail;
 
@@ -372,18 +372,18 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
         private bool Validate()
         {
             // Stays true only when every check below passes.
-            bool IsValidationFalse = true;
+            bool IsValid = true;
             if (string.IsNullOrEmpty(this.txtActualCashRegisterAmount.Text))
             {
                 App.ShowErrorMessageBox("Please enter Actual Cash amount in the cash register", "PrideRa");
                 this.txtActualCashRegisterAmount.Focus();
-                IsValidationFalse = false;
+                IsValid = false;
             }
             else if (!ValidationUtility.ValidateDecimal(this.txtActualCashRegisterAmount.Text.Trim()))
             {
                 App.ShowErrorMessageBox("Please check the value entered for Actual Cash present", "PrideRa");
                 this.txtActualCashRegisterAmount.Focus();
-                IsValidationFalse = false;
+                IsValid = false;
             }
             else if (decimal.Parse(this.lblLedgerAmt.Text.Trim()) != decimal.Parse(this.txtActualCashRegisterAmount.Text.Trim()) && string.IsNullOrEmpty(this.txtReconcileRemarks.Text))
             {
@@ -391,7 +391,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 // branch is reached only after the amount passed ValidateDecimal.
                 App.ShowErrorMessageBox("Please enter remarks", "PrideRa");
                 this.txtReconcileRemarks.Focus();
-                IsValidationFalse = false;
+                IsValid = false;
             }
 
 
@@ -402,17 +402,17 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             {
                 App.ShowErrorMessageBox("Please check Cash Pay-in Format", "PrideRa");
                 this.txtMoneyIn.Focus();
-                IsValidationFalse = false;
+                IsValid = false;
             }
 
             if (!string.IsNullOrEmpty(this.txtMoneyOut.Text) && !ValidationUtility.ValidateDecimal(this.txtMoneyOut.Text.Trim()))
             {
                 App.ShowErrorMessageBox("Please check Cash Pay-Out Format", "PrideRa");
                 this.txtMoneyOut.Focus();
-                IsValidationFalse = false;
+                IsValid = false;
             }
 
-            return IsValidationFalse;
+            return IsValid;
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                 return;
             }
             if (AppSession.CurrentOrders == null)
-                AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Insert };
+                AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Add };
             // The line's values go on a copy, so the listed product keeps its own name and price.
             template = new Products { UniqueID = template.UniqueID, EarliestAvailableDays = template.EarliestAvailableDays };
 

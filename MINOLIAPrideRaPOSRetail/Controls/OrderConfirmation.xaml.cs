@@ -63,7 +63,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
 
         private void StartNewOrder()
         {
-            AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Insert };
+            AppSession.CurrentOrders = new Orders { Mode = GlobalConfigurations.Mode.Add };
             AppSession.CurrentUser = null;
             ((MasterWindow)Application.Current.MainWindow).UpdateCustomerName();
             Tag = "True";

@@ -24,9 +24,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
         /// Builds the invoice for one order and prints it when a printer is assigned. The order and
         /// its OrdersDetailsList must not be null, because both are read without checks.
         /// </summary>
-        public static void GenerateDocument(Orders _Orders)
+        public static void GenerateDocument(Orders order)
         {
-            var v = _Orders;
             FlowDocument fd = new FlowDocument();
             // Sizes are in WPF device-independent units of 1/96 inch, so the width is about 7.8
             // inches. The 100-unit left padding widens the left margin.
@@ -97,17 +96,17 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             infoRow.FontSize = 10;
             infoRow.FontWeight = FontWeight.FromOpenTypeWeight(300);
             var x = infoRow.Cells;
-            x.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", v.FirstName, v.LastName, v.BillingAddress1,
-                  string.IsNullOrEmpty(v.BillingAddress2) ? string.Empty : "\n" + v.BillingAddress2, v.BillingCity,
-                   v.BillingState, v.BillingCountry, v.BillingPostalCode, v.BillingMobile)))));
+            x.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.BillingAddress1,
+                  string.IsNullOrEmpty(order.BillingAddress2) ? string.Empty : "\n" + order.BillingAddress2, order.BillingCity,
+                   order.BillingState, order.BillingCountry, order.BillingPostalCode, order.BillingMobile)))));
             infoRow.Cells[0].BorderBrush = brdBrush;
             infoRow.Cells[0].BorderThickness = new System.Windows.Thickness(0, 0, 0.5, 0);
             infoRow.Cells[0].Padding = new System.Windows.Thickness(5);
 
             var y = infoRow.Cells;
-            y.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", v.FirstName, v.LastName, v.ShippingAddress1,
-                  string.IsNullOrEmpty(v.ShippingAddress2) ? string.Empty : "\n" + v.ShippingAddress2, v.ShippingCity,
-                   v.ShippingState, v.ShippingCountry, v.ShippingPostalCode, v.ShippingMobile)))));
+            y.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.ShippingAddress1,
+                  string.IsNullOrEmpty(order.ShippingAddress2) ? string.Empty : "\n" + order.ShippingAddress2, order.ShippingCity,
+                   order.ShippingState, order.ShippingCountry, order.ShippingPostalCode, order.ShippingMobile)))));
             infoRow.Cells[1].BorderBrush = brdBrush;
             infoRow.Cells[1].BorderThickness = new System.Windows.Thickness(0, 0, 0.5, 0);
             infoRow.Cells[1].Padding = new System.Windows.Thickness(5);
@@ -118,7 +117,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
 				"Order Date: {1}\n" +  //OrderDate
 				"Payment Method: {2}\n" + //PaymentMode
 				"Sales Order No: {3}\n" + //OrderNumber
-				"Sales Order Date: {4}\n", v.InvoiceNo,v.CreatedDate.ToString("dd/MM/yyyy"), v.PaymentMethod,v.OrderNumber, v.CreatedDate.ToString("dd/MM/yyyy")))) { LineHeight = 15.0 }));
+				"Sales Order Date: {4}\n", order.InvoiceNo,order.CreatedDate.ToString("dd/MM/yyyy"), order.PaymentMethod,order.OrderNumber, order.CreatedDate.ToString("dd/MM/yyyy")))) { LineHeight = 15.0 }));
 			
 			infoRow.Cells[2].Padding = new System.Windows.Thickness(5);
 
@@ -135,7 +134,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             int eraseRow = 7;
             bool IsLastPage = false;
             bool notShowHeaderOnNextPage = false;
-            int RowNum = v.OrdersDetailsList.Count;
+            int RowNum = order.OrdersDetailsList.Count;
             // x_pgbreaks is the number of full 15-row pages, and the loop runs once more than
             // that. For example, 20 items give x_pgbreaks 1 and two passes: rows 1-15, then rows
             // 16-20. For 30 items the third pass has no rows, and 0 items give a single empty
@@ -189,7 +188,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                     // row of the second page shows 16.
                     int ctr = arrayIndex + 1;
                     // The last page stops at the end of the list instead of filling 15 rows.
-                    if (arrayIndex < v.OrdersDetailsList.Count)
+                    if (arrayIndex < order.OrdersDetailsList.Count)
                     {
                         TableRow row = new TableRow();
                         // The five item columns are added once, with the page's first row.
@@ -208,19 +207,19 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                         row.Cells[0].TextAlignment = System.Windows.TextAlignment.Center;
                         row.Cells[0].Padding = new System.Windows.Thickness(2);
 
-                        row.Cells.Add(new TableCell(new Paragraph(new Run(v.OrdersDetailsList[arrayIndex].ProductName))));
+                        row.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[arrayIndex].ProductName))));
                         row.Cells[1].TextAlignment = System.Windows.TextAlignment.Left;
                         row.Cells[1].Padding = new System.Windows.Thickness(2);
 
-                        row.Cells.Add(new TableCell(new Paragraph(new Run(v.OrdersDetailsList[arrayIndex].Quantity.ToString()))));
+                        row.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[arrayIndex].Quantity.ToString()))));
                         row.Cells[2].TextAlignment = System.Windows.TextAlignment.Center;
                         row.Cells[2].Padding = new System.Windows.Thickness(2);
 
-                        row.Cells.Add(new TableCell(new Paragraph(new Run(v.OrdersDetailsList[arrayIndex].OrderPrice.ToString("0.00")))));
+                        row.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[arrayIndex].OrderPrice.ToString("0.00")))));
                         row.Cells[3].TextAlignment = System.Windows.TextAlignment.Center;
                         row.Cells[3].Padding = new System.Windows.Thickness(2);
 
-                        row.Cells.Add(new TableCell(new Paragraph(new Run(v.OrdersDetailsList[arrayIndex].Amount.ToString("0.00")))));
+                        row.Cells.Add(new TableCell(new Paragraph(new Run(order.OrdersDetailsList[arrayIndex].Amount.ToString("0.00")))));
                         row.Cells[4].TextAlignment = System.Windows.TextAlignment.Right;
                         row.Cells[4].Padding = new System.Windows.Thickness(2);
 
@@ -282,10 +281,10 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                                                                            "{4}\n" + //GST
                                                                            "{5}\n" + //Total(Grand Total)
                                                                            "{6}\n" + //Paid Amount
-                                                                           "{7}\n", v.SubTotal.ToString("0.00"), v.Discount.ToString("0.00"),
-                                                                           v.Shipping.ToString("0.00"), v.TotalBeforeGST.ToString("0.00"),
-                                                                           v.GST.ToString("0.00"),v.Total.ToString("0.00"),v.PaidAmount.ToString("0.00"),
-                                                                           ((v.Total - v.PaidAmount) >= 0 ? v.Total - v.PaidAmount : 0).ToString("0.00")
+                                                                           "{7}\n", order.SubTotal.ToString("0.00"), order.Discount.ToString("0.00"),
+                                                                           order.Shipping.ToString("0.00"), order.TotalBeforeGST.ToString("0.00"),
+                                                                           order.GST.ToString("0.00"),order.Total.ToString("0.00"),order.PaidAmount.ToString("0.00"),
+                                                                           ((order.Total - order.PaidAmount) >= 0 ? order.Total - order.PaidAmount : 0).ToString("0.00")
                                                                            )))));
             ln.Cells[2].TextAlignment = System.Windows.TextAlignment.Right;
             ln.Cells[0].BorderBrush = ln.Cells[1].BorderBrush = ln.Cells[2].BorderBrush = DocumentHelper.brdBrush;

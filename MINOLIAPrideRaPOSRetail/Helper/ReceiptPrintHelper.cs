@@ -113,7 +113,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             rightAlmt2.Alignment = StringAlignment.Far;
             rightAlmt2.LineAlignment = StringAlignment.Far;
 
-            string DiscountValue = string.Empty;
+            string ServiceTaxValue = string.Empty;
             Rectangle headerRect = new Rectangle(width, y, size, 35);
             try
             {
@@ -186,18 +186,18 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 else
                 {
                     var ProductSizeID = AppSession.ProductsList.Where(a => a.UniqueID == productID).Select(a => a.ProductMeasurementID).Single();
-                    var MeasurmentName = AppSession.MeasurementList.Where(a => a.UniqueID == ProductSizeID).Select(a => a.MeasurementName).Single();
+                    var MeasurementName = AppSession.MeasurementList.Where(a => a.UniqueID == ProductSizeID).Select(a => a.MeasurementName).Single();
 
                     if (orderdetail.ProductName.Count() > 20)
                     {
                         // The name is cut to 20 characters and the size to 9. A 24-character name
                         // with size "Regular" prints as its first 20 characters followed by
                         // ".(Regular)".
-                        productName = orderdetail.ProductName.Substring(0, 20) + ".(" + (MeasurmentName.Count() > 9 ? MeasurmentName.Substring(0, 9) : MeasurmentName) + ")";
+                        productName = orderdetail.ProductName.Substring(0, 20) + ".(" + (MeasurementName.Count() > 9 ? MeasurementName.Substring(0, 9) : MeasurementName) + ")";
                     }
                     else
                     {
-                        productName = orderdetail.ProductName + "(" + (MeasurmentName.Count() > 9 ? MeasurmentName.Substring(0, 9) : MeasurmentName) + ")";
+                        productName = orderdetail.ProductName + "(" + (MeasurementName.Count() > 9 ? MeasurementName.Substring(0, 9) : MeasurementName) + ")";
                     }
 
                 }
@@ -298,14 +298,14 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 // or "percentage" leaves the label as just " (+)" beside the amount.
                 if (_order.ServiceTaxType.Trim().ToLower().Equals("dollar"))
                 {
-                    DiscountValue = "$" + _order.ServiceTaxValue.ToString();
-                    strvalue = DiscountValue + " SVC";
+                    ServiceTaxValue = "$" + _order.ServiceTaxValue.ToString();
+                    strvalue = ServiceTaxValue + " SVC";
                 }
                 else if (_order.ServiceTaxType.Trim().ToLower().Equals("percentage"))
                 {
                     // The "#" format drops decimals, so 7.5 percent is labelled "8%".
-                    DiscountValue = _order.ServiceTaxValue.ToString("#") + "%";
-                    strvalue = DiscountValue + " SVC";
+                    ServiceTaxValue = _order.ServiceTaxValue.ToString("#") + "%";
+                    strvalue = ServiceTaxValue + " SVC";
                 }
 
                 g.DrawString(strvalue + " (+)", normalFont11, brush, x, y);
@@ -485,7 +485,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             {
                 string productName = orderdetail.ProductName.Count() > 20 ? orderdetail.ProductName.Substring(0, 20) + ".." : orderdetail.ProductName;
                 string qty = orderdetail.Quantity.ToString();
-                string MeasurmentName = "";
+                string MeasurementName = "";
 
                 // A product missing from ProductsList gives Guid.Empty and so an empty size
                 // column. A duplicated ID makes Single throw.
@@ -493,15 +493,15 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
 
                 var MeasurementID = ID;
                 if (!MeasurementID.Equals(Guid.Empty))
-                    MeasurmentName = AppSession.MeasurementList.Where(a => a.UniqueID == MeasurementID).Select(a => a.MeasurementName).Single();
+                    MeasurementName = AppSession.MeasurementList.Where(a => a.UniqueID == MeasurementID).Select(a => a.MeasurementName).Single();
                 // Sizes over 15 characters keep the first 15 plus "..". An empty size stays empty.
-                MeasurmentName = MeasurmentName.Count() > 15 ? MeasurmentName.Substring(0, 15) + ".." : MeasurmentName;
+                MeasurementName = MeasurementName.Count() > 15 ? MeasurementName.Substring(0, 15) + ".." : MeasurementName;
                 x = width;
                 g.DrawString(productName, normalFont11, brush, x, y);
                 x += 155;
                 g.DrawString(qty, normalFont11, brush, x, y);
                 x += 35;
-                g.DrawString(MeasurmentName, normalFont11, brush, x, y);
+                g.DrawString(MeasurementName, normalFont11, brush, x, y);
                 y += rowValHeight;
             }
             y += 10;
@@ -580,7 +580,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             rightAlmt2.Alignment = StringAlignment.Far;
             rightAlmt2.LineAlignment = StringAlignment.Far;
 
-            string DiscountValue = string.Empty;
+            string ServiceTaxValue = string.Empty;
             Rectangle headerRect = new Rectangle(width, y, size, 35);
             try
             {
@@ -648,15 +648,15 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 else
                 {
                     var ProductSizeID = AppSession.ProductsList.Where(a => a.UniqueID == productID).Select(a => a.ProductMeasurementID).Single();
-                    var MeasurmentName = AppSession.MeasurementList.Where(a => a.UniqueID == ProductSizeID).Select(a => a.MeasurementName).Single();
+                    var MeasurementName = AppSession.MeasurementList.Where(a => a.UniqueID == ProductSizeID).Select(a => a.MeasurementName).Single();
 
                     if (orderdetail.ProductName.Count() > 20)
                     {
-                        productName = orderdetail.ProductName.Substring(0, 20) + ".(" + (MeasurmentName.Count() > 9 ? MeasurmentName.Substring(0, 9) : MeasurmentName) + ")";
+                        productName = orderdetail.ProductName.Substring(0, 20) + ".(" + (MeasurementName.Count() > 9 ? MeasurementName.Substring(0, 9) : MeasurementName) + ")";
                     }
                     else
                     {
-                        productName = orderdetail.ProductName + "(" + (MeasurmentName.Count() > 9 ? MeasurmentName.Substring(0, 9) : MeasurmentName) + ")";
+                        productName = orderdetail.ProductName + "(" + (MeasurementName.Count() > 9 ? MeasurementName.Substring(0, 9) : MeasurementName) + ")";
                     }
 
                 }
@@ -740,13 +740,13 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 var strvalue = string.Empty;
                 if (_order.ServiceTaxType.Trim().ToLower().Equals("dollar"))
                 {
-                    DiscountValue = "$" + _order.ServiceTaxValue.ToString();
-                    strvalue = DiscountValue + " SVC";
+                    ServiceTaxValue = "$" + _order.ServiceTaxValue.ToString();
+                    strvalue = ServiceTaxValue + " SVC";
                 }
                 else if (_order.ServiceTaxType.Trim().ToLower().Equals("percentage"))
                 {
-                    DiscountValue = _order.ServiceTaxValue.ToString("#") + "%";
-                    strvalue = DiscountValue + " SVC";
+                    ServiceTaxValue = _order.ServiceTaxValue.ToString("#") + "%";
+                    strvalue = ServiceTaxValue + " SVC";
                 }
 
                 g.DrawString(strvalue + " (+)", normalFont11, brush, x, y);

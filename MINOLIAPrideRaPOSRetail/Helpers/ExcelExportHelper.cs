@@ -42,7 +42,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helpers
 
             List<string[]> products = new List<string[]> { new[] { "Product", "Sold", "Stock" } };
             if (inventory != null)
-                products.AddRange(inventory.Select(i => new[] { Value(i, "ProductName"), Value(i, "NoOfProducts"), Value(i, "ActualStokCount") }));
+                products.AddRange(inventory.Select(i => new[] { Value(i, "ProductName"), Value(i, "NoOfProducts"), Value(i, "ActualStockCount") }));
 
             Save("DailySalesReport", new Dictionary<string, List<string[]>> { { "Summary", summary }, { "Orders", sales }, { "Products", products } });
         }

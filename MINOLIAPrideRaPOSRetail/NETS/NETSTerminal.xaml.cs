@@ -92,20 +92,20 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         {
             WindowTimer?.Dispose();
             WindowTimer = new System.Windows.Forms.Timer();
-            WindowTimer.Tick += new EventHandler(timer1_Tick);
+            WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
             // System.Windows.Forms.Timer.Interval is in milliseconds, so NETSTimeout is the wait
             // between resends.
             WindowTimer.Interval = AppSession.NETSTimeout;
             WindowTimer.Start();
         }
         #endregion
-        #region Method - timer1_Tick
+        #region Method - WindowTimer_Tick
         /// <summary>
         /// Resends the request until a response arrives or the attempts run out
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void timer1_Tick(object sender, EventArgs e)
+        private void WindowTimer_Tick(object sender, EventArgs e)
         {
             // ExecCount counts sends made by the timer and by NAK handling. Up to three are made,
             // then the attempt is abandoned and the counters are reset so Pay can start over.
@@ -118,7 +118,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             {
                 // The handler is removed before the reset, so the old timer makes no further sends
                 // for this attempt.
-                WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
                 if (!ResponseReceived)
                 {
                     App.ShowErrorMessageBox("Request Timed Out. Please try again");
@@ -314,11 +314,11 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                     ReturnMessage += msg;
                     // The retry handler is detached on every chunk. The NAK and bad-check branches
                     // attach it again when another round is expected.
-                    WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                    WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
                     if (type == NETSHelper.MessageType.Incoming)
                     {
                         // Any incoming chunk, even a bare ACK, counts as a response and stops
-                        // timer1_Tick from resending.
+                        // WindowTimer_Tick from resending.
                         ResponseReceived = true;
                         // Only the first ACK or NAK before an ACK is acted on. Once ReceivedAck is
                         // set, later chunks are treated as body text even if they contain the same
@@ -340,7 +340,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                                 // same as a timeout resend.
                                 ResponseReceived = false;
                                 SendRequest(CurrentType);
-                                WindowTimer.Tick += new EventHandler(timer1_Tick);
+                                WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
                                 ExecCount++;
                                 ResponseMessage = string.Empty;
                             }
@@ -393,13 +393,13 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
                                     SendAcknowledgement();
                                     AssimilateMessage(ResponseMessage);
                                     ClosePort();
-                                    WindowTimer.Tick -= new EventHandler(timer1_Tick);
+                                    WindowTimer.Tick -= new EventHandler(WindowTimer_Tick);
                                 }
                                 else
                                 {
                                     SendNegativeAcknowledgement();
                                     ResponseMessage = string.Empty;
-                                    WindowTimer.Tick += new EventHandler(timer1_Tick);
+                                    WindowTimer.Tick += new EventHandler(WindowTimer_Tick);
                                 }
                             }
                             #endregion

@@ -85,7 +85,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                     ResponseType = TransactionType.SaleResponse,
                     ResponseCode = "00"
                 };
-                AppSession.CurrentOCBCTransaaction = response;
+                AppSession.CurrentOCBCTransaction = response;
                 this.Tag = true;
                 ClosePort();
                 Close();
@@ -295,7 +295,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                 {
                     action = () =>
                         {
-                            AppSession.CurrentOCBCTransaaction = response;
+                            AppSession.CurrentOCBCTransaction = response;
                             this.Tag = true;
                             Close();
                         };

@@ -78,7 +78,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             }
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void btnUpdate_Click(object sender, RoutedEventArgs e)
         {
             try
             {
