@@ -56,14 +56,11 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
             decimal BillingAmount = new decimal(0);
             decimal Totalamount = new decimal(0);
             decimal changeAmount = new decimal(0);
-            decimal amountoPaidinVm = new decimal(0);
             BillingAmount = AppSession.CurrentOrders.PaidAmount;
             // Change is what was paid beyond the total, never below zero. With Total 45.50 and
             // PaidAmount 50.00 the change is 4.50 and nothing is due.
             changeAmount = BillingAmount - AppSession.CurrentOrders.Total;
             changeAmount = changeAmount > new decimal(0) ? changeAmount : new decimal(0);
-            amountoPaidinVm = AppSession.CurrentOrders.Total - BillingAmount;
-            amountoPaidinVm = amountoPaidinVm > new decimal(0) ? amountoPaidinVm : new decimal(0);
             this.lblBalance.Text = changeAmount.ToString("Change: $ 0.00");
             // Amount still due, never below zero. With Total 45.50 and PaidAmount 20.00 the due
             // amount is 25.50. The Amount Paid box is prefilled with it.

@@ -364,8 +364,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
 
         private void deleteImage_MouseLeftButtonUp(Image sender)
         {
-            Image deleteImage = sender as Image;
-            Grid grid = deleteImage.Parent as Grid;
+            Grid grid = sender.Parent as Grid;
             Guid TableID = Guid.Parse(grid.Tag.ToString());
             // Only items that already have a stored ID are deleted from storage. Unsaved items are
             // just removed from the canvas.

@@ -209,8 +209,6 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
                                          Name = DailySalesReport.Users.Where(a => a.UniqueID == g.Key).Select(a => a.FirstName).SingleOrDefault(), 
                                          Price = DailySalesReport.TotalOrders.Where(a => a.AdminUserAccountID == g.Key).Sum(a => a.Total) };
 
-            var GroupedByOrderUserVal = GroupedByOrderUser.FirstOrDefault();
-
             this.dgUsers.ItemsSource = GroupedByOrderUser;
 
 
@@ -330,7 +328,7 @@ namespace MINOLIA.PrideRa.POSRetail.Controls
 
                 if (DailySaleDetails != null)
                 {
-                    DailySaleDetails.CreatedBy = (Guid)AppSession.CurrentAdminUser.UniqueID;
+                    DailySaleDetails.CreatedBy = AppSession.CurrentAdminUser.UniqueID;
                     DailySaleDetails.CashRegisterBalance = decimal.Parse(this.txtActualCashRegisterAmount.Text);
                     DailySaleDetails.MoneyIn = string.IsNullOrEmpty(this.txtMoneyIn.Text) ? 0.00M : decimal.Parse(this.txtMoneyIn.Text);
                     DailySaleDetails.MoneyOut = string.IsNullOrEmpty(this.txtMoneyOut.Text) ? 0.00M : decimal.Parse(this.txtMoneyOut.Text);

@@ -35,7 +35,6 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                     // x=26 to x=30.
                     int wide = 2 * narrow;
                     string d = barcode.EncodedData;
-                    string h = barcode.HumanText;
                     int dlen = d.Length;
                     int left = 26;
                     int top = 10;
@@ -73,8 +72,6 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                         canvas.Children.Add(rec);
                     }
 
-                    PrinterSettings ps = new PrinterSettings();
-                    string externalPrinterName = ps.PrinterName;
                     // The body always breaks, so it runs at most once. A label prints only when
                     // CheckPrinterAssigned returns true.
                     while (AppSession.CheckPrinterAssigned())

@@ -16,7 +16,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
     public static class DocumentHelper
     {
         public static FontFamily fArial=new FontFamily("Arial");
-        public static FontWeight fWeight = FontWeight.FromOpenTypeWeight(600);
+        public static FontWeight fWeight = FontWeights.SemiBold;
         public static Brush brdBrush = Brushes.Black;
         public static Thickness brdThickness = new Thickness(0.5, 0.5, 0.5, 0.5);
         
@@ -94,26 +94,23 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             TableRow infoRow = new TableRow();
             infoRow.FontFamily = DocumentHelper.fArial;
             infoRow.FontSize = 10;
-            infoRow.FontWeight = FontWeight.FromOpenTypeWeight(300);
-            var x = infoRow.Cells;
-            x.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.BillingAddress1,
+            infoRow.FontWeight = FontWeights.Light;
+            infoRow.Cells.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.BillingAddress1,
                   string.IsNullOrEmpty(order.BillingAddress2) ? string.Empty : "\n" + order.BillingAddress2, order.BillingCity,
                    order.BillingState, order.BillingCountry, order.BillingPostalCode, order.BillingMobile)))));
             infoRow.Cells[0].BorderBrush = brdBrush;
             infoRow.Cells[0].BorderThickness = new System.Windows.Thickness(0, 0, 0.5, 0);
             infoRow.Cells[0].Padding = new System.Windows.Thickness(5);
 
-            var y = infoRow.Cells;
-            y.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.ShippingAddress1,
+            infoRow.Cells.Add(new TableCell(new Paragraph(new Run(String.Format("\n{0} {1}\n{2}{3}\n{4}\n{5}\n{6} - {7}\nMobile: {8}", order.FirstName, order.LastName, order.ShippingAddress1,
                   string.IsNullOrEmpty(order.ShippingAddress2) ? string.Empty : "\n" + order.ShippingAddress2, order.ShippingCity,
                    order.ShippingState, order.ShippingCountry, order.ShippingPostalCode, order.ShippingMobile)))));
             infoRow.Cells[1].BorderBrush = brdBrush;
             infoRow.Cells[1].BorderThickness = new System.Windows.Thickness(0, 0, 0.5, 0);
             infoRow.Cells[1].Padding = new System.Windows.Thickness(5);
 
-            var z = infoRow.Cells;
             // Order Date and Sales Order Date both come from CreatedDate in dd/MM/yyyy form.
-            z.Add(new TableCell(new Paragraph(new Run(string.Format("INVOICE NO: {0}\n" + //InvoiceNo
+            infoRow.Cells.Add(new TableCell(new Paragraph(new Run(string.Format("INVOICE NO: {0}\n" + //InvoiceNo
 				"Order Date: {1}\n" +  //OrderDate
 				"Payment Method: {2}\n" + //PaymentMode
 				"Sales Order No: {3}\n" + //OrderNumber
@@ -147,7 +144,6 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             {
 				Table tablSku = new Table();	
 				tablSku.CellSpacing=0.0;
-                Table tablDisp = new Table();
                 // Only the final pass is followed by the totals.
                 IsLastPage = (i0 == x_pgbreaks) ? true : false; //IsLastPage checks if is last page to display total
 
@@ -167,8 +163,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                 if (i0 > 0)
                 {
                     fd.Blocks.Add(AddPageBreak(50));
-                    tablDisp = AddHeader();
-                    fd.Blocks.Add(tablDisp);
+                    fd.Blocks.Add(AddHeader());
 
                     // A pass past the first with no items left never takes the joined-totals path.
                     if (RowNum - (i0 * maxItemRows) <= 0)
@@ -431,8 +426,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             TableRow header_table = new TableRow();
             header_table.FontFamily = new FontFamily("Arial");
             header_table.FontSize = 10;
-            header_table.FontWeight = FontWeight.FromOpenTypeWeight(600);
-            Brush LineColor = Brushes.Black;
+            header_table.FontWeight = FontWeights.SemiBold;
             header_table.Cells.Add(new TableCell(new Paragraph(new Run("Sl.No"))));
             header_table.Cells.Add(new TableCell(new Paragraph(new Run("Item Descriptions"))));
             header_table.Cells.Add(new TableCell(new Paragraph(new Run("Qty"))));
@@ -441,7 +435,7 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
 
             for (int k = 0; k < 5; k++)
             {
-                header_table.Cells[k].BorderBrush = LineColor;
+                header_table.Cells[k].BorderBrush = brdBrush;
                 header_table.Cells[k].BorderThickness = new System.Windows.Thickness(0, .5, .5, 0);
                 header_table.Cells[k].TextAlignment = System.Windows.TextAlignment.Center;
                 header_table.Cells[k].Padding = new System.Windows.Thickness(2);

@@ -251,8 +251,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                     // With 10 percent on unit price 4.50 and quantity 3, this prints "10%
                     // Discount", -0.45 and -1.35. A fixed 0.50 prints "$0.50 Discount", -0.50 and
                     // -1.50. The "0" format rounds the percent label, so 12.5 shows as "13%".
-                    string discountTotal = orderdetail.DiscountType.ToLower().Equals("percentage") ? (((decimal)orderdetail.Quantity * orderdetail.UnitPrice) * (orderdetail.DiscountValue / 100)).ToString("0.00")
-                        : (((decimal)orderdetail.Quantity * orderdetail.DiscountValue)).ToString("0.00");
+                    string discountTotal = orderdetail.DiscountType.ToLower().Equals("percentage") ? ((orderdetail.Quantity * orderdetail.UnitPrice) * (orderdetail.DiscountValue / 100)).ToString("0.00")
+                        : ((orderdetail.Quantity * orderdetail.DiscountValue)).ToString("0.00");
                     g.DrawString(discountVal + " Discount", italicFont, brush, x, y);
                     x += 180;
                     rightrectAlign = new Rectangle(186, y - 4, 45, rowHeight);
@@ -489,9 +489,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
 
                 // A product missing from ProductsList gives Guid.Empty and so an empty size
                 // column. A duplicated ID makes Single throw.
-                Guid ID = !AppSession.ProductsList.Where(a => a.UniqueID == orderdetail.ProductID).Any() ? Guid.Empty : AppSession.ProductsList.Where(a => a.UniqueID == orderdetail.ProductID).Select(a => a.ProductMeasurementID).Single();
+                Guid MeasurementID = !AppSession.ProductsList.Where(a => a.UniqueID == orderdetail.ProductID).Any() ? Guid.Empty : AppSession.ProductsList.Where(a => a.UniqueID == orderdetail.ProductID).Select(a => a.ProductMeasurementID).Single();
 
-                var MeasurementID = ID;
                 if (!MeasurementID.Equals(Guid.Empty))
                     MeasurementName = AppSession.MeasurementList.Where(a => a.UniqueID == MeasurementID).Select(a => a.MeasurementName).Single();
                 // Sizes over 15 characters keep the first 15 plus "..". An empty size stays empty.
@@ -526,8 +525,6 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
             _order = Order;
             while (AppSession.CheckPrinterAssigned())
             {
-                int ReceiptCount = MINOLIA.PrideRa.Utilities.GlobalConfigurations.AppConfiguration.ReceiptCount();
-
                 using (PrintDocument pd = new PrintDocument())
                 {
                     System.Windows.Forms.PrintDialog dialog = new System.Windows.Forms.PrintDialog();
@@ -697,8 +694,8 @@ namespace MINOLIA.PrideRa.POSRetail.Helper
                         : "$" + orderdetail.DiscountValue.ToString("0.00");
                     string discountPrice = orderdetail.DiscountType.ToLower().Equals("percentage") ? (orderdetail.UnitPrice * (orderdetail.DiscountValue / 100)).ToString("0.00")
                         : orderdetail.DiscountValue.ToString("0.00");
-                    string discountTotal = orderdetail.DiscountType.ToLower().Equals("percentage") ? (((decimal)orderdetail.Quantity * orderdetail.UnitPrice) * (orderdetail.DiscountValue / 100)).ToString("0.00")
-                        : (((decimal)orderdetail.Quantity * orderdetail.DiscountValue)).ToString("0.00");
+                    string discountTotal = orderdetail.DiscountType.ToLower().Equals("percentage") ? ((orderdetail.Quantity * orderdetail.UnitPrice) * (orderdetail.DiscountValue / 100)).ToString("0.00")
+                        : ((orderdetail.Quantity * orderdetail.DiscountValue)).ToString("0.00");
                     g.DrawString(discountVal + " Discount", italicFont, brush, x, y);
                     x += 180;
                     rightrectAlign = new Rectangle(186, y - 4, 45, rowHeight);

@@ -286,7 +286,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         private void SendAcknowledgement()
         {
             // Hex text. HexToByte turns it into a single byte before writing.
-            WriteData("06");
+            WriteData(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.ACK));
         }
         #endregion
         #region Method - SendNegativeAcknowledgement
@@ -295,7 +295,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
         /// </summary>
         private void SendNegativeAcknowledgement()
         {
-            WriteData("15");
+            WriteData(StringValueAttribute.GetStringValue(NETSHelper.ControlCharacter.NAK));
         }
         #endregion
         #region Method - DisplayData
@@ -611,7 +611,7 @@ namespace MINOLIA.PrideRa.POSRetail.NETS
             };
             // Kept so AssimilateMessage can store the request text next to the terminal reply.
             RequestMessage = _TxRequest.ToString();
-            string response = WriteData(RequestMessage);
+            WriteData(RequestMessage);
         }
         #endregion
         #region Method - ClosePort

@@ -83,7 +83,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                     NetAmount = Amount,
                     ECRReferenceNo = txtRefNumber.Text.Trim(),
                     ResponseType = TransactionType.SaleResponse,
-                    ResponseCode = "00"
+                    ResponseCode = StringValueAttribute.GetStringValue(TransactionType.Approved)
                 };
                 AppSession.CurrentOCBCTransaction = response;
                 this.Tag = true;
@@ -303,7 +303,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
                 }
                 else
                 {
-                    OCBCReponseCode responseCode = (OCBCReponseCode)Enum.Parse(typeof(OCBCReponseCode), "RC07");
+                    OCBCReponseCode responseCode = OCBCReponseCode.RC07;
                     try
                     {
                         responseCode = (OCBCReponseCode)Enum.Parse(typeof(OCBCReponseCode), "RC" + response.ResponseCode);
@@ -326,7 +326,7 @@ namespace MINOLIA.PrideRa.POSRetail.OCBC
             for (int i = 0; i < msg.Length; i += 2)
                 //convert each set of 2 characters to a byte
                 //and add to the array
-                comBuffer[i / 2] = (byte)Convert.ToByte(msg.Substring(i, 2), 16);
+                comBuffer[i / 2] = Convert.ToByte(msg.Substring(i, 2), 16);
 
             return comBuffer;
         }

@@ -28,7 +28,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
 
         private void LoadReport(System.DateTime startDate, System.DateTime endDate)
         {
-            ProgressDialogResult res = ProgressDialog.Execute(
+            ProgressDialog.Execute(
                 Application.Current.MainWindow, string.Empty, (bw, we) =>
                 {
                     System.Data.DataTable BestSellers = ReportsBL.GetTop20Products(startDate, endDate);

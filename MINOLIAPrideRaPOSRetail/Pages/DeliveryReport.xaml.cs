@@ -16,7 +16,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
 
         private void LoadReport()
         {
-            var result = ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
+            ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
             {
                 var ProductList = BAL.ProductsBL.GetList(Guid.Empty, string.Empty);
                 ProductList = ProductList.Where(pb => pb.IsActive).OrderBy(pb => pb.ActualStock).ToList();

@@ -27,7 +27,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
 
         private void LoadReport(string Keyword = "")
         {
-            var result = ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
+            ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
             {
                 var pcList = BAL.ProductsBL.GetList(Guid.Empty, Keyword);
                 pcList = pcList

@@ -431,17 +431,15 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                             product.UnitPrice = selectedItem.OrderPrice;
                         }
 
-                        var currOrder = selectedItem;
-                        
-                        if (currOrder.DisplayQuantity == 0)
+                        if (selectedItem.DisplayQuantity == 0)
                             Constants.AppSession.AddProductToCart(Constants.AppSession.CurrentOrders, product, selectedItem.OrderPrice, selectedItem.DiscountType, selectedItem.DiscountValue, int.Parse(qty), 0, string.Empty, false, product.IsMiscellaneous);
                         else
                         {
                             // The ratio is base units per display unit, using integer division.
                             // For example Quantity 12 with DisplayQuantity 6 gives 2, so entering
                             // 3 passes 6 base units.
-                            int currDQty = currOrder.Quantity / currOrder.DisplayQuantity;
-                            Constants.AppSession.AddProductToCart(Constants.AppSession.CurrentOrders, product, selectedItem.OrderPrice, selectedItem.DiscountType, selectedItem.DiscountValue, int.Parse(qty) * currDQty, 0, string.Empty, false, product.IsMiscellaneous, currOrder.DisplayQuantity, currOrder.DisplayName);
+                            int currDQty = selectedItem.Quantity / selectedItem.DisplayQuantity;
+                            Constants.AppSession.AddProductToCart(Constants.AppSession.CurrentOrders, product, selectedItem.OrderPrice, selectedItem.DiscountType, selectedItem.DiscountValue, int.Parse(qty) * currDQty, 0, string.Empty, false, product.IsMiscellaneous, selectedItem.DisplayQuantity, selectedItem.DisplayName);
 
                         }
 
@@ -791,10 +789,9 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
         {
             if (!Constants.AppSession.CurrentOrders.OrdersDetailsList.Any())
             {
-                decimal tempDiscount;
-                // The chained assignment zeroes TotalDiscount, the local and DiscountValue
-                // together, and the empty type then skips the branch below on later passes.
-                Constants.AppSession.CurrentOrders.TotalDiscount = tempDiscount = Constants.AppSession.CurrentOrders.DiscountValue = 0.00M;
+                // The chained assignment zeroes TotalDiscount and DiscountValue together, and the empty
+                // type then skips the branch below on later passes.
+                Constants.AppSession.CurrentOrders.TotalDiscount = Constants.AppSession.CurrentOrders.DiscountValue = 0.00M;
                 Constants.AppSession.CurrentOrders.DiscountType = string.Empty;
             }
             else
@@ -825,8 +822,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                     else
                     {
                         App.ShowErrorMessageBox("Total Discount amount exceeds the Bill Amount", "PrideRa");
-                        decimal tempDiscount;
-                        Constants.AppSession.CurrentOrders.TotalDiscount = tempDiscount = Constants.AppSession.CurrentOrders.DiscountValue = 0.00M;
+                        Constants.AppSession.CurrentOrders.TotalDiscount = Constants.AppSession.CurrentOrders.DiscountValue = 0.00M;
                         Constants.AppSession.CurrentOrders.DiscountType = string.Empty;
                     }
                 }

@@ -131,8 +131,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             }
             else
             {
-                string windowMessageString = "You don't have permission to void a transaction. Please contact the administrator";
-                MessageBox.Show(windowMessageString);
+                MessageBox.Show("You don't have permission to void a transaction. Please contact the administrator");
             }
         }
         #endregion

@@ -18,7 +18,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
 
         private void LoadReport(DateTime startDate, DateTime endDate)
         {
-            var result = ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
+            ProgressDialog.Execute(Application.Current.MainWindow, string.Empty, (bw, we) =>
             {
                 var dt = ReportsBL.GetRegisteredCustomers(startDate, endDate);
                 gvCustomers.Dispatcher.BeginInvoke(

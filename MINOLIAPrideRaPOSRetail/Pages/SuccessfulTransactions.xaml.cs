@@ -75,8 +75,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
                 }
                 else
                 {
-                    string windowMessageString = "Please Generate the Invoice in CMS and then try again.";
-                    MessageBox.Show(windowMessageString, "PrideRa", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+                    MessageBox.Show("Please Generate the Invoice in CMS and then try again.", "PrideRa", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
                 }
             }
         }
@@ -92,8 +91,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             }
             else
             {
-                string windowMessageString = "Please Generate the Invoice in website and then try again.";
-                MessageBox.Show(windowMessageString, "PrideRa", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+                MessageBox.Show("Please Generate the Invoice in website and then try again.", "PrideRa", MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
             }
         }
         private DataGridRow GetParent(DependencyObject dep)
@@ -130,8 +128,7 @@ namespace MINOLIA.PrideRa.POSRetail.Pages
             }
             else
             {
-                string windowMessageString = "You don't have permission to void a transaction. Please contact the administrator";
-                MessageBox.Show(windowMessageString);
+                MessageBox.Show("You don't have permission to void a transaction. Please contact the administrator");
             }
         }
         #endregion
