@@ -7,4 +7,4 @@ if ! command -v mysqld > /dev/null || ! command -v fastcgi-mono-server4 > /dev/n
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mariadb-server mono-devel mono-fastcgi-server4 nginx-light
 fi
-npm install --prefix 005_MINOLIAPrideRaWebUI/src --no-audit --no-fund
+npm install --prefix MINOLIAPrideRaWebUI --no-audit --no-fund

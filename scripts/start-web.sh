@@ -3,7 +3,7 @@
 # "bash scripts/start-web.sh stop" stops the web server again; --recreate recreates the databases.
 set -e
 cd "$(dirname "$0")/.."
-ROOT=$PWD/005_MINOLIAPrideRaWebUI/src
+ROOT=$PWD/MINOLIAPrideRaWebUI
 RUN=/tmp/prideRa-web
 stop() {
     [ -f $RUN/nginx.pid ] && kill "$(cat $RUN/nginx.pid)" 2> /dev/null || true
