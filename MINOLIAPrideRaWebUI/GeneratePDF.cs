@@ -786,7 +786,7 @@ namespace MINOLIA.PrideRa.WebUI
                 PdfPTable tblRecDtl = new PdfPTable(2);
                 string strHTML = string.Empty;
                 float[] widths = new float[] { 250, 250 };
-                Image logo;
+                Image productImage;
                 doc.Add(AddHeader());
 
                 tblRecDtl = new PdfPTable(1);
@@ -923,11 +923,11 @@ namespace MINOLIA.PrideRa.WebUI
 
                         // A blank or whitespace-only Image1 falls back to No-Image1.png. The file
                         // must exist under ~/Images/ProductsImages/, or GetInstance throws.
-                        logo = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/Images/ProductsImages/" + (product.Image1.Trim().Length > 0 ? product.Image1.Trim() : "No-Image1.png")));
+                        productImage = iTextSharp.text.Image.GetInstance(HttpContext.Current.Server.MapPath("~/Images/ProductsImages/" + (product.Image1.Trim().Length > 0 ? product.Image1.Trim() : "No-Image1.png")));
 
-                        logo.Alignment = Element.ALIGN_CENTER;
-                        logo.ScaleToFit(80f, 80f);
-                        objPdfCell = new PdfPCell(logo);
+                        productImage.Alignment = Element.ALIGN_CENTER;
+                        productImage.ScaleToFit(80f, 80f);
+                        objPdfCell = new PdfPCell(productImage);
                         objPdfCell.Padding = 5;
                         objPdfCell.Border = 0;
                         objPdfCell.HorizontalAlignment = 0;

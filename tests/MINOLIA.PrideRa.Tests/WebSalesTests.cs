@@ -125,7 +125,7 @@ namespace MINOLIA.PrideRa.Tests
             Assert.Contains("QuotationDetails.aspx?UniqueID=" + quotation.UniqueID, site.Html);
             site.Get("Admin/Sales/Quotations/QuotationDetails.aspx?UniqueID=" + quotation.UniqueID);
             WebAdminTests.PostRowCommand(site, "Chair", "Edit");
-            Assert.Contains("$('#divPaymentStatus').modal();", site.Html);
+            Assert.Contains("$('#divReviseItem').modal();", site.Html);
             site.Post(new Dictionary<string, string> { { "txtQuotationPrice", "abc" }, { "btnSave", "Save" } });
             Assert.Contains("Please enter valid Product Price", site.Html);
             site.Post(new Dictionary<string, string> { { "txtQuotationPrice", "8.50" }, { "txtRemarks", "Discounted" }, { "btnSave", "Save" } });

@@ -64,7 +64,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Settings
         protected void gvTables_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
             Guid _id = Guid.Parse(gvTables.DataKeys[e.RowIndex].Value.ToString());
-            btnDeleteTable.Attributes["data-TaxID"] = _id.ToString();
+            btnDeleteTable.Attributes["data-TableID"] = _id.ToString();
             LoadTableDetails();
             ScriptManager.RegisterStartupScript(this, this.GetType(), "PrideRa", "ConfirmDelete();", true);
         }
@@ -99,7 +99,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Settings
 
         protected void btnDeleteTable_Click(object sender, EventArgs e)
         {
-            Guid _id = Guid.Parse(btnDeleteTable.Attributes["data-TaxID"].ToString());
+            Guid _id = Guid.Parse(btnDeleteTable.Attributes["data-TableID"].ToString());
 
             if (LayoutBL.Delete(_id))
             {

@@ -167,10 +167,10 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                 excelReader.IsFirstRowAsColumnNames = true;
 
                 // Only active products, brands and sizes are candidates for matching.
-                List<MINOLIA.PrideRa.Entities.Products> obj = ProductsBL.GetList(Guid.Empty, string.Empty);
-                if (obj != null && obj.Count > 0)
+                List<MINOLIA.PrideRa.Entities.Products> prodList = ProductsBL.GetList(Guid.Empty, string.Empty);
+                if (prodList != null && prodList.Count > 0)
                 {
-                    obj = obj.Where(a => a.IsActive).ToList();
+                    prodList = prodList.Where(a => a.IsActive).ToList();
                 }
                 List<ProductBrand> pbList = ProductBrandBL.GetList(Guid.Empty, string.Empty);
                 if (pbList != null && pbList.Count > 0)
@@ -183,7 +183,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                     pmList = pmList.Where(a => a.IsActive).ToList();
                 }
 
-                List<MINOLIA.PrideRa.Entities.Products> updatedList = obj;
+                List<MINOLIA.PrideRa.Entities.Products> updatedList = prodList;
                 List<MINOLIA.PrideRa.Entities.Products> excelList = new List<MINOLIA.PrideRa.Entities.Products>();
                 string Size = string.Empty, Brand = string.Empty;
 
@@ -203,7 +203,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                         //4th Column : UnitPrice
                         //5th Column : HappyHourPrice
                         //6th Column : ActualStock
-                        //7th Column : ResrveStock
+                        //7th Column : ReserveStock
                         //8th Column : LowStockIndicator
 
                         curProduct.ProductName = excelReader.GetString(0);
@@ -226,7 +226,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                     MINOLIA.PrideRa.Entities.Products updateProduct;
                     try
                     {
-                        updatedList = obj.Where(a => a.ProductName == curProduct.ProductName).ToList();
+                        updatedList = prodList.Where(a => a.ProductName == curProduct.ProductName).ToList();
                         // Single() throws when there is no match or more than one. Such a row is
                         // skipped, so a row is kept only if exactly one active brand has the name
                         // and exactly one active size has the name.
@@ -285,18 +285,18 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                     MINOLIA.PrideRa.Entities.Products updatedProduct = ProductsBL.GetItem(productIDGUID, string.Empty);
 
                     decimal UnitPrice = 0.00M, HappyHourPrice = 0.00M;
-                    int ActualStock = 0, ReserveStock = 0, LowStockIndicatior = 0;
+                    int ActualStock = 0, ReserveStock = 0, LowStockIndicator = 0;
                     UnitPrice = Convert.ToDecimal((gvr.FindControl("txtUnitPrice") as TextBox).Text);
                     HappyHourPrice = Convert.ToDecimal((gvr.FindControl("txtHappyHourPrice") as TextBox).Text);
                     ActualStock = Convert.ToInt32((gvr.FindControl("txtActualStock") as TextBox).Text);
                     ReserveStock = Convert.ToInt32((gvr.FindControl("txtReserveStock") as TextBox).Text);
-                    LowStockIndicatior = Convert.ToInt32((gvr.FindControl("txtLowStockIndication") as TextBox).Text);
+                    LowStockIndicator = Convert.ToInt32((gvr.FindControl("txtLowStockIndication") as TextBox).Text);
 
                     updatedProduct.UnitPrice = UnitPrice;
                     updatedProduct.HappyHourPrice = HappyHourPrice;
                     updatedProduct.ActualStock = ActualStock;
                     updatedProduct.ReserveStock = ReserveStock;
-                    updatedProduct.LowStockIndication = LowStockIndicatior;
+                    updatedProduct.LowStockIndication = LowStockIndicator;
                     excelList.Add(updatedProduct);
                 }
                 catch

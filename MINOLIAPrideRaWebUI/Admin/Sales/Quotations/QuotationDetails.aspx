@@ -2,8 +2,8 @@
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <h2>Quotation</h2>
     <asp:HiddenField ID="hdQuotationDetailsID" runat="server" />
-    <asp:HiddenField ID="hdOrdersID" runat="server" />
-    <asp:GridView ID="grdOrderDetails" runat="server" AutoGenerateColumns="false" CssClass="table table-striped">
+    <asp:HiddenField ID="hdQuotationID" runat="server" />
+    <asp:GridView ID="grdQuotationDetails" runat="server" AutoGenerateColumns="false" CssClass="table table-striped">
         <Columns>
             <asp:BoundField DataField="ProductName" HeaderText="Product" />
             <asp:BoundField DataField="Quantity" HeaderText="Quantity" />
@@ -18,8 +18,8 @@
     </asp:GridView>
     <asp:Button ID="btnDownLoadQuotation" runat="server" Text="Download quotation" CssClass="btn btn-primary" OnClick="btnDownLoadQuotation_Click" />
     <asp:HyperLink ID="lnkViewQuotation" runat="server" Text="View quotation" CssClass="btn btn-default" Target="_blank" />
-    <asp:HyperLink ID="HyperLink1" runat="server" Text="Back to sales" NavigateUrl="~/Admin/Sales/Sales.aspx" CssClass="btn btn-default" />
-    <div id="divPaymentStatus" class="modal fade" tabindex="-1">
+    <asp:HyperLink ID="lnkBackToSales" runat="server" Text="Back to sales" NavigateUrl="~/Admin/Sales/Sales.aspx" CssClass="btn btn-default" />
+    <div id="divReviseItem" class="modal fade" tabindex="-1">
         <div class="modal-dialog">
             <div class="modal-content">
                 <div class="modal-header"><h4 class="modal-title">Revise the item</h4></div>

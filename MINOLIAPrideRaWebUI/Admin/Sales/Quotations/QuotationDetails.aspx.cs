@@ -22,7 +22,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             {
                 if (Request.QueryString["UniqueID"] != null)
                 {
-                    hdOrdersID.Value = Request.QueryString["UniqueID"].ToString();
+                    hdQuotationID.Value = Request.QueryString["UniqueID"].ToString();
                     BindQuotationsDetails();
                 }
                 else
@@ -32,11 +32,11 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
 
         private void BindQuotationsDetails()
         {
-            this.currentQuotation = QuotationsBL.GetItem(Guid.Parse(hdOrdersID.Value.Trim()), string.Empty, DateTime.MinValue, DateTime.MinValue);
+            this.currentQuotation = QuotationsBL.GetItem(Guid.Parse(hdQuotationID.Value.Trim()), string.Empty, DateTime.MinValue, DateTime.MinValue);
             if (this.currentQuotation != null)
             {
-                grdOrderDetails.DataSource = this.currentQuotation.QuotationsDetailsList;
-                grdOrderDetails.DataBind();
+                grdQuotationDetails.DataSource = this.currentQuotation.QuotationsDetailsList;
+                grdQuotationDetails.DataBind();
                 btnDownLoadQuotation.Visible = lnkViewQuotation.Visible = !string.IsNullOrEmpty(this.currentQuotation.QuotationsNumber);
                 lnkViewQuotation.NavigateUrl = "~/Admin/Sales/Quotations/ViewPDFQuotation.aspx?UniqueID=" + this.currentQuotation.UniqueID.ToString();
                 int modifiedItems = (from qd in this.currentQuotation.QuotationsDetailsList where qd.UnitPrice != qd.OrderPrice select qd).Count();
@@ -46,13 +46,13 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
 
         protected void btnDownLoadQuotation_Click(object sender, EventArgs e)
         {
-            Guid quotationID = new Guid(hdOrdersID.Value);
+            Guid quotationID = new Guid(hdQuotationID.Value);
             this.currentQuotation = QuotationsBL.GetItem(quotationID, string.Empty, DateTime.MinValue, DateTime.MinValue);
             if (this.currentQuotation != null)
             {
                 int modifiedItems = (from qd in this.currentQuotation.QuotationsDetailsList where qd.UnitPrice != qd.OrderPrice select qd).Count();
                 if (modifiedItems > 0)
-                    GeneratePDF.GenerateQuotationsPDF(Guid.Parse(hdOrdersID.Value.Trim()), true, Response);
+                    GeneratePDF.GenerateQuotationsPDF(Guid.Parse(hdQuotationID.Value.Trim()), true, Response);
                 else
                     WebUtilities.ShowMessage(this, "Item price has not been revised. Please make changes in item price and try again.", "PrideRa");
             }
@@ -65,8 +65,8 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             if (lnkbtn != null)
             {
                 hdQuotationDetailsID.Value = lnkbtn.CommandArgument.ToString();
-                Guid OrderDetailsID = new Guid(hdQuotationDetailsID.Value);
-                this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(OrderDetailsID, Guid.Empty, string.Empty);
+                Guid quotationDetailsID = new Guid(hdQuotationDetailsID.Value);
+                this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(quotationDetailsID, Guid.Empty, string.Empty);
                 if (this.currentQuotationsDetails != null)
                 {
                     this.currentQuotation = QuotationsBL.GetItem(currentQuotationsDetails.QuotationsID, string.Empty, DateTime.MinValue, DateTime.MinValue);
@@ -74,7 +74,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
                     txtRemarks.Text = currentQuotationsDetails.Remarks.Trim();
                     if (this.currentQuotation.QuotationsStatus.Trim().ToLower().Equals("processed"))
                         txtQuotationPrice.Enabled = false;
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "testscript", "$('#divPaymentStatus').modal();", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "ReviseItem", "$('#divReviseItem').modal();", true);
                 }
             }
         }
@@ -86,8 +86,8 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
 
             if (ValidationUtility.ValidateDecimal(txtQuotationPrice.Text.Trim()))
             {
-                Guid OrderDetailsID = new Guid(hdQuotationDetailsID.Value);
-                this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(OrderDetailsID, Guid.Empty, string.Empty);
+                Guid quotationDetailsID = new Guid(hdQuotationDetailsID.Value);
+                this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(quotationDetailsID, Guid.Empty, string.Empty);
                 if (this.currentQuotationsDetails != null)
                 {
                     string _auditMsg = string.Empty;
@@ -123,7 +123,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             else
             {
                 lblEditError.Text = "Please enter valid Product Price";
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "testscript", "$('#divPaymentStatus').modal();", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "ReviseItem", "$('#divReviseItem').modal();", true);
             }
         }
 

@@ -3,11 +3,11 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
     public partial class QuotationDetails
     {
         protected global::System.Web.UI.WebControls.HiddenField hdQuotationDetailsID;
-        protected global::System.Web.UI.WebControls.HiddenField hdOrdersID;
-        protected global::System.Web.UI.WebControls.GridView grdOrderDetails;
+        protected global::System.Web.UI.WebControls.HiddenField hdQuotationID;
+        protected global::System.Web.UI.WebControls.GridView grdQuotationDetails;
         protected global::System.Web.UI.WebControls.Button btnDownLoadQuotation;
         protected global::System.Web.UI.WebControls.HyperLink lnkViewQuotation;
-        protected global::System.Web.UI.WebControls.HyperLink HyperLink1;
+        protected global::System.Web.UI.WebControls.HyperLink lnkBackToSales;
         protected global::System.Web.UI.WebControls.Label lblEditError;
         protected global::System.Web.UI.WebControls.Label lblProductUnitPrice;
         protected global::System.Web.UI.WebControls.TextBox txtQuotationPrice;
