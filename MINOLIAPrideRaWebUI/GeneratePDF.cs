@@ -41,7 +41,7 @@ namespace MINOLIA.PrideRa.WebUI
                 //The instance creation is very essential as in the absence of 
                 //this the memory stream will remain hold but will not be written with our pdf data.
                 //PdfWriter takes the document object and memorystream instance as paramter. 
-                PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+                PdfWriter.GetInstance(doc, ms);
 
                 //The following statement is required to pen the PDF document.
                 //Before this statemenet is called , the document is initializaed but not ready till then 
@@ -51,9 +51,8 @@ namespace MINOLIA.PrideRa.WebUI
                 doc.NewPage();
 
                 PdfPCell objPdfPCell = null;
-                PdfPTable tblRecDtl = new PdfPTable(2);
-                string strHTML = string.Empty;
-                float[] widths = new float[] { 250, 250 };
+                PdfPTable tblRecDtl;
+                float[] widths;
 
                 // The header comes from a fresh table on each call, so it can be added again on
                 // each new page.
@@ -66,7 +65,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_CENTER;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 1;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -74,7 +73,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_JUSTIFIED;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 1;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -94,7 +93,7 @@ namespace MINOLIA.PrideRa.WebUI
                 // The leading is a fixed 1 point plus 1.5 times the font size, so 10 pt text gets
                 // 16 pt line spacing.
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -104,7 +103,7 @@ namespace MINOLIA.PrideRa.WebUI
                 phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -114,7 +113,7 @@ namespace MINOLIA.PrideRa.WebUI
                 phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -178,7 +177,7 @@ namespace MINOLIA.PrideRa.WebUI
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -193,7 +192,6 @@ namespace MINOLIA.PrideRa.WebUI
                         // counting across pages. For example, the first row on the second page is
                         // number 16.
                         int rowIndex = rowPages * pageSizeRowCnt + rowPageSize;
-                        int productCnt = rowIndex + 1;
 
                         // This stops the final, partial batch once the list runs out.
                         if (!(rowIndex < orders.OrdersDetailsList.Count))
@@ -206,38 +204,38 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 250, 50, 75, 75 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
+                        title = new Paragraph((rowIndex + 1).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 0;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_RIGHT;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 2;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -256,7 +254,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -264,7 +262,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -275,7 +273,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -294,7 +292,7 @@ namespace MINOLIA.PrideRa.WebUI
                     title.Alignment = Element.ALIGN_CENTER;
                     objPdfPCell = new PdfPCell(title);
                     objPdfPCell.Border = 0;
-                    objPdfPCell.HorizontalAlignment = 1;
+                    objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                     objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                     tblSpacer.AddCell(objPdfPCell);
 
@@ -311,7 +309,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -319,7 +317,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -378,7 +376,7 @@ namespace MINOLIA.PrideRa.WebUI
             logo.ScaleToFit(80f, 80f);
             objPdfPCell = new PdfPCell(logo);
             objPdfPCell.Border = 0;
-            objPdfPCell.HorizontalAlignment = 0;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             tblRecDtl.AddCell(objPdfPCell);
 
@@ -388,7 +386,7 @@ namespace MINOLIA.PrideRa.WebUI
             objPdfPCell = new PdfPCell(p);
             objPdfPCell.SetLeading(1f, 1.5f);
             objPdfPCell.Border = 0;
-            objPdfPCell.HorizontalAlignment = 2;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             tblRecDtl.AddCell(objPdfPCell);
 
@@ -400,7 +398,7 @@ namespace MINOLIA.PrideRa.WebUI
             objPdfPCell = new PdfPCell(p);
             objPdfPCell.SetLeading(1f, 1.5f);
             objPdfPCell.Border = 0;
-            objPdfPCell.HorizontalAlignment = 2;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
             tblRecDtl.AddCell(objPdfPCell);
 
@@ -423,35 +421,35 @@ namespace MINOLIA.PrideRa.WebUI
             Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Unit Price", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Amount", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
@@ -474,21 +472,21 @@ namespace MINOLIA.PrideRa.WebUI
             Paragraph title = new Paragraph("Sl.No", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Item Descriptions", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
             title = new Paragraph("Qty", new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black));
             title.Alignment = Element.ALIGN_CENTER;
             objPdfPCell = new PdfPCell(title);
-            objPdfPCell.HorizontalAlignment = 1;
+            objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
             objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
             tblRecDtl.AddCell(objPdfPCell);
 
@@ -506,8 +504,8 @@ namespace MINOLIA.PrideRa.WebUI
             // on the loaded order object.
             orders.OrdersDetailsList = (orders.OrdersDetailsList.Where(od => od.DONumber == doNumber)).ToList();
             // The DO number and DO date in the info block are read from this first matching
-            // detail. At least one detail must therefore match doNumber, or line 505 fails.
-            OrdersDetails orderdetails = orders.OrdersDetailsList.Select(od => od).FirstOrDefault();
+            // detail. At least one detail must therefore match doNumber, or reading DONumber fails.
+            OrdersDetails orderdetails = orders.OrdersDetailsList.FirstOrDefault();
 
             MemoryStream ms;
             using (ms = new MemoryStream()) //Creating an instance of memory stream for holding our memory data.
@@ -520,7 +518,7 @@ namespace MINOLIA.PrideRa.WebUI
                 //The instance creation is very essential as in the absence of 
                 //this the memory stream will remain hold but will not be written with our pdf data.
                 //PdfWriter takes the document object and memorystream instance as paramter. 
-                PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+                PdfWriter.GetInstance(doc, ms);
 
                 //The following statement is required to pen the PDF document.
                 //Before this statemenet is called , the document is initializaed but not ready till then 
@@ -530,9 +528,8 @@ namespace MINOLIA.PrideRa.WebUI
                 doc.NewPage();
 
                 PdfPCell objPdfPCell = null;
-                PdfPTable tblRecDtl = new PdfPTable(2);
-                string strHTML = string.Empty;
-                float[] widths = new float[] { 250, 250 };
+                PdfPTable tblRecDtl;
+                float[] widths;
 
                 doc.Add(AddHeader());
 
@@ -543,7 +540,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_CENTER;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 1;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -551,7 +548,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_JUSTIFIED;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 1;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -566,7 +563,7 @@ namespace MINOLIA.PrideRa.WebUI
                 phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -576,7 +573,7 @@ namespace MINOLIA.PrideRa.WebUI
                 phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -585,7 +582,7 @@ namespace MINOLIA.PrideRa.WebUI
                 phrase.Add(new iTextSharp.text.Chunk(data, iTextSharp.text.FontFactory.GetFont("Helvetica", 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black)));
                 objPdfPCell = new PdfPCell(phrase);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -635,7 +632,7 @@ namespace MINOLIA.PrideRa.WebUI
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -649,7 +646,6 @@ namespace MINOLIA.PrideRa.WebUI
                         // The serial number counts from 1 over the filtered list, not over the
                         // order's full item list.
                         int rowIndex = rowPages * pageSizeRowCnt + rowPageSize;
-                        int productCnt = rowIndex + 1;
 
                         if (!(rowIndex < orders.OrdersDetailsList.Count))
                             break;
@@ -659,24 +655,24 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 400, 50 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
+                        title = new Paragraph((rowIndex + 1).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].ProductName, new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 0;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(orders.OrdersDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -692,7 +688,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -700,7 +696,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -716,7 +712,7 @@ namespace MINOLIA.PrideRa.WebUI
                     title.Alignment = Element.ALIGN_CENTER;
                     objPdfPCell = new PdfPCell(title);
                     objPdfPCell.Border = 0;
-                    objPdfPCell.HorizontalAlignment = 1;
+                    objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                     objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                     tblRecDtl.AddCell(objPdfPCell);
 
@@ -759,7 +755,7 @@ namespace MINOLIA.PrideRa.WebUI
             // The quotation must exist, because its fields are read without a null check.
             Quotations quotation = QuotationsBL.GetItem(quotationsID, string.Empty, DateTime.MinValue, DateTime.MinValue);
             // The preparer is looked up by AdminUserAccountID. If no user is found, the name is
-            // left blank (line 900).
+            // left blank.
             UserAccount user = UserAccountBL.GetItem(quotation.AdminUserAccountID, string.Empty, string.Empty, string.Empty, DateTime.MinValue, DateTime.MinValue);
 
             MemoryStream ms;
@@ -773,7 +769,7 @@ namespace MINOLIA.PrideRa.WebUI
                 //The instance creation is very essential as in the absence of 
                 //this the memory stream will remain hold but will not be written with our pdf data.
                 //PdfWriter takes the document object and memorystream instance as paramter. 
-                PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+                PdfWriter.GetInstance(doc, ms);
 
                 //The following statement is required to pen the PDF document.
                 //Before this statemenet is called , the document is initializaed but not ready till then 
@@ -783,9 +779,8 @@ namespace MINOLIA.PrideRa.WebUI
                 doc.NewPage();
 
                 PdfPCell objPdfPCell = null;
-                PdfPTable tblRecDtl = new PdfPTable(2);
-                string strHTML = string.Empty;
-                float[] widths = new float[] { 250, 250 };
+                PdfPTable tblRecDtl;
+                float[] widths;
                 Image productImage;
                 doc.Add(AddHeader());
 
@@ -796,7 +791,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -807,7 +802,7 @@ namespace MINOLIA.PrideRa.WebUI
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -859,7 +854,7 @@ namespace MINOLIA.PrideRa.WebUI
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
                         objPdfPCell.Border = 0;
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -871,7 +866,6 @@ namespace MINOLIA.PrideRa.WebUI
                     for (int rowPageSize = 0; rowPageSize < pageSizeRowCnt; rowPageSize++)
                     {
                         int rowIndex = rowPages * pageSizeRowCnt + rowPageSize;
-                        int productCnt = rowIndex + 1;
 
                         if (!(rowIndex < quotation.QuotationsDetailsList.Count))
                             break;
@@ -885,10 +879,10 @@ namespace MINOLIA.PrideRa.WebUI
                         widths = new float[] { 50, 250, 50, 75, 75 };
                         tblRecDtl.SetWidths(widths);
 
-                        title = new Paragraph((productCnt++).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
+                        title = new Paragraph((rowIndex + 1).ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -907,7 +901,7 @@ namespace MINOLIA.PrideRa.WebUI
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfCell = new PdfPCell(title);
                         objPdfCell.Border = 0;
-                        objPdfCell.HorizontalAlignment = 0;
+                        objPdfCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecordDtl.AddCell(objPdfCell);
 
@@ -917,7 +911,7 @@ namespace MINOLIA.PrideRa.WebUI
                         title.Alignment = Element.ALIGN_LEFT;
                         objPdfCell = new PdfPCell(title);
                         objPdfCell.Border = 0;
-                        objPdfCell.HorizontalAlignment = 0;
+                        objPdfCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecordDtl.AddCell(objPdfCell);
 
@@ -930,32 +924,32 @@ namespace MINOLIA.PrideRa.WebUI
                         objPdfCell = new PdfPCell(productImage);
                         objPdfCell.Padding = 5;
                         objPdfCell.Border = 0;
-                        objPdfCell.HorizontalAlignment = 0;
+                        objPdfCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecordDtl.AddCell(objPdfCell);
                         objPdfPCell = new PdfPCell(tblRecordDtl);
-                        objPdfPCell.HorizontalAlignment = 0;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
                        
                         title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Quantity.ToString(), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].OrderPrice.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_CENTER;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 1;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_CENTER;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
                         title = new Paragraph(quotation.QuotationsDetailsList[rowIndex].Amount.ToString("0.00"), new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 10, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black));
                         title.Alignment = Element.ALIGN_RIGHT;
                         objPdfPCell = new PdfPCell(title);
-                        objPdfPCell.HorizontalAlignment = 2;
+                        objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                         objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                         tblRecDtl.AddCell(objPdfPCell);
 
@@ -974,7 +968,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -982,7 +976,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -991,7 +985,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_RIGHT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.SetLeading(1f, 1.5f);
-                objPdfPCell.HorizontalAlignment = 2;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -1004,7 +998,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 
@@ -1017,7 +1011,7 @@ namespace MINOLIA.PrideRa.WebUI
                 title.Alignment = Element.ALIGN_LEFT;
                 objPdfPCell = new PdfPCell(title);
                 objPdfPCell.Border = 0;
-                objPdfPCell.HorizontalAlignment = 0;
+                objPdfPCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
                 objPdfPCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
                 tblRecDtl.AddCell(objPdfPCell);
 

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Mail;
 using System.Web.SessionState;
-using System.Configuration;
 using MINOLIA.PrideRa.Utilities;
 
 namespace MINOLIA.PrideRa.WebUI
@@ -52,8 +51,7 @@ public static class WebSession
                 HappyHourPromo = HappyHourPromo.Where(promo => promo.IsEnabled == true).ToList();
             }
             HappyHourPromo = HappyHourPromo == null ? new List<HappyHours>() : HappyHourPromo;
-            bool Bool = HappyHourPromo.Where(promo => promo.StartTime.Hour <= DateTime.Now.Hour && DateTime.Now.Hour < promo.EndTime.Hour).Any();
-            return Bool;
+            return HappyHourPromo.Where(promo => promo.StartTime.Hour <= DateTime.Now.Hour && DateTime.Now.Hour < promo.EndTime.Hour).Any();
         }
         set
         {
@@ -75,7 +73,7 @@ public static class WebSession
             else
             {
                 string[] arr = visitorsIPAddr.Split(',');
-                visitorsIPAddr = arr[0].ToString();
+                visitorsIPAddr = arr[0];
             }
             return visitorsIPAddr;
         }
@@ -233,9 +231,8 @@ public static class WebSession
                 objOrdersDetails.Quantity = fromCart ? qty : objOrdersDetails.Quantity + qty;
                 objOrdersDetails.OrderPrice = orderPrice;
                 objOrdersDetails.DiscountValue = 0;
-                objOrdersDetails.DiscountType = String.Empty;
-                objOrdersDetails.DiscountType = "percentage";
-                objOrdersDetails.Amount = (Decimal)objOrdersDetails.Quantity * objOrdersDetails.OrderPrice;
+                objOrdersDetails.DiscountType = Constants.DISCOUNT_PERCENTAGE;
+                objOrdersDetails.Amount = objOrdersDetails.Quantity * objOrdersDetails.OrderPrice;
                 if (objOrdersDetails.Quantity <= 0)
                 {
                     RemoveProductFromCart(currentOrder, currentProduct.UniqueID);

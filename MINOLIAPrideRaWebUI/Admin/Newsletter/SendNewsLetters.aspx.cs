@@ -75,9 +75,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Newsletter
       }
       else if (radioSelected.Checked)
       {
-        var selectedRows = grdCustomers.Rows;
-
-        foreach (GridViewRow row in selectedRows)
+        foreach (GridViewRow row in grdCustomers.Rows)
         {
           CheckBox chk = row.FindControl("chkSelect") as CheckBox;
           HiddenField hdUserAccountID = row.FindControl("hdUserAccountID") as HiddenField;

@@ -24,7 +24,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.POS
         // GUID.
         framePDF.Attributes.Add("src",
                                 this.ResolveClientUrl("~/Admin/Sales/ViewInvoice.aspx?UniqueID=" +
-                                                      Guid.Parse(Request.QueryString["UniqueID"].ToString())));
+                                                      Guid.Parse(Request.QueryString["UniqueID"])));
       }
       // This is registered even when no UniqueID is given, so printing starts with an empty frame.
       WebUtilities.RegisterScript(this, "PrintPage();");

@@ -99,7 +99,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Settings
 
         protected void btnDeleteTable_Click(object sender, EventArgs e)
         {
-            Guid _id = Guid.Parse(btnDeleteTable.Attributes["data-TableID"].ToString());
+            Guid _id = Guid.Parse(btnDeleteTable.Attributes["data-TableID"]);
 
             if (LayoutBL.Delete(_id))
             {

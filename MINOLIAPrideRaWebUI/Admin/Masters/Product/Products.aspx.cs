@@ -183,7 +183,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                     pmList = pmList.Where(a => a.IsActive).ToList();
                 }
 
-                List<MINOLIA.PrideRa.Entities.Products> updatedList = prodList;
+                List<MINOLIA.PrideRa.Entities.Products> updatedList;
                 List<MINOLIA.PrideRa.Entities.Products> excelList = new List<MINOLIA.PrideRa.Entities.Products>();
                 string Size = string.Empty, Brand = string.Empty;
 
@@ -280,8 +280,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
             {
                 try
                 {
-                    string productIDTemp = (gvr.FindControl("hdnProductID") as HiddenField).Value;
-                    Guid productIDGUID = Guid.Parse(productIDTemp);
+                    Guid productIDGUID = Guid.Parse((gvr.FindControl("hdnProductID") as HiddenField).Value);
                     MINOLIA.PrideRa.Entities.Products updatedProduct = ProductsBL.GetItem(productIDGUID, string.Empty);
 
                     decimal UnitPrice = 0.00M, HappyHourPrice = 0.00M;
@@ -343,8 +342,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                 // The hidden product ID must already be bound by the markup when this event fires.
                 // The Single() calls below throw if the product's size or brand is not in the full
                 // list.
-                string productIDTemp = (e.Row.FindControl("hdnProductID") as HiddenField).Value;
-                Guid productIDGUID = Guid.Parse(productIDTemp);
+                Guid productIDGUID = Guid.Parse((e.Row.FindControl("hdnProductID") as HiddenField).Value);
                 MINOLIA.PrideRa.Entities.Products curProduct = ProductsBL.GetItem(productIDGUID, string.Empty);
 
                 Label lblProductSize = e.Row.FindControl("lblProductSize") as Label;

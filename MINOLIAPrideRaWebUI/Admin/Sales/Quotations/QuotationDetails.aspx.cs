@@ -22,7 +22,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             {
                 if (Request.QueryString["UniqueID"] != null)
                 {
-                    hdQuotationID.Value = Request.QueryString["UniqueID"].ToString();
+                    hdQuotationID.Value = Request.QueryString["UniqueID"];
                     BindQuotationsDetails();
                 }
                 else
@@ -64,7 +64,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
             LinkButton lnkbtn = (LinkButton)sender;
             if (lnkbtn != null)
             {
-                hdQuotationDetailsID.Value = lnkbtn.CommandArgument.ToString();
+                hdQuotationDetailsID.Value = lnkbtn.CommandArgument;
                 Guid quotationDetailsID = new Guid(hdQuotationDetailsID.Value);
                 this.currentQuotationsDetails = QuotationsDetailsBL.GetItem(quotationDetailsID, Guid.Empty, string.Empty);
                 if (this.currentQuotationsDetails != null)
@@ -103,7 +103,7 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Sales.Quotations
                     if (QuotationsDetailsBL.Save(this.currentQuotationsDetails))
                     {
                         this.currentQuotation = QuotationsBL.GetItem(currentQuotationsDetails.QuotationsID, string.Empty, DateTime.MinValue, DateTime.MinValue);
-                        this.currentQuotation.SubTotal = (from qd in this.currentQuotation.QuotationsDetailsList select qd).Sum(r => r.Amount);
+                        this.currentQuotation.SubTotal = this.currentQuotation.QuotationsDetailsList.Sum(qd => qd.Amount);
                         this.currentQuotation.TotalBeforeGST = this.currentQuotation.SubTotal - this.currentQuotation.Discount;
                         this.currentQuotation.GST = this.currentQuotation.TotalBeforeGST * 7 / 100;
                         this.currentQuotation.Total = this.currentQuotation.TotalBeforeGST + this.currentQuotation.GST + this.currentQuotation.Shipping;
