@@ -142,17 +142,16 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
             filepath = Server.MapPath("~/Images/ProductsImages/");
             FinalFilePath = WebUtilities.CreateFileWithUniqueName(filepath, filename, 1024);
             uplInventoryExcel.SaveAs(FinalFilePath);
-            FileInfo file = new FileInfo(FinalFilePath);
             using (FileStream stream = new FileStream(FinalFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.Read, 4096, FileOptions.DeleteOnClose))
             {
                 IExcelDataReader excelReader = null;
                 
-                if (file.Extension.ToLower() == ".xls")
+                if (uploadExtension == ".xls")
                 {
                     //1. Reading from a binary Excel file ('97-2003 format; *.xls)
                     excelReader = ExcelReaderFactory.CreateBinaryReader(stream);
                 }
-                else if (file.Extension.ToLower() == ".xlsx")
+                else if (uploadExtension == ".xlsx")
                 {
                     //2. Reading from a OpenXml Excel file (2007 format; *.xlsx)
                     excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
@@ -256,14 +255,6 @@ namespace MINOLIA.PrideRa.WebUI.Admin.Masters.Product
                 // This opens the client-side confirmation dialog where the matched rows can be
                 // edited before saving.
                 WebUtilities.RegisterStartupScript(this, "OpenConfirmation();");
-            }
-            try
-            {
-                // The stream above already removed the upload as it closed; a failed delete is ignored.
-                File.Delete(FinalFilePath);
-            }
-            catch
-            {
             }
         }
 
